@@ -1,0 +1,12 @@
+using PageTypeBuilder;
+using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Base;
+using EPiServer.Community.Club;
+
+namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Clubs
+{
+    /// <summary>
+    /// Club page with no properties beyond ClubPageBase.
+    /// </summary>
+    [PageTypeAttribute(Name = "Club - Member list", Filename = "/Templates/Pages/Protected/Clubs/ClubMembers.aspx")]
+    public class ClubMembersPageType : ClubPageBase { }
+}

@@ -1,0 +1,39 @@
+using System.Web.UI.WebControls;
+using Solrolix.RelatePlus.Intranet.Members;
+using Solrolix.RelatePlus.Intranet.Utilities.Community;
+using Solrolix.RelatePlus.Intranet.Utilities.Text;
+using Solrolix.RelatePlus.Intranet.Utilities.Urls;
+using EPiServer.Common;
+using EPiServer.Community.Blog;
+
+namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Search.SearchResultItems
+{
+    public class EntrySearchResultItem : SearchResultItemBase
+    {
+        protected HyperLink hyperLinkImageThumbnail;
+        protected HyperLink hyperLinkTitle;
+        protected Literal literalBody;
+
+        public override void DataBind()
+        {
+            // Item holds any matched object, so anything other than a blog entry leaves the
+            // control unbound and its fields empty.
+            var entry = Item as Entry;
+
+            if (entry == null)
+            {
+                return;
+            }
+
+            // The cast assumes every entry is written by a user author; any other author type
+            // throws an InvalidCastException here.
+            var user = ((UserAuthor)entry.Author).User;
+            hyperLinkImageThumbnail.ImageUrl = ImageUrlUtility.GetProfileImageUrl(user, ImageSizes.PhotoThumbnail);
+            hyperLinkImageThumbnail.NavigateUrl = entry.GetUrl();
+            hyperLinkTitle.Text = entry.Header.ToFormatted();
+            hyperLinkTitle.NavigateUrl = entry.GetUrl(); 
+            literalBody.Text = entry.Body.ToFormattedHtml(true);
+            base.DataBind();
+        }
+    }
+}
