@@ -18,7 +18,7 @@ namespace Solrolix.RelatePlus.Intranet.Editorial
 
         public EditorialFilteringManager() { }
 
-        public EditorialFilteringManager(PageReference rootPage, bool enablePeriodFilter)
+        public EditorialFilteringManager(PageReference rootPage, bool enablePeriodFilter = false)
         {
             RootPage = rootPage;
             EnablePeriodFilter = enablePeriodFilter;

@@ -23,7 +23,7 @@ namespace Solrolix.RelatePlus.Intranet.Events
 			var categories = CategoryUtility.GetSelectableEventCategories();
 
 			filters.AddRange(GetCategoryFilters(categories));
-			filters.AddRange(GetClubFilters(user, ClubCapability.JoinedMembers));
+			filters.AddRange(GetClubFilters(user, ClubCapability.Events));
 
 			return filters;
 		}

@@ -30,7 +30,7 @@ namespace Solrolix.RelatePlus.Intranet.Forum
             List<IFilter> list = new List<IFilter>();
             IEnumerable<ICategory> categories = CategoryUtility.GetSelectableForumCategories();
             list.AddRange(GetCategoryFilters(categories));
-            list.AddRange(GetClubFilters(user, ClubCapability.ViewForum));
+            list.AddRange(GetClubFilters(user, ClubCapability.Forum));
             return list;
         }
 

@@ -25,7 +25,7 @@ namespace Solrolix.RelatePlus.Intranet.Images
 
             var selectableCategories = CategoryUtility.GetSelectableImageCategories();
             filters.AddRange(GetCategoryFilters(selectableCategories));
-            filters.AddRange(GetClubFilters(user, ClubCapability.AccessGallery));
+            filters.AddRange(GetClubFilters(user, ClubCapability.Images));
 
             return filters;
         }

@@ -217,7 +217,7 @@ namespace Solrolix.RelatePlus.Intranet.NewsFeed
             PublishNewsFeedStory(NewsFeedActions.ClubMembershipAdded, membership.Club, new UserAuthor(membership.User), membership);
 
             //Automatically subscribe to the club
-            SubscribedFiltersManager.Instance.AddSubscribedFilter(membership.User, new ClubFilter(membership.Club));
+            SubscribedFiltersManager.Instance.AddSubscribedFilter(membership.User, new[] { new ClubFilter(membership.Club) });
         }
 
         /// <summary>

@@ -342,7 +342,7 @@ namespace Solrolix.RelatePlus.Intranet.NewsFeed
 
 			if (type == typeof(ClubFilter))
 			{
-				ClubFilter.TryParse(value, ref filter);
+				ClubFilter.TryParse(value, out filter);
 			}
 			else if (type == typeof(BlogFilter))
 			{

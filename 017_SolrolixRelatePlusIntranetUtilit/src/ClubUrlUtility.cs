@@ -33,7 +33,7 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
         {
             // Returns null when the club's context lacks the image capability, so no link is made
             // to a section the club does not offer.
-            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Image)) return null;
+            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Images)) return null;
 
             string url = ClubContextManager.Instance.GetPage(club).ClubImageDisplayPage.GetUrl();
 
@@ -47,7 +47,7 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
 
         public static string GetClubGalleryImageEditUrl(Image image, Club club)
         {
-            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Image)) return null;
+            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Images)) return null;
 
             string url = ClubContextManager.Instance.GetPage(club).ClubImageEditPage.GetUrl();
 
@@ -57,10 +57,10 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
             return url;
         }
 
-        public static string GetClubGalleryUrl(Club club)
+        public static string GetClubGalleryUrl(this Club club)
         {
             // List pages carry only the club ID.
-            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Image)) return null;
+            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Images)) return null;
 
             string url = ClubContextManager.Instance.GetPage(club).ImagesListPage.GetUrl();
 
@@ -83,8 +83,8 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
         // CALENDAR EVENTS
         public static string GetClubCalendarEventUrl(Event evt, Club club)
         {
-            // Events are gated by the Event capability; otherwise the result is null.
-            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Event)) return null;
+            // Events are gated by the Events capability; otherwise the result is null.
+            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Events)) return null;
 
             string url = ClubContextManager.Instance.GetPage(club).ClubEventDisplayPage.GetUrl();
 
@@ -96,7 +96,7 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
 
         public static string GetClubCalendarEventEditUrl(Event evt, Club club)
         {
-            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Event)) return null;
+            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Events)) return null;
 
             string url = ClubContextManager.Instance.GetPage(club).ClubEventEditPage.GetUrl();
 
@@ -106,9 +106,9 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
             return url;
         }
 
-        public static string GetClubCalendarEventsUrl(Club club)
+        public static string GetClubCalendarEventsUrl(this Club club)
         {
-            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Event)) return null;
+            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Events)) return null;
 
             string url = ClubContextManager.Instance.GetPage(club).EventsListPage.GetUrl();
             url = new SelectedEntitiesHelper().AddEntityToUrl(club, url);
@@ -141,7 +141,7 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
             return url;
         }
 
-        public static string GetClubForumUrl(Club club)
+        public static string GetClubForumUrl(this Club club)
         {
             if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Forum)) return null;
 
@@ -153,11 +153,9 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
         }
 
         // NOTICEBOARD
-        public static string GetClubNoticeboardUrl(Club club)
+        public static string GetClubNoticeboardUrl(this Club club)
         {
-            // The noticeboard is gated by the Blog capability, not by a separate noticeboard
-            // capability.
-            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Blog)) return null;
+            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.NoticeBoard)) return null;
 
             string url = ClubContextManager.Instance.GetPage(club).NoticeboardListPage.GetUrl();
             url = new SelectedEntitiesHelper().AddEntityToUrl(club, url);
@@ -167,7 +165,7 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
 
         public static string GetClubNoticeboardEntryUrl(Entry entry, Club club)
         {
-            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Blog)) return null;
+            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.NoticeBoard)) return null;
 
             string url = ClubContextManager.Instance.GetPage(club).NoticeboardEntryPage.GetUrl();
 
@@ -179,7 +177,7 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
 
         public static string GetClubNoticeboardWriteEntryUrl(Club club)
         {
-            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Blog)) return null;
+            if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.NoticeBoard)) return null;
 
             string url = ClubContextManager.Instance.GetPage(club).NoticeboardFormPage.GetUrl();
             url = new SelectedEntitiesHelper().AddEntityToUrl(club, url);

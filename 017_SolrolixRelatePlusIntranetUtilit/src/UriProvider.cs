@@ -140,7 +140,7 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
             {
                 ClubContext context = ClubContextManager.Instance.GetClubContext(club);
                 // A club lacking the capability throws here instead of yielding null.
-                AssertClubCapabilities(context, ClubCapability.Event);
+                AssertClubCapabilities(context, ClubCapability.Events);
 
                 url = context.EventPage.GetUrl();
                 // The club is added before the event, and the event ID is added after either

@@ -1,0 +1,8 @@
+// Stand-in for the host platform: the base of property settings classes.
+namespace EPiServer.Core.PropertySettings
+{
+    public abstract class PropertySettingsBase : IPropertySettings
+    {
+        public abstract IPropertySettings GetDefaultValues();
+    }
+}

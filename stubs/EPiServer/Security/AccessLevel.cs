@@ -1,0 +1,18 @@
+// Stand-in for the host platform: the access rights on pages and folders.
+using System;
+
+namespace EPiServer.Security
+{
+    [Flags]
+    public enum AccessLevel
+    {
+        NoAccess = 0,
+        Read = 1,
+        Create = 2,
+        Edit = 4,
+        Delete = 8,
+        Publish = 16,
+        Administer = 32,
+        FullAccess = Read | Create | Edit | Delete | Publish | Administer
+    }
+}
