@@ -5,6 +5,8 @@ using EPiServer.Core;
 using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Base;
 using EPiServer.Community.Club;
 using Solrolix.RelatePlus.Intranet.Framework.ClubContext;
+using Solrolix.RelatePlus.Intranet.Utilities.CMS.CustomProperties;
+using EPiServer.Common.Categories;
 
 namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Clubs
 {
@@ -28,6 +30,23 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Clubs
            Required = false,
            UniqueValuePerLanguage = false)]
         public virtual bool ClosedClubs { get; set; }
+
+        /// <summary>
+        /// Stored as a category path; the club categories are this category's children.
+        /// </summary>
+        [PageTypeProperty(
+            EditCaption = "Root Category",
+            Type = typeof(PropertySingleCategoryAssociation),
+            Required = false,
+            UniqueValuePerLanguage = false)]
+        public ICategory RootCategory
+        {
+            get
+            {
+                var property = Property["RootCategory"] as PropertySingleCategoryAssociation;
+                return property != null ? property.Category : null;
+            }
+        }
 
         #region Public Properties
 

@@ -7,7 +7,6 @@ using Solrolix.RelatePlus.Intranet.Framework.ClubContext;
 using Solrolix.RelatePlus.Intranet.Framework.Settings;
 using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Base;
 using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Tabs;
-using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Extensions;
 
 namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Clubs
 {

@@ -3,6 +3,8 @@ using PageTypeBuilder;
 using EPiServer.Core;
 using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Base;
 using Solrolix.RelatePlus.Intranet.Editorial;
+using Solrolix.RelatePlus.Intranet.Utilities.CMS.CustomProperties;
+using EPiServer.Common.Categories;
 
 namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Editorial {
     /// <summary>
@@ -26,5 +28,21 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Editorial {
             UniqueValuePerLanguage = false,
             DefaultValue=true)]
         public virtual bool EnablePeriodFilter { get; set; }
+
+        // Stored as a category path; the list's category filters are this category's children.
+        [PageTypeProperty(
+            EditCaption = "Root Category",
+            Type = typeof(PropertySingleCategoryAssociation),
+            Required = false,
+            UniqueValuePerLanguage = false)]
+        public ICategory RootCategory
+        {
+            get
+            {
+                var property = Property["RootCategory"] as PropertySingleCategoryAssociation;
+                return property != null ? property.Category : null;
+            }
+            set { ((PropertySingleCategoryAssociation)Property["RootCategory"]).Category = value; }
+        }
         }
 }

@@ -1,7 +1,6 @@
 using EPiServer.Community;
 using EPiServer.Community.Blog;
 using EPiServer.Community.Forum;
-using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Extensions;
 using EPiServer.Common.Security;
 
 namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Profile

@@ -10,6 +10,7 @@ using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Tabs;
 using Solrolix.RelatePlus.Intranet.Framework.Settings;
 using Solrolix.RelatePlus.Intranet.Editorial;
 using System.Web;
+using EPiServer.Common.Data;
 
 namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Settings
 {
@@ -297,6 +298,39 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Settings
             Required = true,
             UniqueValuePerLanguage = false)]
         public virtual string CreatePageUrlFragment { get; set; }
+
+        // The shared gallery, calendar and forum room are stored by their IDs; 0 when not yet created.
+        [PageTypeProperty(EditCaption = "Global Image Gallery ID", Tab = typeof(SiteSettingsTab), Required = false, UniqueValuePerLanguage = false)]
+        public virtual int GlobalImageGalleryID { get; set; }
+
+        [PageTypeProperty(EditCaption = "Global Calendar ID", Tab = typeof(SiteSettingsTab), Required = false, UniqueValuePerLanguage = false)]
+        public virtual int GlobalCalendarID { get; set; }
+
+        [PageTypeProperty(EditCaption = "Global Forum Room ID", Tab = typeof(SiteSettingsTab), Required = false, UniqueValuePerLanguage = false)]
+        public virtual int GlobalForumRoomID { get; set; }
         #endregion
+
+        public EPiServer.Community.ImageGallery.ImageGallery GlobalImageGallery
+        {
+            get { return GetEntity<EPiServer.Community.ImageGallery.ImageGallery>(GlobalImageGalleryID); }
+            set { GlobalImageGalleryID = value != null ? value.ID : 0; }
+        }
+
+        public EPiServer.Community.Calendar.Calendar GlobalCalendar
+        {
+            get { return GetEntity<EPiServer.Community.Calendar.Calendar>(GlobalCalendarID); }
+            set { GlobalCalendarID = value != null ? value.ID : 0; }
+        }
+
+        public EPiServer.Community.Forum.RoomBase GlobalForumRoom
+        {
+            get { return GetEntity<EPiServer.Community.Forum.RoomBase>(GlobalForumRoomID); }
+            set { GlobalForumRoomID = value != null ? value.ID : 0; }
+        }
+
+        private static T GetEntity<T>(int id) where T : class
+        {
+            return id > 0 ? EntityProviderHandler.Instance.GetEntityProvider(typeof(T)).GetEntityInstance(typeof(T), id) as T : null;
+        }
     }
 }
