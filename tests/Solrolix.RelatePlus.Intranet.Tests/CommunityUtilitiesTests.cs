@@ -59,7 +59,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             group.Users.Add(admin);
             security.UpdateGroup(group);
             var member = security.AddUser(new User { UserName = "elevated-member" });
-            Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity(member.UserName, "Forms"), new string[0]);
+            TestHost.SignIn(member);
             IUser inside = null;
 
             Assert.Throws<InvalidOperationException>(() => AccessUtility.RunWithElevatedAccess(delegate

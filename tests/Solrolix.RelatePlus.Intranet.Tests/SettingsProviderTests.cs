@@ -1,4 +1,6 @@
+using System;
 using EPiServer;
+using EPiServer.Community.ImageGallery;
 using EPiServer.Core;
 using EPiServer.DataAccess;
 using EPiServer.Security;
@@ -26,6 +28,25 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             {
                 PageReference.StartPage = startPage;
             }
+        }
+
+        [Fact]
+        public void SettingsAreReadOnlyUntilAWritableCloneIsStored()
+        {
+            TestHost.InitializeSite();
+            var provider = SettingsProviderFactory.GetSettingsProvider();
+            var gallery = ImageGalleryHandler.Instance.AddImageGallery(new ImageGallery("Shared", "All images", null));
+
+            var writable = provider.GetSettings(true);
+            writable.HelloWorld = "Changed";
+            writable.GlobalImageGallery = gallery;
+
+            Assert.Throws<NotSupportedException>(() => provider.GetSettings().HelloWorld = "Direct");
+            Assert.Equal("Hello World!", provider.GetSettings().HelloWorld);
+            provider.StoreSettings(writable);
+            Assert.Equal("Changed", provider.GetSettings().HelloWorld);
+            Assert.Equal(gallery.ID, provider.GetSettings().GlobalImageGallery.ID);
+            Assert.Equal("Events/", provider.GetSettings().EventCategoriesRoot);
         }
     }
 }

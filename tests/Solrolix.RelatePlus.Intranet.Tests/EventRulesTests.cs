@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using EPiServer.Common;
+using EPiServer.Community.Calendar;
+using EPiServer.Community.Club;
+using Solrolix.RelatePlus.Intranet.Events;
+using Solrolix.RelatePlus.Intranet.Framework.Filtering;
+using Solrolix.RelatePlus.Intranet.Framework.Settings;
+using Xunit;
+using Calendar = EPiServer.Community.Calendar.Calendar;
+
+namespace Solrolix.RelatePlus.Intranet.Tests
+{
+    public class EventRulesTests
+    {
+        public EventRulesTests()
+        {
+            TestHost.InitializeSite();
+        }
+
+        [Fact]
+        public void EventsOfTheGlobalCalendarAndTheUsersClubsAreFilteredAndPagedByStartDate()
+        {
+            var provider = SettingsProviderFactory.GetSettingsProvider();
+            var settings = provider.GetSettings(true);
+            if (settings.GlobalCalendar == null)
+            {
+                settings.GlobalCalendar = CalendarHandler.Instance.AddCalendar(new Calendar("Global"));
+                provider.StoreSettings(settings);
+            }
+
+            var global = provider.GetSettings().GlobalCalendar;
+            Utilities.Community.CategoryUtility.AssertCategoryExists("Events/Party/");
+            var party = EPiServer.Common.Categories.CategoryHandler.Instance.GetCategory("Events/Party/");
+            var member = TestHost.AddUser("attendee");
+            var club = ClubHandler.Instance.AddClub(new Club("Hikers", "Walks", null));
+            var otherClub = ClubHandler.Instance.AddClub(new Club("Closed", "Other", null));
+            ClubHandler.Instance.AddMembership(new Membership(member, club));
+            string tag = Guid.NewGuid().ToString("N");
+            var late = AddEvent(global, tag + " late", new DateTime(2031, 5, 2), party);
+            var early = AddEvent(club.Calendar, tag + " early", new DateTime(2031, 5, 1));
+            AddEvent(otherClub.Calendar, tag + " other", new DateTime(2031, 4, 1));
+            var manager = new EventFilteringManager();
+            int total;
+
+            var all = manager.GetFilteredItems(null, member, 1, int.MaxValue, out total).Cast<Event>().Where(e => e.Header.StartsWith(tag)).ToList();
+            var byCategory = manager.GetFilteredItems(new CategoryFilter(party), member, 1, int.MaxValue, out total).Cast<Event>().ToList();
+            var byClub = manager.GetFilteredItems(new ClubFilter(club), member, 1, 1, out total).Cast<Event>().ToList();
+
+            Assert.Equal(new[] { early.ID, late.ID }, all.Select(e => e.ID).ToArray());
+            Assert.Equal(late.ID, Assert.Single(byCategory).ID);
+            Assert.Equal(early.ID, Assert.Single(byClub).ID);
+            Assert.Equal(1, total);
+            Assert.Contains(manager.GetFilters(TestHost.AddUser("clubless")), f => f.UniqueName == new CategoryFilter(party).UniqueName);
+        }
+
+        private static Event AddEvent(Calendar calendar, string header, DateTime start, params EPiServer.Common.Categories.ICategory[] categories)
+        {
+            var evt = new Event(calendar, header, "Body", new UserAuthor(TestHost.AddUser("arranger")), start, start.AddHours(2), "Arranger", "Hall");
+            foreach (var category in categories)
+            {
+                evt.Categories.Add(category);
+            }
+
+            return CalendarHandler.Instance.AddEvent(evt);
+        }
+    }
+}
