@@ -1,5 +1,8 @@
 // Stand-in for the host platform: the base of the site's application class; it runs the initialization modules once the application has started.
+using System;
 using System.Web;
+using EPiServer.Core;
+using EPiServer.Enterprise;
 using EPiServer.Framework.Initialization;
 using EPiServer.Web;
 
@@ -14,11 +17,30 @@ namespace EPiServer
             get { return _urlRewriteProvider; }
         }
 
-        /// <summary>Runs after Application_Start, before the first request; the engine initializes the modules only once.</summary>
+        /// <summary>
+        /// Runs after Application_Start, before the first request: the engine initializes the modules and the
+        /// page tree is imported, both only once. A request for the site root is sent on to the start page.
+        /// </summary>
         public override void Init()
         {
             base.Init();
             InitializationEngine.Initialize();
+            PageTreeLoader.LoadOnce();
+            BeginRequest += RedirectRootToStartPage;
+        }
+
+        private void RedirectRootToStartPage(object sender, EventArgs e)
+        {
+            if (Context.Request.AppRelativeCurrentExecutionFilePath != "~/")
+            {
+                return;
+            }
+            var start = DataFactory.Instance.GetPage(PageReference.StartPage);
+            if (start != null)
+            {
+                Context.Response.Redirect(start.LinkURL, false);
+                CompleteRequest();
+            }
         }
     }
 }

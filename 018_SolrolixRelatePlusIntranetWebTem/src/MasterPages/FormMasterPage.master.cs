@@ -2,7 +2,6 @@ using System.Web;
 using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Solrolix.RelatePlus.Intranet.Links;
 using Solrolix.RelatePlus.Intranet.Utilities.Urls;
 
 namespace Solrolix.RelatePlus.Intranet.Web.Templates.MasterPages

@@ -2,7 +2,6 @@ using System;
 using Solrolix.RelatePlus.Intranet.Framework.Filtering;
 using Solrolix.RelatePlus.Intranet.Framework.Globalization;
 using Solrolix.RelatePlus.Intranet.Framework.Security;
-using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Published;
 using Solrolix.RelatePlus.Intranet.Utilities.Text;
 using Solrolix.RelatePlus.Intranet.Members;
 using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Base;

@@ -5,12 +5,14 @@ using Solrolix.RelatePlus.Intranet.Framework.Globalization;
 using Solrolix.RelatePlus.Intranet.Framework.Security;
 using Solrolix.RelatePlus.Intranet.Framework.Settings;
 using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes;
+using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Base;
 using Solrolix.RelatePlus.Intranet.Utilities.Community;
 using Solrolix.RelatePlus.Intranet.Utilities.Urls;
 using EPiServer.Common;
 using EPiServer.Common.Security;
 using EPiServer.Community;
 using EPiServer.Community.Club;
+using EPiServer.Core;
 using PageTypeBuilder.UI;
 
 namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Base
@@ -100,6 +102,16 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Base
                 FormsAuthentication.RedirectToLoginPage("accessDenied=1");
                 Response.End();
             }
+        }
+
+        /// <summary>
+        /// The page name, or the dynamic breadcrumb name where the page gives one (as Breadcrumbs does).
+        /// </summary>
+        protected string GetDisplayName(PageData page)
+        {
+            var dynamicPage = page as IDynamicBreadcrumbPage;
+            string name = dynamicPage != null ? dynamicPage.GetDynamicBreadcrumbName() : null;
+            return string.IsNullOrEmpty(name) ? page.PageName : name;
         }
 
         /// <summary>
