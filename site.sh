@@ -7,6 +7,8 @@ PORT=${SITE_PORT:-8080}
 WEB=$PWD/018_SolrolixRelatePlusIntranetWebTem
 SITE=$WEB/bin/site
 RUN=$WEB/bin/run
+# A unix socket path may hold about 107 characters, so the socket lives in /tmp under a name made from the checkout.
+SOCK=/tmp/relateplus-$(echo "$RUN" | md5sum | cut -c1-12).sock
 export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
 stop() {
@@ -15,7 +17,7 @@ stop() {
             for _ in $(seq 50); do kill -0 "$pid" 2>/dev/null || break; sleep 0.1; done
         rm -f "$RUN/$name.pid"
     done
-    rm -f "$RUN/fastcgi.sock"
+    rm -f "$SOCK"
 }
 
 start() {
@@ -43,12 +45,12 @@ http {
             include /etc/nginx/fastcgi_params;
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
             fastcgi_param PATH_INFO "";
-            fastcgi_pass unix:$RUN/fastcgi.sock;
+            fastcgi_pass unix:$SOCK;
         }
     }
 }
 EOF
-    setsid fastcgi-mono-server4 "/applications=/:$SITE" /socket=unix "/filename=$RUN/fastcgi.sock" \
+    setsid fastcgi-mono-server4 "/applications=/:$SITE" /socket=unix "/filename=$SOCK" \
         > "$RUN/fastcgi.log" 2>&1 < /dev/null &
     echo $! > "$RUN/fastcgi.pid"
     nginx -p "$RUN" -c "$RUN/nginx.conf" -e "$RUN/nginx-error.log" < /dev/null || { stop; exit 1; }
