@@ -7,6 +7,8 @@ using EPiServer.DataAbstraction;
 using EPiServer.DataAccess;
 using EPiServer.Security;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("PageTypeBuilder")]
+
 namespace EPiServer
 {
     public class DataFactory : PageStoreBase
@@ -45,8 +47,23 @@ namespace EPiServer
         {
             lock (_lock)
             {
-                return _pages.Values.FirstOrDefault(match);
+                return _pages.Values.OrderBy(p => p.PageLink.ID).FirstOrDefault(match);
             }
+        }
+
+        /// <summary>
+        /// The page in the request's "id" query parameter; without one, the first page whose template is the
+        /// requested file (there are no friendly URLs, so a link that dropped its query names its page by template).
+        /// </summary>
+        internal PageReference GetRequestedPageLink(System.Web.HttpRequest request)
+        {
+            int id;
+            if (int.TryParse(request.QueryString["id"], out id))
+            {
+                return new PageReference(id);
+            }
+            PageData page = FindPage(p => p.LinkURL.StartsWith(request.Path + "?", StringComparison.OrdinalIgnoreCase));
+            return page == null ? PageReference.EmptyReference : page.PageLink;
         }
 
         public PageDataCollection GetChildren(PageReference pageLink)

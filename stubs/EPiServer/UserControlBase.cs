@@ -6,14 +6,10 @@ namespace EPiServer
 {
     public class UserControlBase : UserControl
     {
-        /// <summary>The page whose id is in the request's "id" query parameter, or null.</summary>
+        /// <summary>The page the request is for (see DataFactory.GetRequestedPageLink), or null.</summary>
         public PageData CurrentPage
         {
-            get
-            {
-                int id;
-                return int.TryParse(Request.QueryString["id"], out id) ? GetPage(new PageReference(id)) : null;
-            }
+            get { return GetPage(DataFactory.Instance.GetRequestedPageLink(Request)); }
         }
 
         public PageData GetPage(PageReference pageLink)

@@ -7,14 +7,10 @@ namespace PageTypeBuilder.UI
 {
     public class TemplatePage<T> : Page where T : TypedPageData
     {
-        /// <summary>The page whose id is in the request's "id" query parameter, or an empty reference.</summary>
+        /// <summary>The page the request is for (DataFactory: "?id=", else the first page of this template), or an empty reference.</summary>
         public PageReference CurrentPageLink
         {
-            get
-            {
-                int id;
-                return int.TryParse(Request.QueryString["id"], out id) ? new PageReference(id) : PageReference.EmptyReference;
-            }
+            get { return DataFactory.Instance.GetRequestedPageLink(Request); }
         }
 
         /// <summary>The current page as the page class, or null when there is none of that class.</summary>

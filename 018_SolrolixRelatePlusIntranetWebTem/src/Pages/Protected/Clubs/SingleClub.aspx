@@ -1,0 +1,7 @@
+<%@ Page Language="C#" MasterPageFile="~/Templates/MasterPages/ClubMasterPage.Master" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Clubs.SingleClub" %>
+<%@ Register TagPrefix="uc" TagName="AttributeList" Src="~/Templates/UserControls/Common/AttributeList.ascx" %>
+<%@ Register TagPrefix="uc" TagName="NewsFeedList" Src="~/Templates/UserControls/NewsFeed/NewsFeedList.ascx" %>
+<asp:Content ContentPlaceHolderID="contentPlaceHolderEntityContent" runat="server">
+    <uc:AttributeList ID="attributeList" runat="server" />
+    <uc:NewsFeedList ID="newsFeedList" runat="server" />
+</asp:Content>
