@@ -50,6 +50,10 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS
             // Create the club editorial root tree
             AddClubEditorialRoot(club);
 
+            // SetEditorialPage stored a newer copy of the club; the documents page is added to that
+            // one, so the editorial page's attribute is kept.
+            club = ClubHandler.Instance.GetClub(club.ID);
+
             // Create the club documents page
             AddClubDocumentsPage(club);
         }

@@ -68,6 +68,10 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Clubs
 
 			labelCategories.Text = Translations.CategoriesHeading;
 			categorySelection.Categories = ParentEntity.RootCategory.Children;
+			if (SelectedCategory != null)
+			{
+				categorySelection.SelectedCategories = new List<ICategory> { SelectedCategory };
+			}
 			categorySelection.DataBind();
 
 			labelClubPhoto.Text = Translations.PhotoHeading;
