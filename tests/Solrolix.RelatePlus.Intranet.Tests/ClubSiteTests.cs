@@ -91,7 +91,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void C1_BrowseClubsAndFilterByCategory()
         {
-            string name = "Choir " + Guid.NewGuid().ToString("N");
+            string name = "Choir " + Guid.NewGuid().ToString("N").Substring(0, 8);
             CreateClub(name, null, "$checkBoxListCategories$1", "30");
             var anna = SignedIn("anna");
 
@@ -116,14 +116,14 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Equal(200, badPhoto.Status);
             Assert.Matches("customValidatorClubPhoto\"[^>]*>Invalid photo<", badPhoto.Body);
 
-            string club = CreateClub("Book club " + Guid.NewGuid().ToString("N"), anna);
+            string club = CreateClub("Book club " + Guid.NewGuid().ToString("N").Substring(0, 8), anna);
             Assert.Contains("About Book club", anna.Get(ClubPage("SingleClub.aspx?id=8", club)).Body);
         }
 
         [Fact]
         public void C3_EditAClub()
         {
-            string club = CreateClub("Readers " + Guid.NewGuid().ToString("N"));
+            string club = CreateClub("Readers " + Guid.NewGuid().ToString("N").Substring(0, 8));
             string edit = ClubPage("ClubEdit.aspx?id=20", club);
             var anna = SignedIn("anna");
 
@@ -136,7 +136,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void C4_DeleteAClub()
         {
-            string name = "Gone " + Guid.NewGuid().ToString("N");
+            string name = "Gone " + Guid.NewGuid().ToString("N").Substring(0, 8);
             string club = CreateClub(name);
             string edit = ClubPage("ClubEdit.aspx?id=20", club);
             var anna = SignedIn("anna");
@@ -151,7 +151,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void C5_OpenAClubsHomePage()
         {
-            string name = "Hikers " + Guid.NewGuid().ToString("N");
+            string name = "Hikers " + Guid.NewGuid().ToString("N").Substring(0, 8);
             string club = CreateClub(name);
             var bob = SignedIn("bob");
 
@@ -166,7 +166,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void C6_C7_JoinAndLeaveAClub()
         {
-            string club = CreateClub("Runners " + Guid.NewGuid().ToString("N"));
+            string club = CreateClub("Runners " + Guid.NewGuid().ToString("N").Substring(0, 8));
             string home = ClubPage("SingleClub.aspx?id=8", club);
             var bob = SignedIn("bob");
 
@@ -184,7 +184,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void C8_C9_AddMembersAndListThemWithPaging()
         {
-            string club = CreateClub("Cyclists " + Guid.NewGuid().ToString("N"));
+            string club = CreateClub("Cyclists " + Guid.NewGuid().ToString("N").Substring(0, 8));
             string members = ClubPage("ClubMembers.aspx?id=11", club);
             var admin = SignedIn("admin");
             Assert.DoesNotContain("linkButtonAdd", SignedIn("bob").Get(members).Body);
