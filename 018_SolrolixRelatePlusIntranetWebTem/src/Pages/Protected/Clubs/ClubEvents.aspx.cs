@@ -46,7 +46,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Clubs
             base.OnLoad(e);
         }
 
-        private void InitAddEvent(Calendar calendar)
+        private void InitAddEvent(EPiServer.Community.Calendar.Calendar calendar)
         {
             if (this.Request.QueryString["expand"] == "1")
             {

@@ -2,12 +2,10 @@ using System;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Solrolix.RelatePlus.Intranet.Events;
-using Solrolix.RelatePlus.Intranet.Events.Filters;
 using Solrolix.RelatePlus.Intranet.Framework.Filtering;
 using Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations.Events;
 using Solrolix.RelatePlus.Intranet.Framework.Security;
 using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Events;
-using Solrolix.RelatePlus.Intranet.Utilities.Localization;
 using Solrolix.RelatePlus.Intranet.Utilities.Urls;
 using Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Base;
 using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Base;
@@ -19,6 +17,7 @@ using EPiServer.Common.Security;
 using EPiServer.Community.Calendar;
 using EPiServer.Community.Club;
 using EPiServer.Core;
+using Calendar = EPiServer.Community.Calendar.Calendar;
 
 namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Events
 {
