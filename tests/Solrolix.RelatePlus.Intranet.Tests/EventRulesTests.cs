@@ -16,11 +16,6 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         public EventRulesTests()
         {
             TestHost.InitializeSite();
-        }
-
-        [Fact]
-        public void EventsOfTheGlobalCalendarAndTheUsersClubsAreFilteredAndPagedByStartDate()
-        {
             var provider = SettingsProviderFactory.GetSettingsProvider();
             var settings = provider.GetSettings(true);
             if (settings.GlobalCalendar == null)
@@ -28,8 +23,12 @@ namespace Solrolix.RelatePlus.Intranet.Tests
                 settings.GlobalCalendar = CalendarHandler.Instance.AddCalendar(new Calendar("Global"));
                 provider.StoreSettings(settings);
             }
+        }
 
-            var global = provider.GetSettings().GlobalCalendar;
+        [Fact]
+        public void EventsOfTheGlobalCalendarAndTheUsersClubsAreFilteredAndPagedByStartDate()
+        {
+            var global = SettingsProviderFactory.GetSettingsProvider().GetSettings().GlobalCalendar;
             Utilities.Community.CategoryUtility.AssertCategoryExists("Events/Party/");
             var party = EPiServer.Common.Categories.CategoryHandler.Instance.GetCategory("Events/Party/");
             var member = TestHost.AddUser("attendee");
@@ -52,6 +51,29 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Equal(early.ID, Assert.Single(byClub).ID);
             Assert.Equal(1, total);
             Assert.Contains(manager.GetFilters(TestHost.AddUser("clubless")), f => f.UniqueName == new CategoryFilter(party).UniqueName);
+        }
+
+        [Fact]
+        public void ANewEventMayBeEditedByItsAuthorAdminsAndClubMembersAndReadByAll()
+        {
+            var security = Framework.Security.SecurityManager.Instance;
+            var calendar = CalendarHandler.Instance.AddCalendar(new Calendar("No club"));
+            var club = ClubHandler.Instance.AddClub(new Club("Crew", "Open", null));
+            var member = TestHost.AddUser("clubmember");
+            var other = TestHost.AddUser("other");
+            var admin = TestHost.AddUser("admin", security.GetCommunityAdminGroup());
+            ClubHandler.Instance.AddMembership(new Membership(member, club));
+
+            var open = AddEvent(calendar, "Open", new DateTime(2031, 1, 1));
+            var inClub = AddEvent(club.Calendar, "In club", new DateTime(2031, 1, 1));
+            var author = ((UserAuthor)open.Author).User;
+
+            Assert.True(security.CanEditEvent(author, open));
+            Assert.True(security.CanRemoveEvent(admin, open));
+            Assert.True(security.CanViewEvent(other, open));
+            Assert.False(security.CanEditEvent(other, open));
+            Assert.True(security.CanEditEvent(member, inClub));
+            Assert.False(security.CanEditEvent(other, inClub));
         }
 
         private static Event AddEvent(Calendar calendar, string header, DateTime start, params EPiServer.Common.Categories.ICategory[] categories)

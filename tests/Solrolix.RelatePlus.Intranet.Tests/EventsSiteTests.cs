@@ -1,0 +1,149 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Solrolix.RelatePlus.Intranet.Tests
+{
+    /// <summary>
+    /// The event jobs (jobs.md EV1-EV5, MO11) on the running site, over HTTP; page IDs are those of
+    /// the seeded App_Data/pages.xml (22 events, 23 one event, 24 edit event), categories those of
+    /// community.xml (5 Meetings, 6 Training). Only admins may add events to the global calendar.
+    /// </summary>
+    [Collection("Site")]
+    public class EventsSiteTests
+    {
+        private const string List = "/Templates/Pages/Protected/Events/Events.aspx?id=22";
+        private const string Edit = "/Templates/Pages/Protected/Events/EditEvent.aspx?id=24&event=";
+        private readonly SiteFixture _site;
+
+        public EventsSiteTests(SiteFixture site)
+        {
+            _site = site;
+        }
+
+        private SiteClient SignedIn(string userName)
+        {
+            var client = new SiteClient(_site);
+            Assert.Equal(302, client.SignIn(userName, userName).Status);
+            return client;
+        }
+
+        /// <summary>Posts a page's form as a click on the link button whose ID ends the given name.</summary>
+        internal static SiteResponse Click(SiteClient client, string path, SiteResponse page, string button, params string[] fields)
+        {
+            string target = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + button + ")&#39;").Groups[1].Value;
+            Assert.NotEmpty(target);
+            var all = new string[fields.Length + 2];
+            fields.CopyTo(all, 0);
+            all[fields.Length] = "__EVENTTARGET";
+            all[fields.Length + 1] = target;
+            return client.PostForm(path, page, all);
+        }
+
+        /// <summary>The event form as a user fills it: title, place, start and end (date, time).</summary>
+        internal static SiteResponse SaveEvent(SiteClient client, string path, string title, string start, string end, params string[] more)
+        {
+            var fields = new[] { "$textBoxTitle", title, "$textBoxPlace", "Hall", "$textBoxStartDate", start.Split(' ')[0], "$textBoxStartTime", start.Split(' ')[1],
+                "$textBoxEndDate", end.Split(' ')[0], "$textBoxEndTime", end.Split(' ')[1], "$editorBody", "<p>Bring a plate</p>" };
+            var all = new string[fields.Length + more.Length];
+            fields.CopyTo(all, 0);
+            more.CopyTo(all, fields.Length);
+            return Click(client, path, client.Get(path), "linkButtonSave", all);
+        }
+
+        private static string NewEvent(SiteClient client, string title, string start = "2031.05.01 12:00", params string[] more)
+        {
+            var saved = SaveEvent(client, List, title, start, "2031.05.01 13:00", more);
+            Assert.Equal(302, saved.Status);
+            return Regex.Match(saved.Location, "event=(\\d+)").Groups[1].Value;
+        }
+
+        [Fact]
+        public void EV1_EventsAreListedAndFilteredByCategory()
+        {
+            string tag = Guid.NewGuid().ToString("N");
+            NewEvent(SignedIn("admin"), tag + " meeting", "2031.05.01 12:00", "$checkBoxListCategories$0", "5");
+            NewEvent(SignedIn("admin"), tag + " past", "2020.05.01 12:00");
+            var anna = SignedIn("anna");
+
+            var all = anna.Get(List).Body;
+            Assert.Contains(tag + " meeting", all);
+            Assert.Matches("<tr[^>]*class=\"past\"[^>]*>(?:(?!</tr>).)*" + tag + " past", Regex.Replace(all, "\\s+", " "));
+            Assert.DoesNotContain("hyperLinkCreateEvent", all);
+            Assert.Contains(tag + " meeting", anna.Get(List + "&filter=Meetings__c5").Body);
+            Assert.DoesNotContain(tag, anna.Get(List + "&filter=Training__c6").Body);
+        }
+
+        [Fact]
+        public void EV2_AnEventIsCreatedAndTheFormChecksItsFields()
+        {
+            var admin = SignedIn("admin");
+            string title = "Team lunch " + Guid.NewGuid().ToString("N");
+
+            var saved = SaveEvent(admin, List, title, "2031.06.01 12:00", "2031.06.01 13:00");
+            Assert.Equal(302, saved.Status);
+            Assert.StartsWith("/Templates/Pages/Protected/Events/SingleEvent.aspx?id=23&event=", saved.Location);
+            Assert.Contains(title, admin.Get(saved.Location).Body);
+
+            Assert.Contains("You need to enter a title", SaveEvent(admin, List, "", "2031.06.01 12:00", "2031.06.01 13:00").Body);
+            Assert.Contains("Invalid start date", SaveEvent(admin, List, "X", "someday 12:00", "2031.06.01 13:00").Body);
+            var late = SaveEvent(admin, List, "X", "2031.06.01 12:00", "2031.05.01 13:00");
+            Assert.Contains("Invalid end date", late.Body);
+            Assert.Contains("class=\" invalid\"", late.Body);
+        }
+
+        [Fact]
+        public void EV3_OneEventShowsItsDetailsAndComments()
+        {
+            string id = NewEvent(SignedIn("admin"), "Planning day");
+            var anna = SignedIn("anna");
+            string path = "/Templates/Pages/Protected/Events/SingleEvent.aspx?id=23&event=" + id;
+
+            var page = anna.Get(path);
+            Assert.Contains("Planning day", page.Body);
+            Assert.Contains("<dt>Location</dt><dd>Hall</dd>", page.Body);
+            Assert.Contains("Bring a plate", page.Body);
+            Assert.DoesNotContain("hyperLinkEdit", page.Body);
+            Assert.Equal(200, Click(anna, path, page, "linkButtonAddComment", "$textBoxComment", "See you there").Status);
+            Assert.Contains("See you there", anna.Get(path).Body);
+            Assert.Equal(500, anna.Get("/Templates/Pages/Protected/Events/SingleEvent.aspx?id=23&event=abc").Status);
+        }
+
+        [Fact]
+        public void EV4_AnEventIsEditedByItsEditorsOnly()
+        {
+            var admin = SignedIn("admin");
+            string id = NewEvent(admin, "Workshop");
+
+            var saved = SaveEvent(admin, Edit + id, "Workshop", "2031.05.01 12:00", "2031.05.01 13:00", "$textBoxPlace", "Room 2");
+            Assert.Equal(302, saved.Status);
+            Assert.Contains("<dd>Room 2</dd>", admin.Get(saved.Location).Body);
+            Assert.Equal("/Templates/Pages/Login.aspx?accessDenied=1", SignedIn("bob").Get(Edit + id).Location);
+        }
+
+        [Fact]
+        public void EV5_AnEventIsDeleted()
+        {
+            var admin = SignedIn("admin");
+            string title = "Cancelled " + Guid.NewGuid().ToString("N");
+            string id = NewEvent(admin, title);
+
+            var removed = Click(admin, Edit + id, admin.Get(Edit + id), "linkButtonRemove");
+            Assert.Equal(302, removed.Status);
+            Assert.Equal(List, removed.Location);
+            Assert.DoesNotContain(title, admin.Get(List).Body);
+        }
+
+        [Fact]
+        public void MO11_ANewEventShowsAtOnceInTheList()
+        {
+            var admin = SignedIn("admin");
+            string title = "Fresh " + Guid.NewGuid().ToString("N");
+            Assert.DoesNotContain(title, admin.Get(List).Body);
+
+            NewEvent(admin, title);
+
+            Assert.Contains(title, admin.Get(List).Body);
+        }
+    }
+}
