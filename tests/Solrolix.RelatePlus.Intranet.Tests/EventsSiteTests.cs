@@ -5,14 +5,15 @@ using Xunit;
 namespace Solrolix.RelatePlus.Intranet.Tests
 {
     /// <summary>
-    /// The event jobs (jobs.md EV1-EV5, MO11) on the running site, over HTTP; page IDs are those of
+    /// The event jobs (jobs.md EV1-EV5, C14, C15, MO11) on the running site, over HTTP; page IDs are those of
     /// the seeded App_Data/pages.xml (22 events, 23 one event, 24 edit event), categories those of
-    /// community.xml (5 Meetings, 6 Training). Only admins may add events to the global calendar.
+    /// community.xml (5 Meetings, 6 Training), club pages 14 (events) and 15 (one event). Only admins may add events to the global calendar.
     /// </summary>
     [Collection("Site")]
     public class EventsSiteTests
     {
         private const string List = "/Templates/Pages/Protected/Events/Events.aspx?id=22";
+        private const string ClubEvents = "/Templates/Pages/Protected/Clubs/ClubEvents.aspx?id=14&club=";
         private const string Edit = "/Templates/Pages/Protected/Events/EditEvent.aspx?id=24&event=";
         private readonly SiteFixture _site;
 
@@ -132,6 +133,53 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Equal(302, removed.Status);
             Assert.Equal(List, removed.Location);
             Assert.DoesNotContain(title, admin.Get(List).Body);
+        }
+
+        /// <summary>A new club of anna's (club root page 7), which she joins; gives its ID.</summary>
+        private static string NewClub(SiteClient anna, string name)
+        {
+            const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
+            var created = Click(anna, clubs, anna.Get(clubs), "linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "About " + name);
+            string club = Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
+            string events = ClubEvents + club;
+            Assert.Equal(302, Click(anna, events, anna.Get(events), "linkButtonJoinClub").Status);
+            return club;
+        }
+
+        [Fact]
+        public void C14_AClubListsItsEventsAndItsMembersAddThem()
+        {
+            var anna = SignedIn("anna");
+            string club = NewClub(anna, "Hikers " + Guid.NewGuid().ToString("N"));
+            string title = "Summit walk " + Guid.NewGuid().ToString("N");
+
+            Assert.Contains("class=\" active\"", anna.Get(ClubEvents + club + "&expand=1").Body);
+            var saved = SaveEvent(anna, ClubEvents + club, title, "2031.07.01 09:00", "2031.07.01 17:00");
+            Assert.Equal(302, saved.Status);
+            Assert.StartsWith("/Templates/Pages/Protected/Clubs/ClubSingleEvent.aspx?id=15&club=" + club + "&event=", saved.Location);
+            var bob = SignedIn("bob").Get(ClubEvents + club).Body;
+            Assert.Contains(title, bob);
+            Assert.DoesNotContain("linkButtonSave", bob);
+
+            var events = anna.Get(List).Body;
+            string filter = Regex.Match(events, "href=\"([^\"]*filter=Hikers[^\"]*__w" + club + ")\"").Groups[1].Value;
+            var filtered = anna.Get(filter).Body;
+            Assert.Contains(title, filtered);
+            Assert.Contains("ClubEvents.aspx?id=14&amp;club=" + club + "&amp;expand=1", filtered);
+        }
+
+        [Fact]
+        public void C15_OneClubEventOpensWithItsOwnClubOnly()
+        {
+            var anna = SignedIn("anna");
+            string club = NewClub(anna, "Riders " + Guid.NewGuid().ToString("N"));
+            string other = NewClub(anna, "Walkers " + Guid.NewGuid().ToString("N"));
+            string path = SaveEvent(anna, ClubEvents + club, "Long ride", "2031.08.01 09:00", "2031.08.01 17:00").Location;
+
+            var page = anna.Get(path);
+            Assert.Contains("Long ride", page.Body);
+            Assert.Contains("EditEvent.aspx?id=24&amp;event=", page.Body);
+            Assert.Equal(500, anna.Get(path.Replace("club=" + club, "club=" + other)).Status);
         }
 
         [Fact]
