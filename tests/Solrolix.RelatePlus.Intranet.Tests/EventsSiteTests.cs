@@ -30,7 +30,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         /// <summary>Posts a page's form as a click on the link button whose ID ends the given name.</summary>
-        internal static SiteResponse Click(SiteClient client, string path, SiteResponse page, string button, params string[] fields)
+        private static SiteResponse Click(SiteClient client, string path, SiteResponse page, string button, params string[] fields)
         {
             string target = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + button + ")&#39;").Groups[1].Value;
             Assert.NotEmpty(target);
@@ -42,7 +42,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         /// <summary>The event form as a user fills it: title, place, start and end (date, time).</summary>
-        internal static SiteResponse SaveEvent(SiteClient client, string path, string title, string start, string end, params string[] more)
+        private static SiteResponse SaveEvent(SiteClient client, string path, string title, string start, string end, params string[] more)
         {
             var fields = new[] { "$textBoxTitle", title, "$textBoxPlace", "Hall", "$textBoxStartDate", start.Split(' ')[0], "$textBoxStartTime", start.Split(' ')[1],
                 "$textBoxEndDate", end.Split(' ')[0], "$textBoxEndTime", end.Split(' ')[1], "$editorBody", "<p>Bring a plate</p>" };
