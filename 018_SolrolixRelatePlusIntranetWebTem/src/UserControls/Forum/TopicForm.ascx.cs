@@ -8,6 +8,7 @@ using Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations.Forum;
 using Solrolix.RelatePlus.Intranet.Utilities.Community;
 using Solrolix.RelatePlus.Intranet.Utilities.Text;
 using Solrolix.RelatePlus.Intranet.Utilities.Urls;
+using EPiServer.Common;
 using EPiServer.Common.Categories;
 using EPiServer.Common.Security;
 using EPiServer.Community.Forum;

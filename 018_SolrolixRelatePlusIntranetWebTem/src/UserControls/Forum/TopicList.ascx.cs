@@ -1,4 +1,5 @@
 using Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations.Forum;
+using Solrolix.RelatePlus.Intranet.Members;
 using Solrolix.RelatePlus.Intranet.Utilities.Text;
 using Solrolix.RelatePlus.Intranet.Utilities.Urls;
 using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Base;
