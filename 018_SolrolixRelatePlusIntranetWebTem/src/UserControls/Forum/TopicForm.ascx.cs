@@ -33,8 +33,6 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Forum
 
                 this.InitControls();
             }
-
-            base.DataBind();
         }
 
         private void InitControlsForEdit(Topic topicToEdit)
