@@ -1,0 +1,200 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Solrolix.RelatePlus.Intranet.Tests
+{
+    /// <summary>
+    /// The forum jobs (jobs.md F1-F7, CM3) on the running site, over HTTP. Only admins may start
+    /// topics in the global room (Setup); members read, reply and vote. Page 25 lists the topics,
+    /// 26 shows one, 27 edits one.
+    /// </summary>
+    [Collection("Site")]
+    public class ForumSiteTests
+    {
+        private const string Topics = "/Templates/Pages/Protected/Forum/Topics.aspx?id=25";
+        private readonly SiteFixture _site;
+
+        public ForumSiteTests(SiteFixture site)
+        {
+            _site = site;
+        }
+
+        private SiteClient SignedIn(string userName)
+        {
+            var client = new SiteClient(_site);
+            Assert.Equal(302, client.SignIn(userName, userName).Status);
+            return client;
+        }
+
+        /// <summary>Clicks the first link button whose name ends with linkEnd, with the form fields given.</summary>
+        private static SiteResponse Click(SiteClient client, string path, SiteResponse page, string linkEnd, params string[] fields)
+        {
+            string target = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + linkEnd + ")&#39;").Groups[1].Value;
+            return client.PostForm(path, page, new[] { "__EVENTTARGET", target }.Concat(fields).ToArray());
+        }
+
+        private static string PostTopic(SiteClient admin, string header, params string[] fields)
+        {
+            var posted = Click(admin, Topics, admin.Get(Topics), "linkButtonPostTopic", new[] { "$textBoxHeader", header, "$editorBody", "Body of " + header }.Concat(fields).ToArray());
+            Assert.Equal(302, posted.Status);
+            return posted.Location;
+        }
+
+        private static SiteResponse Reply(SiteClient client, string topic, string text)
+        {
+            return Click(client, topic, client.Get(topic), "linkButtonPostReply", "$editorBody", text);
+        }
+
+        /// <summary>
+        /// The answers share one field name, which PostForm cannot send, so the form goes through
+        /// SiteClient's own sender.
+        /// </summary>
+        private static string PostPollTopic(SiteClient admin, string question, params string[] answers)
+        {
+            var form = admin.Get(Topics);
+            string target = Regex.Match(form.Body, "__doPostBack\\(&#39;([^&]*linkButtonPostTopic)&#39;").Groups[1].Value;
+            string prefix = target.Replace("linkButtonPostTopic", "");
+            var fields = Regex.Matches(form.Body, "<input type=\"hidden\" name=\"(__[A-Z]+)\" id=\"[^\"]*\" value=\"([^\"]*)\"").Cast<Match>()
+                .Where(m => m.Groups[1].Value != "__EVENTTARGET")
+                .Select(m => m.Groups[1].Value + "=" + WebUtility.UrlEncode(WebUtility.HtmlDecode(m.Groups[2].Value))).ToList();
+            fields.Add("__EVENTTARGET=" + WebUtility.UrlEncode(target));
+            fields.Add(WebUtility.UrlEncode(prefix + "checkBoxPoll") + "=on");
+            fields.AddRange(new[] { "textBoxHeader", "editorBody", "textBoxPollQuestion" }.Select(n => WebUtility.UrlEncode(prefix + n) + "=" + WebUtility.UrlEncode(question)));
+            fields.AddRange(answers.Select(a => "htmlTextBoxAnswer=" + WebUtility.UrlEncode(a)));
+            string body = string.Join("&", fields);
+            var send = typeof(SiteClient).GetMethod("Send", BindingFlags.Instance | BindingFlags.NonPublic);
+            return ((SiteResponse)send.Invoke(admin, new object[] { Topics, body })).Location;
+        }
+
+        private static string Tag()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        [Fact]
+        public void F1_TopicsNewestFirstAndFilteredByCategory()
+        {
+            var admin = SignedIn("admin");
+            string tag = Tag();
+            PostTopic(admin, tag + " older", "checkBoxListCategories$1", "9");
+            PostTopic(admin, tag + " newer");
+
+            var all = SignedIn("anna").Get(Topics).Body;
+            Assert.True(all.IndexOf(tag + " newer") < all.IndexOf(tag + " older"));
+            Assert.Contains(tag + " older", admin.Get(Topics + "&filter=nonsense").Body);
+            var itHelp = admin.Get(Topics + "&filter=IT%2520help__c9").Body;
+            Assert.Contains("Topics in IT help", itHelp);
+            Assert.Contains(tag + " older", itHelp);
+            Assert.DoesNotContain(tag + " newer", itHelp);
+        }
+
+        [Fact]
+        public void F2_PostATopicWithAPollOnlyWithAQuestionAndTwoAnswers()
+        {
+            var admin = SignedIn("admin");
+            var empty = Click(admin, Topics, admin.Get(Topics), "linkButtonPostTopic");
+            Assert.Contains("You need to enter a header", empty.Body);
+            Assert.Contains("You need to enter a body text", empty.Body);
+            var noAnswers = Click(admin, Topics, admin.Get(Topics), "linkButtonPostTopic", "$textBoxHeader", "Parking", "$editorBody", "Where?", "$checkBoxPoll", "on", "$textBoxPollQuestion", "Garage?");
+            Assert.Contains("You need to enter all fields to add a poll", noAnswers.Body);
+
+            string topic = PostTopic(admin, "Parking");
+            Assert.StartsWith("/Templates/Pages/Protected/Forum/SingleTopic.aspx?id=26&topic=", topic);
+            Assert.Contains("<h1>Parking</h1>", admin.Get(topic).Body);
+        }
+
+        [Fact]
+        public void F3_RepliesArePagedFiveAPageOldestFirst()
+        {
+            string topic = PostTopic(SignedIn("admin"), "Seven replies");
+            var anna = SignedIn("anna");
+            for (int i = 1; i <= 7; i++)
+            {
+                Reply(anna, topic, "Answer " + i);
+            }
+
+            var first = anna.Get(topic).Body;
+            var second = anna.Get(topic + "&p=2").Body;
+            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, Regex.Matches(first, "Answer (\\d)").Cast<Match>().Select(m => m.Groups[1].Value));
+            Assert.Contains("Body of Seven replies", first);
+            Assert.Equal(new[] { "6", "7" }, Regex.Matches(second, "Answer (\\d)").Cast<Match>().Select(m => m.Groups[1].Value));
+            Assert.DoesNotContain("Body of Seven replies", second);
+            Assert.Equal(500, anna.Get("/Templates/Pages/Protected/Forum/SingleTopic.aspx?id=26&topic=99999").Status);
+        }
+
+        [Fact]
+        public void F4_AReplyLandsOnItsPageAndAnEmptyOneIsRefused()
+        {
+            string topic = PostTopic(SignedIn("admin"), "Level");
+            var bob = SignedIn("bob");
+            Assert.Contains("You need to enter a reply", Reply(bob, topic, "").Body);
+
+            var replied = Reply(bob, topic, "Level -1");
+            Assert.Equal(topic + "&p=1", replied.Location);
+            Assert.Contains("Level -1", bob.Get(replied.Location).Body);
+        }
+
+        [Fact]
+        public void F5_TheAuthorEditsATopicOthersAreDenied()
+        {
+            var admin = SignedIn("admin");
+            string topic = PostTopic(admin, "Draft header");
+            string edit = "/Templates/Pages/Protected/Forum/EditTopic.aspx?id=27&topic=" + topic.Split('=').Last();
+            Assert.Equal("/Templates/Pages/Login.aspx?accessDenied=1", SignedIn("anna").Get(edit).Location);
+
+            var form = admin.Get(edit);
+            Assert.Contains("value=\"Draft header\"", form.Body);
+            Assert.Contains("You need to enter a header", Click(admin, edit, form, "linkButtonPostTopic", "$textBoxHeader", "").Body);
+            var saved = Click(admin, edit, form, "linkButtonPostTopic", "$textBoxHeader", "Final header");
+            Assert.Equal(topic, saved.Location);
+            Assert.Contains("<h1>Final header</h1>", admin.Get(topic).Body);
+        }
+
+        [Fact]
+        public void F6_ATopicWithoutRepliesIsRemoved()
+        {
+            var admin = SignedIn("admin");
+            string tag = Tag();
+            string answered = PostTopic(admin, tag + " answered");
+            Reply(admin, answered, "An answer");
+            Assert.DoesNotContain("linkButtonRemove&#39;", admin.Get(answered).Body);
+
+            string topic = PostTopic(admin, tag + " removed");
+            var removed = Click(admin, topic, admin.Get(topic), "topicItem\\$linkButtonRemove");
+            Assert.Equal(Topics, removed.Location);
+            Assert.DoesNotContain(tag + " removed", admin.Get(Topics).Body);
+            Assert.Contains(tag + " answered", admin.Get(Topics).Body);
+        }
+
+        [Fact]
+        public void F7_TheAuthorRemovesHerReply()
+        {
+            string topic = PostTopic(SignedIn("admin"), "Replies to remove");
+            var anna = SignedIn("anna");
+            Reply(anna, topic, "Mine to remove");
+            Assert.DoesNotContain("linkButtonRemoveReply", SignedIn("bob").Get(topic).Body);
+
+            var removed = Click(anna, topic, anna.Get(topic), "linkButtonRemoveReply");
+            Assert.Equal(topic, removed.Location);
+            Assert.DoesNotContain("Mine to remove", anna.Get(topic).Body);
+        }
+
+        [Fact]
+        public void CM3_VoteInATopicPoll()
+        {
+            var admin = SignedIn("admin");
+            string topic = PostPollTopic(admin, "Cake?", "Yes", "No");
+
+            var anna = SignedIn("anna");
+            var poll = anna.Get(topic);
+            Assert.Contains("Choose an answer.", Click(anna, topic, poll, "linkButtonVote").Body);
+            string yes = Regex.Match(poll.Body, "value=\"(\\d+)\" /><label[^>]*>Yes<").Groups[1].Value;
+            Assert.Contains("Yes (100%)", Click(anna, topic, poll, "linkButtonVote", "$radioButtonListChoices", yes).Body);
+            Assert.Contains("No (0%)", anna.Get(topic).Body);
+        }
+    }
+}
