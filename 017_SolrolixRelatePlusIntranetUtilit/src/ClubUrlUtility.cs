@@ -145,8 +145,7 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
         {
             if (!ClubContextManager.Instance.GetClubContext(club).HasCapability(ClubCapability.Forum)) return null;
 
-            // Uses the topic display page with only the club parameter; no topic ID is added.
-            string url = ClubContextManager.Instance.GetPage(club).ForumTopicDisplayPage.GetUrl();
+            string url = ClubContextManager.Instance.GetPage(club).ForumTopicListPage.GetUrl();
             url = new SelectedEntitiesHelper().AddEntityToUrl(club, url);
 
             return url;
