@@ -70,6 +70,17 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             return ((SiteResponse)send.Invoke(admin, new object[] { Topics, body })).Location;
         }
 
+        /// <summary>Anna creates a club on the club root (page 7) and bob joins it; gives the club's ID.</summary>
+        private string ClubWithBob(string name)
+        {
+            const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
+            var anna = SignedIn("anna");
+            string home = Click(anna, clubs, anna.Get(clubs), "linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", name).Location;
+            var bob = SignedIn("bob");
+            Assert.Equal(302, Click(bob, home, bob.Get(home), "linkButtonJoinClub").Status);
+            return home.Split('=').Last();
+        }
+
         private static string Tag()
         {
             return Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -195,6 +206,41 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             string yes = Regex.Match(poll.Body, "value=\"(\\d+)\" /><label[^>]*>Yes<").Groups[1].Value;
             Assert.Contains("Yes (100%)", Click(anna, topic, poll, "linkButtonVote", "$radioButtonListChoices", yes).Body);
             Assert.Contains("No (0%)", anna.Get(topic).Body);
+        }
+
+        [Fact]
+        public void C16_AClubsTopicsAndItsForm()
+        {
+            string club = ClubWithBob("Hikers");
+            string forum = "/Templates/Pages/Protected/Clubs/ClubForumTopics.aspx?id=16&club=" + club;
+            var bob = SignedIn("bob");
+            Assert.DoesNotContain("linkButtonPostTopic", SignedIn("anna").Get(forum).Body);
+            Assert.Contains("class=\" active\"", bob.Get(forum + "&expand=1").Body);
+
+            var posted = Click(bob, forum, bob.Get(forum), "linkButtonPostTopic", "$textBoxHeader", "Trail", "$editorBody", "Which one?");
+            Assert.StartsWith("/Templates/Pages/Protected/Clubs/ClubSingleForumTopic.aspx?id=17&club=" + club + "&topic=", posted.Location);
+            Reply(bob, posted.Location, "North");
+            var list = bob.Get(forum).Body;
+            Assert.Contains("Trail</a>", list);
+            Assert.Contains("<td>1</td>", list);
+            Assert.Equal(500, bob.Get("/Templates/Pages/Protected/Clubs/ClubForumTopics.aspx?id=16").Status);
+        }
+
+        [Fact]
+        public void C17_OneClubTopicOnlyWithItsOwnClub()
+        {
+            string club = ClubWithBob("Readers");
+            string other = ClubWithBob("Writers");
+            string forum = "/Templates/Pages/Protected/Clubs/ClubForumTopics.aspx?id=16&club=" + club;
+            var bob = SignedIn("bob");
+            string topic = Click(bob, forum, bob.Get(forum), "linkButtonPostTopic", "$textBoxHeader", "Next book", "$editorBody", "Ideas?").Location;
+
+            var page = bob.Get(topic);
+            Assert.Contains("<h1>Next book</h1>", page.Body);
+            Assert.Contains("linkButtonPostReply", page.Body);
+            Assert.Equal(500, bob.Get(topic.Replace("club=" + club, "club=" + other)).Status);
+            var removed = Click(bob, topic, page, "topicItem\\$linkButtonRemove");
+            Assert.Equal(forum, removed.Location);
         }
     }
 }
