@@ -17,9 +17,11 @@ namespace Solrolix.RelatePlus.Intranet.Tests
     {
         private readonly SecurityManager _security = SecurityManager.Instance;
 
+        /// <summary>The forum module lists the global room on every topic event, so it must be there.</summary>
         public ForumRulesTests()
         {
             TestHost.InitializeSite();
+            GlobalRoom();
         }
 
         private static RoomBase GlobalRoom()
