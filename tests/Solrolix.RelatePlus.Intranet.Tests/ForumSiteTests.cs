@@ -8,9 +8,9 @@ using Xunit;
 namespace Solrolix.RelatePlus.Intranet.Tests
 {
     /// <summary>
-    /// The forum jobs (jobs.md F1-F7, CM3) on the running site, over HTTP. Only admins may start
-    /// topics in the global room (Setup); members read, reply and vote. Page 25 lists the topics,
-    /// 26 shows one, 27 edits one.
+    /// The forum jobs (jobs.md F1-F7, CM3, C16, C17) on the running site, over HTTP. Only admins may
+    /// start topics in the global room (Setup), club members in their club's room; members read,
+    /// reply and vote. Page 25 lists the topics, 26 shows one, 27 edits one; 16 and 17 are the club's.
     /// </summary>
     [Collection("Site")]
     public class ForumSiteTests
