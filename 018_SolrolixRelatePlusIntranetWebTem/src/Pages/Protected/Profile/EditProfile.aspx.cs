@@ -1,4 +1,5 @@
 using System;
+using EPiServer.Common;
 using EPiServer.Common.Categories;
 using EPiServer.Common.Security;
 using EPiServer.Common.Tags;
@@ -12,7 +13,6 @@ using Solrolix.RelatePlus.Intranet.Utilities.Urls;
 using Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Base;
 using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common;
 using System.Linq;
-using Settings = Solrolix.RelatePlus.Intranet.Framework.Settings.Settings;
 using System.Collections;
 using System.Collections.Generic;
 using System.Web.UI.WebControls;
