@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 
 namespace EPiServer.Editor.TinyMCE
 {
+    [ValidationProperty("Text")]
     public class Editor : WebControl, IPostBackDataHandler
     {
         private readonly Dictionary<string, object> _initOptions = new Dictionary<string, object>();

@@ -1,0 +1,14 @@
+<%@ Control Language="C#" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsFeedList" %>
+<%@ Register TagPrefix="uc" TagName="NewsfeedListItemIcons" Src="~/Templates/UserControls/NewsFeed/NewsfeedListItemIcons.ascx" %>
+<asp:ListView ID="listViewNewsFeedStories" runat="server" OnItemCreated="listViewNewsFeedStories_ItemCreated" OnItemDataBound="listViewNewsFeedStories_ItemDataBound">
+    <LayoutTemplate><asp:PlaceHolder ID="itemPlaceholder" runat="server" /></LayoutTemplate>
+    <ItemTemplate>
+        <asp:PlaceHolder ID="placeHolderFeedItem" runat="server">
+            <div id="articleFeedItem" runat="server">
+                <uc:NewsfeedListItemIcons ID="newsfeedListItemIcons" runat="server" />
+                <asp:PlaceHolder ID="placeHolderStory" runat="server" /> <asp:Literal ID="literalDate" runat="server" />
+            </div>
+        </asp:PlaceHolder>
+    </ItemTemplate>
+    <EmptyDataTemplate><p><asp:Literal ID="literalBlankState" runat="server" /></p></EmptyDataTemplate>
+</asp:ListView>

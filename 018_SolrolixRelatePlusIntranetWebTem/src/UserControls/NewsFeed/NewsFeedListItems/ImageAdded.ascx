@@ -1,0 +1,3 @@
+<%@ Control Language="C#" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsFeedListItems.ImageAdded" %>
+<asp:Literal ID="literalAction" runat="server" />
+<asp:HyperLink ID="hyperLinkContent" runat="server"><asp:Image ID="imageContent" runat="server" /></asp:HyperLink>
