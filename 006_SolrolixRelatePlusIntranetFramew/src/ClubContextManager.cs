@@ -272,8 +272,9 @@ namespace Solrolix.RelatePlus.Intranet.Framework.ClubContext
         {
             ImageGallery gallery = image.ImageGallery;
 
-            // It is possible to create 'orphaned' galleries, in that case Club will totally be null
-            if (gallery.OwnedBy == null)
+            // It is possible to create 'orphaned' galleries, in that case Club will totally be null;
+            // an image outside any gallery (a profile portrait) has no club either
+            if (gallery == null || gallery.OwnedBy == null)
             {
                 return null;
             }
