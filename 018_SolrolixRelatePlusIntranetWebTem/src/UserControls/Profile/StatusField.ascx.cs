@@ -1,6 +1,7 @@
 using EPiServer.Common.Security;
 using Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations.Profile;
 using Solrolix.RelatePlus.Intranet.Members;
+using Solrolix.RelatePlus.Intranet.Utilities.Community;
 using Solrolix.RelatePlus.Intranet.Utilities.Text;
 using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Base;
 using System;
@@ -17,7 +18,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Profile
             get 
             {
                 var selectedUser = SelectedEntities.GetSelectedUser();
-                return selectedUser.Equals(CurrentUser);
+                return selectedUser.EntityEquals(CurrentUser);
             }
         }
         /// <summary>

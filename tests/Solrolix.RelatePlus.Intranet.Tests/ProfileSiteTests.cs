@@ -1,0 +1,161 @@
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Solrolix.RelatePlus.Intranet.Tests
+{
+    /// <summary>
+    /// The profile and blog jobs (jobs.md P1-P8) on the running site, over HTTP; pages of the seeded
+    /// App_Data/pages.xml (37 profile, 38 blog, 40 write entry, 41 edit profile), users anna (2) and bob (3).
+    /// </summary>
+    [Collection("Site")]
+    public class ProfileSiteTests
+    {
+        private const string Profile = "/Templates/Pages/Protected/Profile/Profile.aspx?id=37&user=";
+        private const string Blog = "/Templates/Pages/Protected/Profile/ProfileBlog.aspx?id=38&user=";
+        private const string Write = "/Templates/Pages/Protected/Profile/WriteBlogEntry.aspx?id=40";
+        private const string EditProfile = "/Templates/Pages/Protected/Profile/EditProfile.aspx?id=41&user=";
+        private readonly SiteFixture _site;
+
+        public ProfileSiteTests(SiteFixture site)
+        {
+            _site = site;
+        }
+
+        private SiteClient SignedIn(string userName)
+        {
+            var client = new SiteClient(_site);
+            Assert.Equal(302, client.SignIn(userName, userName).Status);
+            return client;
+        }
+
+        /// <summary>
+        /// Clicks a link button (its ID ends the posted name) with the given fields, posting the
+        /// boxes that are ticked on the page as a browser would.
+        /// </summary>
+        private static SiteResponse Click(SiteClient client, string path, SiteResponse page, string button, params string[] fields)
+        {
+            var target = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + button + ")&#39;").Groups[1].Value;
+            var ticked = Regex.Matches(page.Body, "name=\"([^\"]*)\" checked=\"checked\" value=\"([^\"]*)\"").Cast<Match>()
+                .SelectMany(m => new[] { m.Groups[1].Value, m.Groups[2].Value });
+            return client.PostForm(path, page, fields.Concat(ticked).Concat(new[] { "__EVENTTARGET", target }).ToArray());
+        }
+
+        /// <summary>Writes an entry in anna's blog and gives the entry page's URL.</summary>
+        private static string WriteEntry(SiteClient anna, string header, string body)
+        {
+            var written = Click(anna, Write, anna.Get(Write), "linkButtonSubmit", "$textBoxHeader", header, "$editorBody", body);
+            Assert.Equal(302, written.Status);
+            return written.Location;
+        }
+
+        [Fact]
+        public void P1_ViewAPersonsProfile()
+        {
+            var bob = SignedIn("bob");
+            var page = bob.Get(Profile + "2");
+            Assert.Equal(200, page.Status);
+            Assert.Contains("<h1>Anna</h1>", page.Body);
+            Assert.Contains("mailto:anna@intranet.local", page.Body);
+            Assert.Contains("ProfileBlog.aspx?id=38&user=2", page.Body);
+            Assert.DoesNotContain("EditProfile.aspx", page.Body);
+            Assert.Equal(500, bob.Get(Profile + "999").Status);
+        }
+
+        [Fact]
+        public void P2_EditMyProfile()
+        {
+            var bob = SignedIn("bob");
+            var form = bob.Get(EditProfile + "3");
+            var invalid = Click(bob, EditProfile + "3", form, "linkButtonSave", "$textBoxFirstName", "");
+            Assert.Equal(200, invalid.Status);
+            Assert.Contains("You must enter a first name", invalid.Body);
+
+            var saved = Click(bob, EditProfile + "3", form, "linkButtonSave", "$textBoxPhoneNumber2", "555-0177", "$textBoxCompetenceTag", "sql, ,budgets");
+            Assert.Equal(302, saved.Status);
+            var profile = bob.Get(saved.Location).Body;
+            Assert.Contains("<dd>555-0177</dd>", profile);
+            Assert.Contains("<dd>sql, budgets</dd>", profile);
+            Assert.Equal(302, bob.Get(EditProfile + "2").Status);
+        }
+
+        [Fact]
+        public void P3_UpdateMyStatus()
+        {
+            var bob = SignedIn("bob");
+            var profile = bob.Get(Profile + "3");
+            var editing = Click(bob, Profile + "3", profile, "linkButtonEnableUpdateStatus");
+            var saved = Click(bob, Profile + "3", editing, "linkButtonUpdateStatus", "$textBoxProfileStatus", "At the conference");
+            Assert.Contains("At the conference", saved.Body);
+
+            var seen = SignedIn("anna").Get(Profile + "3").Body;
+            Assert.Contains("At the conference", seen);
+            Assert.DoesNotContain("linkButtonEnableUpdateStatus", seen);
+        }
+
+        [Fact]
+        public void P4_ReadAPersonsBlog()
+        {
+            var anna = SignedIn("anna");
+            WriteEntry(anna, "P4 entry", "Read me");
+            var own = anna.Get(Blog + "2").Body;
+            Assert.Contains("P4 entry", own);
+            Assert.Contains("WriteBlogEntry.aspx?id=40", own);
+
+            var other = SignedIn("bob").Get(Blog + "2").Body;
+            Assert.Contains("P4 entry", other);
+            Assert.DoesNotContain("WriteBlogEntry.aspx", other);
+            Assert.Contains("No entries", SignedIn("admin").Get(Blog + "1").Body);
+        }
+
+        [Fact]
+        public void P5_ReadOneBlogEntryWithItsComments()
+        {
+            var entry = WriteEntry(SignedIn("anna"), "P5 entry", "Comment on me");
+            var bob = SignedIn("bob");
+            var page = bob.Get(entry);
+            Assert.Contains("P5 entry", page.Body);
+            Click(bob, entry, page, "linkButtonAddComment", "$textBoxComment", "Nice work");
+            Assert.Contains("Nice work", bob.Get(entry).Body);
+            Assert.Equal(500, bob.Get(entry.Replace("user=2", "user=3")).Status);
+        }
+
+        [Fact]
+        public void P6_WriteABlogEntry()
+        {
+            var anna = SignedIn("anna");
+            var invalid = Click(anna, Write, anna.Get(Write), "linkButtonSubmit", "$textBoxHeader", "", "$editorBody", "");
+            Assert.Contains("You need to enter a header", invalid.Body);
+            Assert.Contains("You need to enter a body text", invalid.Body);
+
+            var entry = WriteEntry(anna, "Week 12", "Done: the budget.");
+            Assert.StartsWith("/Templates/Pages/Protected/Profile/ProfileBlogEntry.aspx?id=39&user=2&entry=", entry);
+            Assert.Contains("Done: the budget.", anna.Get(entry).Body);
+        }
+
+        [Fact]
+        public void P7_EditABlogEntry()
+        {
+            var anna = SignedIn("anna");
+            var entry = WriteEntry(anna, "P7 entry", "First text");
+            var edit = WebUtility.HtmlDecode(Regex.Match(anna.Get(entry).Body, "href=\"([^\"]*WriteBlogEntry[^\"]*entry=[^\"]*)\"").Groups[1].Value);
+            var saved = Click(anna, edit, anna.Get(edit), "linkButtonSubmit", "$textBoxHeader", "P7 entry", "$editorBody", "Second text");
+            Assert.Equal(entry, saved.Location);
+            Assert.Contains("Second text", anna.Get(entry).Body);
+            Assert.Equal(500, anna.Get(edit.Replace("&user=2", "")).Status);
+            Assert.Equal(302, SignedIn("bob").Get(edit).Status);
+        }
+
+        [Fact]
+        public void P8_RemoveABlogEntry()
+        {
+            var anna = SignedIn("anna");
+            var entry = WriteEntry(anna, "P8 entry", "Gone soon");
+            var edit = Write + "&user=2&entry=" + entry.Split('=').Last();
+            var removed = Click(anna, edit, anna.Get(edit), "linkButtonRemove");
+            Assert.Equal("/Templates/Pages/Protected/Profile/ProfileBlog.aspx?id=38&user=2", removed.Location);
+            Assert.DoesNotContain("P8 entry", anna.Get(removed.Location).Body);
+        }
+    }
+}
