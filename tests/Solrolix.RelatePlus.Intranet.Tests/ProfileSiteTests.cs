@@ -6,8 +6,9 @@ using Xunit;
 namespace Solrolix.RelatePlus.Intranet.Tests
 {
     /// <summary>
-    /// The profile and blog jobs (jobs.md P1-P8) on the running site, over HTTP; pages of the seeded
-    /// App_Data/pages.xml (37 profile, 38 blog, 40 write entry, 41 edit profile), users anna (2) and bob (3).
+    /// The profile and blog jobs (jobs.md P1-P8, C10, C11) on the running site, over HTTP; pages of the
+    /// seeded App_Data/pages.xml (7 clubs, 9 noticeboard, 37 profile, 38 blog, 40 write entry, 41 edit
+    /// profile), users anna (2) and bob (3).
     /// </summary>
     [Collection("Site")]
     public class ProfileSiteTests
@@ -48,6 +49,46 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var written = Click(anna, Write, anna.Get(Write), "linkButtonSubmit", "$textBoxHeader", header, "$editorBody", body);
             Assert.Equal(302, written.Status);
             return written.Location;
+        }
+
+        /// <summary>Creates a club as anna, joins it and gives its noticeboard's URL.</summary>
+        private static string Noticeboard(SiteClient anna, string name)
+        {
+            const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
+            var created = Click(anna, clubs, anna.Get(clubs), "linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "About " + name);
+            var board = "/Templates/Pages/Protected/Clubs/ClubNoticeboard.aspx?id=9&club=" + created.Location.Split('=').Last();
+            Click(anna, board, anna.Get(board), "linkButtonJoinClub");
+            return board;
+        }
+
+        [Fact]
+        public void C10_ReadAClubsNoticeboard()
+        {
+            var anna = SignedIn("anna");
+            var board = Noticeboard(anna, "Rowing C10");
+            Assert.Contains("No entries", anna.Get(board).Body);
+            var write = WebUtility.HtmlDecode(Regex.Match(anna.Get(board).Body, "hyperLinkWriteBlogEntry\" href=\"([^\"]*)\"").Groups[1].Value);
+            Assert.EndsWith("&club=" + board.Split('=').Last(), write);
+            Click(anna, write, anna.Get(write), "linkButtonSubmit", "$textBoxHeader", "Older", "$editorBody", "First");
+            Click(anna, write, anna.Get(write), "linkButtonSubmit", "$textBoxHeader", "Newest", "$editorBody", "Training on Monday");
+
+            var page = SignedIn("bob").Get(board).Body;
+            Assert.Matches("<h2>Newest</h2>(.|\\n)*Read more(.|\\n)*Older", page);
+            Assert.DoesNotContain("hyperLinkWriteBlogEntry", page);
+        }
+
+        [Fact]
+        public void C11_ReadOneNoticeboardEntry()
+        {
+            var anna = SignedIn("anna");
+            var board = Noticeboard(anna, "Chess C11");
+            var write = Write + "&club=" + board.Split('=').Last();
+            var entry = Click(anna, write, anna.Get(write), "linkButtonSubmit", "$textBoxHeader", "Tournament", "$editorBody", "On Friday").Location;
+            Assert.StartsWith("/Templates/Pages/Protected/Clubs/ClubNoticeboardEntry.aspx?id=10&entry=", entry);
+            Assert.Contains("On Friday", anna.Get(entry).Body);
+
+            var other = Noticeboard(anna, "Go C11").Split('=').Last();
+            Assert.Equal(500, anna.Get(Regex.Replace(entry, "club=\\d+", "club=" + other)).Status);
         }
 
         [Fact]
