@@ -45,9 +45,8 @@ namespace Solrolix.RelatePlus.Intranet.Editorial
             if (filter is PeriodFilter)
             {
                 var periodFilter = (PeriodFilter)filter;
-                // Both bounds are exclusive, so a page published at exactly the period start, such
-                // as midnight on the first day, is not matched.
-                pages = allPages.Where(pageData => pageData.StartPublish > periodFilter.PeriodFromDate && pageData.StartPublish < periodFilter.PeriodToDate);
+                // The period runs from its start (inclusive) to its end (exclusive).
+                pages = allPages.Where(pageData => pageData.StartPublish >= periodFilter.PeriodFromDate && pageData.StartPublish < periodFilter.PeriodToDate);
             }else if(filter is CategoryFilter)
             {
                 var catFilter = (CategoryFilter)filter;

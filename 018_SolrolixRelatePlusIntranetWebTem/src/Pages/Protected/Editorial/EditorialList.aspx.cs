@@ -20,6 +20,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Editorial
 		protected override void OnLoad(EventArgs e)
 		{
 			filterSelection.Heading = Translations.FilterPagesHeading;
+			// Filter links lead back to this page (its address, not the request's, which holds the filter).
+			filterSelection.BaseUrl = CurrentPage.LinkURL;
 			literalHeading.Text = GetFilterContextHeading(CurrentPage.PageName, CurrentPage.PageName + Translations.InHeading);
 
 			base.OnLoad(e);
