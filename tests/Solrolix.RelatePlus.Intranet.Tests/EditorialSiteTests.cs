@@ -5,9 +5,9 @@ using Xunit;
 namespace Solrolix.RelatePlus.Intranet.Tests
 {
     /// <summary>
-    /// The editorial jobs (jobs.md E1-E4, CM1, CM2) on the running site, over HTTP; page IDs are those of
-    /// the seeded App_Data/pages.xml (2 the News list, 3 and 4 its news pages, 5 the IFrame page, 6 the
-    /// RSS reader page, which reads the site's own /rss.xml).
+    /// The editorial jobs (jobs.md E1-E4, CM1, CM2, C13) on the running site, over HTTP; page IDs are those
+    /// of the seeded App_Data/pages.xml (2 the News list, 3 and 4 its news pages, 5 the IFrame page, 6 the
+    /// RSS reader page, which reads the site's own /rss.xml; 7 the club root, 13 the club news list).
     /// </summary>
     [Collection("Site")]
     public class EditorialSiteTests
@@ -145,6 +145,23 @@ namespace Solrolix.RelatePlus.Intranet.Tests
 
             Assert.Contains("Error when loading RSS data: ", page);
             Assert.DoesNotContain("Steel prices rise", page);
+        }
+
+        [Fact]
+        public void C13_ClubNewsListWithTheCreateLink()
+        {
+            const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
+            const string news = "/Templates/Pages/Protected/Clubs/ClubEditorials.aspx?id=13";
+            var client = SignedIn("admin");
+            var created = Click(client, clubs, client.Get(clubs), "linkButtonSubmit", "$textBoxHeader", "Editors " + System.Guid.NewGuid().ToString("N"), "$textBoxDescription", "About editors");
+            string club = Regex.Match(created.Location ?? "", "club=(\\d+)$").Groups[1].Value;
+            Assert.NotEmpty(club);
+
+            var page = client.Get(news + "&club=" + club).Body;
+            Assert.Contains("<h2>News</h2>", page);
+            Assert.Matches("href=\"[./]*/UI/edit/CreatePage\\.aspx\\?parent=\\d+\">Create</a>", page);
+            Assert.Contains("No pages found.", page);
+            Assert.Equal(500, client.Get(news).Status);
         }
     }
 }
