@@ -17,6 +17,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         public EditorialRulesTests()
         {
             TestHost.InitializeSite();
+            // Pages are created by a community user (their author in the news feed).
+            TestHost.SignIn(TestHost.AddUser("editor"));
         }
 
         [Fact]

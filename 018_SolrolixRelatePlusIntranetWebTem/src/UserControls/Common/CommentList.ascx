@@ -8,8 +8,7 @@
     <ItemTemplate>
         <li>
             <asp:Image ID="imageCommenter" runat="server" />
-            <asp:HyperLink ID="hyperLinkCommenter" runat="server" />
-            <asp:Literal ID="literalTimeAgo" runat="server" />
+            <asp:HyperLink ID="hyperLinkCommenter" runat="server" /> <asp:Literal ID="literalTimeAgo" runat="server" />
             <p><asp:Literal ID="literalComment" runat="server" /></p>
             <asp:LinkButton ID="linkButtonRemoveComment" runat="server" Visible="false" CausesValidation="false" OnCommand="linkButtonRemoveComment_Command" />
         </li>
