@@ -27,6 +27,23 @@ namespace EPiServer
             InitializationEngine.Initialize();
             PageTreeLoader.LoadOnce();
             BeginRequest += RedirectRootToStartPage;
+            BeginRequest += AddPageIdToTemplateUrl;
+        }
+
+        /// <summary>A page template asked for without "?id=" serves the first page that uses the template, as a friendly URL would.</summary>
+        private void AddPageIdToTemplateUrl(object sender, EventArgs e)
+        {
+            HttpRequest request = Context.Request;
+            if (request.QueryString["id"] != null || !request.Path.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase))
+            {
+                return;
+            }
+            var page = DataFactory.Instance.FindPage(p => string.Equals(new UrlBuilder(p.LinkURL).Path, request.Path, StringComparison.OrdinalIgnoreCase));
+            if (page != null)
+            {
+                string query = request.QueryString.ToString();
+                Context.RewritePath(request.Path, string.Empty, "id=" + page.PageLink.ID + (query.Length > 0 ? "&" + query : string.Empty));
+            }
         }
 
         private void RedirectRootToStartPage(object sender, EventArgs e)

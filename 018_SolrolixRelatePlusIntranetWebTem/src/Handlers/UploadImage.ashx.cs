@@ -4,6 +4,7 @@ using System.Linq;
 using System.Security.Principal;
 using System.Web;
 using System.Web.Security;
+using EPiServer.Common;
 using EPiServer.Common.Security;
 using EPiServer.Community;
 using EPiServer.Community.ImageGallery;

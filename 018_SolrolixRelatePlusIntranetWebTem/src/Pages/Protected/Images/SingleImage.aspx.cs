@@ -5,7 +5,6 @@ using Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations.Images
 using Solrolix.RelatePlus.Intranet.Framework.Security;
 using Solrolix.RelatePlus.Intranet.Images;
 using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Images;
-using Solrolix.RelatePlus.Intranet.Utilities.Localization;
 using Solrolix.RelatePlus.Intranet.Utilities.Urls;
 using Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Base;
 using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common;

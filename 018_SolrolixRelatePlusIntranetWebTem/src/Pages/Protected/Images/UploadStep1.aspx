@@ -1,0 +1,5 @@
+<%@ Page Language="C#" %>
+<%@ Import Namespace="Solrolix.RelatePlus.Intranet.Framework.Settings" %>
+<%@ Import Namespace="Solrolix.RelatePlus.Intranet.Utilities.Urls" %>
+<%-- Upload step 1 is done on the Images page: this template leads there. --%>
+<% Response.Redirect(SettingsProviderFactory.GetSettingsProvider().GetSettings().ImagesPage.GetUrl() + "&expand=1"); %>
