@@ -1,6 +1,7 @@
 <%@ Control Language="C#" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Images.EditUploadedImages" %>
 <%@ Register TagPrefix="uc" TagName="CategorySelection" Src="~/Templates/UserControls/Common/CategorySelection.ascx" %>
-<asp:ListView ID="listViewEditImages" runat="server" DataKeyNames="ID" OnItemDataBound="listViewEditImages_ItemDataBound">
+<%-- AutoID: a category box in a row reads its posted checks only when its client ID is as long as its name. --%>
+<asp:ListView ID="listViewEditImages" runat="server" DataKeyNames="ID" ClientIDMode="AutoID" OnItemDataBound="listViewEditImages_ItemDataBound">
     <LayoutTemplate><ul><asp:PlaceHolder ID="itemPlaceholder" runat="server" /></ul></LayoutTemplate>
     <ItemTemplate>
         <li>
