@@ -11,9 +11,10 @@ using Xunit;
 namespace Solrolix.RelatePlus.Intranet.Tests
 {
     /// <summary>
-    /// The image jobs (jobs.md I1-I6, H1, H2, MO13) on the running site; 28 is the seeded Images page,
-    /// 29 its single-image page, 30 the edit page; category 11 is "Office", 12 "Parties". Only admins
-    /// may upload to the global gallery (Setup), so uploads are made as admin.
+    /// The image jobs (jobs.md I1-I6, C18, C19, H1, H2, MO13) on the running site; 28 is the seeded
+    /// Images page, 29 its single-image page, 30 the edit page, 18 and 19 the club gallery and club
+    /// image; category 11 is "Office", 12 "Parties". Only admins may upload to the global gallery
+    /// (Setup), so uploads there are made as admin; a club's members upload to its gallery.
     /// </summary>
     [Collection("Site")]
     public class ImagesSiteTests
@@ -85,10 +86,10 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         /// <summary>Uploads one file and publishes it under the name (step 2), in the category when one is given; returns the image ID.</summary>
-        private int Publish(SiteClient client, string name, string categoryId = null)
+        private int Publish(SiteClient client, string name, string categoryId = null, string page = ImagesPage)
         {
-            Assert.Equal("OK", Upload(client, ImagesPage, "IMG_001.png").Single());
-            string step2 = ImagesPage + "&expand=1&step=2";
+            Assert.Equal("OK", Upload(client, page, "IMG_001.png").Single());
+            string step2 = page + "&expand=1&step=2";
             var form = client.Get(step2);
             var fields = new[] { "__EVENTTARGET", PostBackTarget(form, "linkButtonSave"), "ctl01$textBoxName", name };
             if (categoryId != null)
@@ -96,8 +97,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
                 string box = Regex.Match(form.Body, "ctl01\\$categorySelection\\$checkBoxListCategories\\$\\d+(?=\" value=\"" + categoryId + "\")").Value;
                 fields = fields.Concat(new[] { box, categoryId }).ToArray();
             }
-            Assert.Equal(ImagesPage + "&expand=1", client.PostForm(step2, form, fields).Location);
-            return ImageIds(client.Get(ImagesPage).Body, name).First();
+            Assert.Equal(page + "&expand=1", client.PostForm(step2, form, fields).Location);
+            return ImageIds(client.Get(page).Body, name).First();
         }
 
         private static string PostBackTarget(SiteResponse page, string controlId)
@@ -108,7 +109,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         /// <summary>The IDs of the listed images with that name, in list order.</summary>
         private static int[] ImageIds(string body, string name)
         {
-            return Regex.Matches(body, "image=(\\d+)\"><img [^>]*alt=\"" + Regex.Escape(name) + "\"").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+            return Regex.Matches(body, "image=(\\d+)[^\"]*\"><img [^>]*alt=\"" + Regex.Escape(name) + "\"").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToArray();
         }
 
         [Fact]
@@ -249,6 +250,55 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var form = client.Get(edit);
             client.PostForm(edit, form, "__EVENTTARGET", PostBackTarget(form, "linkButtonSave"), "$textBoxName", name, "$checkBoxListCategories$0", "11");
             Assert.Single(ImageIds(client.Get(office).Body, name));
+        }
+
+        /// <summary>A new club of anna's that she has joined (its ID), through the club root's form and the join button.</summary>
+        private string JoinedClub(SiteClient anna, string name)
+        {
+            const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
+            var form = anna.Get(clubs);
+            string club = Regex.Match(anna.PostForm(clubs, form, "__EVENTTARGET", PostBackTarget(form, "linkButtonSubmit"), "$textBoxHeader", name, "$textBoxDescription", name).Location, "club=(\\d+)").Groups[1].Value;
+            string gallery = "/Templates/Pages/Protected/Clubs/ClubImages.aspx?id=18&club=" + club;
+            form = anna.Get(gallery);
+            anna.PostForm(gallery, form, "__EVENTTARGET", PostBackTarget(form, "linkButtonJoinClub"));
+            return club;
+        }
+
+        [Fact]
+        public void C18_AClubGalleryListsItsImagesAndLetsMembersUpload()
+        {
+            var anna = SignedIn("anna");
+            string club = JoinedClub(anna, "Photo club " + Guid.NewGuid().ToString("N"));
+            string gallery = "/Templates/Pages/Protected/Clubs/ClubImages.aspx?id=18&club=" + club;
+            int id = Publish(anna, "Club picture", null, gallery);
+
+            Assert.Contains("class=\"tab active\"", anna.Get(gallery + "&expand=1").Body);
+            Assert.Contains("ClubSingleImage.aspx?id=19&amp;image=" + id + "&amp;club=" + club, anna.Get(gallery).Body);
+            var bob = SignedIn("bob");
+            string seen = bob.Get(gallery).Body;
+            Assert.Single(ImageIds(seen, "Club picture"));
+            Assert.DoesNotContain("multiUploadFiles", seen);
+            // The club's images are in the list of its members only, and under the club's filter.
+            Assert.Empty(ImageIds(bob.Get(ImagesPage).Body, "Club picture"));
+            string filter = Regex.Match(anna.Get(ImagesPage).Body, "filter=([^\"]*__w" + club + ")\"").Groups[1].Value;
+            string filtered = anna.Get(ImagesPage + "&filter=" + filter).Body;
+            Assert.Contains("<h1>Images in Photo club ", filtered);
+            Assert.Equal(new[] { id }, ImageIds(filtered, "Club picture"));
+        }
+
+        [Fact]
+        public void C19_AClubImageOpensOnlyUnderItsClub()
+        {
+            var anna = SignedIn("anna");
+            string club = JoinedClub(anna, "Image club " + Guid.NewGuid().ToString("N"));
+            string other = JoinedClub(anna, "Other club " + Guid.NewGuid().ToString("N"));
+            int id = Publish(anna, "Club moment", null, "/Templates/Pages/Protected/Clubs/ClubImages.aspx?id=18&club=" + club);
+
+            string page = SignedIn("bob").Get("/Templates/Pages/Protected/Clubs/ClubSingleImage.aspx?id=19&image=" + id + "&club=" + club).Body;
+            Assert.Contains("<h1>Club moment</h1>", page);
+            Assert.Contains("href=\"" + Download + "?image=" + id + "\">Download fullsize</a>", page);
+            Assert.Contains("commentList_linkButtonAddComment", page);
+            Assert.Equal(500, anna.Get("/Templates/Pages/Protected/Clubs/ClubSingleImage.aspx?id=19&image=" + id + "&club=" + other).Status);
         }
     }
 }

@@ -5,7 +5,6 @@ using Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations;
 using Solrolix.RelatePlus.Intranet.Framework.Security;
 using Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Clubs;
 using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common;
-using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents;
 using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Images;
 using EPiServer.Common.Security;
 using EPiServer.Community.Club;
