@@ -139,6 +139,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
 
             string step2 = client.Get(ImagesPage + "&expand=1&step=2").Body;
             Assert.Equal(new[] { "IMG_001.png", "IMG_002.png", "IMG_003.png" }, Regex.Matches(step2, "value=\"(IMG_00\\d.png)\"").Cast<Match>().Select(m => m.Groups[1].Value));
+            Assert.Equal(200, client.Get(Regex.Match(step2, "imageThumbnail\" src=\"([^\"]*)\"").Groups[1].Value).Status);
             // Opening step 1 again empties the waiting list.
             client.Get(ImagesPage + "&expand=1");
             Assert.DoesNotContain("IMG_001.png", client.Get(ImagesPage + "&expand=1&step=2").Body);
