@@ -49,6 +49,14 @@ namespace EPiServer
             }
         }
 
+        internal List<PageData> FindPages(Func<PageData, bool> match)
+        {
+            lock (_lock)
+            {
+                return _pages.Values.Where(match).ToList();
+            }
+        }
+
         public PageDataCollection GetChildren(PageReference pageLink)
         {
             lock (_lock)

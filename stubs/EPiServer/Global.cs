@@ -27,6 +27,24 @@ namespace EPiServer
             InitializationEngine.Initialize();
             PageTreeLoader.LoadOnce();
             BeginRequest += RedirectRootToStartPage;
+            BeginRequest += RewriteTemplateWithoutId;
+        }
+
+        /// <summary>
+        /// A page's URL without its id (a filter link drops the query) is served as the one page of that template,
+        /// as the host's URL rewriting would; a template used by several pages is left alone.
+        /// </summary>
+        private void RewriteTemplateWithoutId(object sender, EventArgs e)
+        {
+            HttpRequest request = Context.Request;
+            string prefix = request.Path + "?id=";
+            var pages = request.QueryString["id"] != null ? null : DataFactory.Instance.FindPages(p => p.LinkURL.StartsWith(prefix, StringComparison.OrdinalIgnoreCase));
+            if (pages == null || pages.Count != 1)
+            {
+                return;
+            }
+            string query = request.Url.Query.TrimStart('?');
+            Context.RewritePath(request.Path, string.Empty, "id=" + pages[0].PageLink.ID + (query.Length > 0 ? "&" + query : string.Empty));
         }
 
         private void RedirectRootToStartPage(object sender, EventArgs e)

@@ -1,7 +1,6 @@
 using System.Linq;
 using Solrolix.RelatePlus.Intranet.NewsFeed;
 using Solrolix.RelatePlus.Intranet.Utilities.Text;
-using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsFeedListItems.Base;
 using EPiServer.Core;
 using EPiServer.Community.Calendar;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Web.UI.WebControls;
+using Solrolix.RelatePlus.Intranet.Members;
 using Solrolix.RelatePlus.Intranet.Utilities.Text;
 
 namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsFeedListItems

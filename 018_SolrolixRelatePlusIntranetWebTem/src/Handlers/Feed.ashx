@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="Solrolix.RelatePlus.Intranet.Web.Templates.Handlers.Feed" %>

@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsFeedListItems.EventAdded" %>
+<p><asp:Literal ID="literalAction" runat="server" /></p>
