@@ -33,6 +33,11 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Email
             // With no arguments, SmtpClient takes its host, port and sender from the application's
             // mailSettings configuration.
             var client = new SmtpClient();
+            // Mono's SmtpClient does not take the delivery method from the configuration, so it is
+            // copied over (the site delivers to a pickup folder).
+            var smtp = (System.Net.Configuration.SmtpSection)System.Configuration.ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+            client.DeliveryMethod = smtp.DeliveryMethod;
+            client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
             client.Send(mailMessage);           
         }
 
@@ -63,6 +68,10 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Email
             url = UriSupport.AbsoluteUrlBySettings(url);
             var request = (HttpWebRequest)WebRequest.Create(url);
             request.Timeout = 10000; //set the timeout to 10 seconds
+            // The template page requires sign-in, so the fetch carries the signed-in visitor's forms
+            // cookie (without it the body would be the login page).
+            var cookie = System.Web.HttpContext.Current == null ? null : System.Web.HttpContext.Current.Request.Cookies[System.Web.Security.FormsAuthentication.FormsCookieName];
+            if (cookie != null) request.Headers.Add(HttpRequestHeader.Cookie, cookie.Name + "=" + cookie.Value);
             // A non-success status or a timeout throws a WebException, so no e-mail is sent.
             var response = (HttpWebResponse)request.GetResponse();
             var streamReader = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);

@@ -44,7 +44,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Start
             feedLink.Attributes.Add("rel", "alternate");
             feedLink.Attributes.Add("type", "application/rss+xml");
             feedLink.Attributes.Add("title", "RSS");
-            feedLink.Attributes.Add("href", "/templates/handlers/feed.ashx?guid=" + this.CurrentUser.UniqueID);
+            feedLink.Attributes.Add("href", "/Templates/Handlers/Feed.ashx?guid=" + this.CurrentUser.UniqueID);
             this.Header.Controls.Add(feedLink);
 
             this.newsFeedFilterSelection.Heading = this.Translations.FilterFeedHeading;
