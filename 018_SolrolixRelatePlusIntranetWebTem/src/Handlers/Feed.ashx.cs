@@ -53,6 +53,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Handlers
 
 			if (!TryGetUser(out user, context))
 			{
+				// Without this, forms authentication would turn the 401 into a redirect to the login page.
+				context.Response.SuppressFormsAuthenticationRedirect = true;
 				context.Response.StatusCode = 401;
 				context.Response.End();
 				return;

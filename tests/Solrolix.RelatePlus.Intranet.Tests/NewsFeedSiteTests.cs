@@ -1,0 +1,158 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Solrolix.RelatePlus.Intranet.Tests
+{
+    /// <summary>
+    /// The news-feed jobs (jobs.md N1-N5, H3, EM1, EM2, MO5, MO14) on the running site, over HTTP. Page 1 is the
+    /// start page, 43 the feed settings, 44 the subscription e-mail; group 2 is CommunityMembers and group 4 the
+    /// seeded "Mail readers" (carl, who wants e-mails).
+    /// </summary>
+    [Collection("Site")]
+    public class NewsFeedSiteTests
+    {
+        private const string Start = "/Templates/Pages/Protected/Start/Start.aspx?id=1";
+        private const string Settings = "/Templates/Pages/Protected/Start/NewsFeedSettings.aspx?id=43";
+        private readonly SiteFixture _site;
+
+        public NewsFeedSiteTests(SiteFixture site)
+        {
+            _site = site;
+        }
+
+        [Fact]
+        public void N1_EverySeededUserLandsOnTheStartPageAndFiltersTheFeed()
+        {
+            foreach (string user in new[] { "admin", "anna", "bob", "carl" })
+            {
+                var client = SignedIn(user);
+                Assert.Equal(Start, client.Get("/").Location);
+                Assert.Contains("Filter Feed", client.Get(Start).Body);
+            }
+
+            var anna = SignedIn("anna");
+            var mine = anna.Get("/Templates/Pages/Protected/Start/Start.aspx?filter=myContent");
+            Assert.Contains("“Product launch”", mine.Body);
+            Assert.DoesNotContain("“Welcome to the new intranet”", mine.Body);
+            Assert.Matches("class=\"active\"><a [^>]*filter=myContent", mine.Body);
+            Assert.Matches("liViewAll\" class=\"active\"", anna.Get(Start + "&filter=noSuchFilter").Body);
+            Assert.Contains("No events to display", SignedIn("bob").Get(Start).Body);
+        }
+
+        [Fact]
+        public void N3_N2_FollowedCategoriesAppearInMyFiltersAndCanBeRemoved()
+        {
+            var anna = SignedIn("anna");
+            Assert.Equal(Start, Submit(anna, Settings).Location);
+            Assert.Equal(Start, Submit(anna, Settings, "$dropDownCategories", "News__c17", "$dropDownMemberCategories", "Finance__c25").Location);
+
+            var start = anna.Get(Start);
+            Assert.Contains("filter=News__c17\">News</a>", start.Body);
+            Assert.Contains("filter=Finance__c25\">Finance</a>", start.Body);
+            Assert.Equal(302, anna.PostForm(Start, start, "__EVENTTARGET", RemoveTarget(start, "News__c17")).Status);
+            start = anna.Get(Start);
+            Assert.DoesNotContain("News__c17", start.Body);
+            Assert.Contains("Finance__c25", start.Body);
+        }
+
+        [Fact]
+        public void N4_AnAdminSetsAMandatoryFilterThatOnlyAdminsMayRemove()
+        {
+            var anna = SignedIn("anna");
+            Assert.Equal("/Templates/Pages/Login.aspx?accessDenied=1", anna.Get(Settings + "&group=2").Location);
+            var admin = SignedIn("admin");
+            Assert.Contains(Settings + "&amp;group=2", admin.Get(Start).Body);
+            Submit(admin, Settings + "&group=2", "$dropDownCategories", "HR__c31");
+
+            var annasStart = anna.Get(Start);
+            Assert.Contains("filter=HR__c31\">HR</a>", annasStart.Body);
+            Assert.Null(RemoveTarget(annasStart, "HR__c31"));
+            var adminsStart = admin.Get(Start);
+            admin.PostForm(Start, adminsStart, "__EVENTTARGET", RemoveTarget(adminsStart, "HR__c31"));
+            Assert.DoesNotContain("HR__c31", anna.Get(Start).Body);
+        }
+
+        [Fact]
+        public void N5_MO14_ASharedStatusShowsAtOnceInTheFeedAndAnEmptyOneIsDropped()
+        {
+            var anna = SignedIn("anna");
+            var start = anna.Get(Start);
+            string status = "Coffee in the kitchen " + Guid.NewGuid().ToString("N");
+            Assert.Equal(Start, Share(anna, start, status).Location);
+            start = anna.Get(Start);
+            Assert.Contains("“" + status + "”", start.Body);
+
+            int stories = Regex.Matches(start.Body, "<article").Count;
+            Share(anna, start, string.Empty);
+            Assert.Equal(stories, Regex.Matches(anna.Get(Start).Body, "<article").Count);
+        }
+
+        [Fact]
+        public void H3_TheRssFeedOfAUsersGuid()
+        {
+            string link = Regex.Match(SignedIn("anna").Get(Start).Body, "<link rel=\"alternate\" type=\"application/rss\\+xml\" title=\"RSS\" href=\"([^\"]+)\"").Groups[1].Value;
+            var feed = new SiteClient(_site).Get(link);
+            Assert.Equal(200, feed.Status);
+            Assert.Contains("<title>Product launch</title>", feed.Body);
+            Assert.Equal(401, new SiteClient(_site).Get("/Templates/Handlers/Feed.ashx").Status);
+            Assert.Equal(401, new SiteClient(_site).Get("/Templates/Handlers/Feed.ashx?guid=" + Guid.NewGuid()).Status);
+        }
+
+        [Fact]
+        public void EM1_EM2_AStoryMatchingASubscriptionIsMailedAsTheTemplatePageRendersIt()
+        {
+            Submit(SignedIn("admin"), Settings + "&group=4", "$dropDownMemberCategories", "Sales__c26");
+            var anna = SignedIn("anna");
+            string status = "Cake in room 4 " + Guid.NewGuid().ToString("N");
+            Share(anna, anna.Get(Start), status);
+
+            string mail = Directory.GetFiles(Path.Combine(_site.RootDirectory, "018_SolrolixRelatePlusIntranetWebTem/bin/site/App_Data/Mail"), "*.eml")
+                .Select(File.ReadAllText).Select(Body).Single(body => body.Contains(status));
+            Assert.Contains("<p>“" + status + "”</p>", mail);
+            Assert.Contains("Manage your subscriptions</a>", mail);
+            Assert.Equal(string.Empty, anna.Get("/Templates/Emails/SubscriptionUpdate.aspx?id=44&story=999999").Body.Trim());
+        }
+
+        private SiteClient SignedIn(string userName)
+        {
+            var client = new SiteClient(_site);
+            Assert.Equal(302, client.SignIn(userName, userName).Status);
+            return client;
+        }
+
+        private static SiteResponse Submit(SiteClient client, string settings, params string[] fields)
+        {
+            var page = client.Get(settings);
+            return client.PostForm(settings, page, new[] { "__EVENTTARGET", Target(page, "linkButtonSubmit") }.Concat(fields).ToArray());
+        }
+
+        private static SiteResponse Share(SiteClient client, SiteResponse start, string status)
+        {
+            return client.PostForm(Start, start, "__EVENTTARGET", Target(start, "linkButtonShare"), "$textBoxStatus", status);
+        }
+
+        /// <summary>The postback target (control name) of the link button whose ID ends so.</summary>
+        private static string Target(SiteResponse page, string control)
+        {
+            return Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + control + ")&#39;").Groups[1].Value;
+        }
+
+        /// <summary>The postback target of the remove link of the filter's menu item; null when it has none.</summary>
+        private static string RemoveTarget(SiteResponse page, string filter)
+        {
+            string item = Regex.Match(page.Body, "filter=" + filter + "\".*?</li>", RegexOptions.Singleline).Value;
+            var match = Regex.Match(item, "__doPostBack\\(&#39;([^&]+)&#39;");
+            return match.Success ? match.Groups[1].Value : null;
+        }
+
+        private static string Body(string eml)
+        {
+            string[] parts = eml.Split(new[] { "\r\n\r\n" }, 2, StringSplitOptions.None);
+            return parts.Length < 2 ? string.Empty : Encoding.UTF8.GetString(Convert.FromBase64String(parts[1].Replace("\r\n", string.Empty)));
+        }
+    }
+}
