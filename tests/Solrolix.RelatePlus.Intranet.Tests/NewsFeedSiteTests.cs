@@ -8,7 +8,7 @@ using Xunit;
 namespace Solrolix.RelatePlus.Intranet.Tests
 {
     /// <summary>
-    /// The news-feed jobs (jobs.md N1-N5, H3, EM1, EM2, MO5, MO14) on the running site, over HTTP. Page 1 is the
+    /// The news-feed jobs (jobs.md N1-N5, H3, EM1, EM2, MO5, MO6, MO14) on the running site, over HTTP. Page 1 is the
     /// start page, 43 the feed settings, 44 the subscription e-mail; group 2 is CommunityMembers and group 4 the
     /// seeded "Mail readers" (carl, who wants e-mails).
     /// </summary>
@@ -40,23 +40,23 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.DoesNotContain("“Welcome to the new intranet”", mine.Body);
             Assert.Matches("class=\"active\"><a [^>]*filter=myContent", mine.Body);
             Assert.Matches("liViewAll\" class=\"active\"", anna.Get(Start + "&filter=noSuchFilter").Body);
-            Assert.Contains("No events to display", SignedIn("bob").Get(Start).Body);
         }
 
         [Fact]
         public void N3_N2_FollowedCategoriesAppearInMyFiltersAndCanBeRemoved()
         {
             var anna = SignedIn("anna");
-            Assert.Equal(Start, Submit(anna, Settings).Location);
-            Assert.Equal(Start, Submit(anna, Settings, "$dropDownCategories", "News__c17", "$dropDownMemberCategories", "Finance__c25").Location);
+            Assert.Equal(Start, Click(anna, Settings, "linkButtonSubmit").Location);
+            Assert.Equal(Start, Click(anna, Settings, "linkButtonSubmit", "$dropDownCategories", "News__c17", "$dropDownMemberCategories", "Developer__c21").Location);
 
             var start = anna.Get(Start);
             Assert.Contains("filter=News__c17\">News</a>", start.Body);
-            Assert.Contains("filter=Finance__c25\">Finance</a>", start.Body);
+            Assert.Contains("filter=Developer__c21\">Developer</a>", start.Body);
+            Assert.Contains("No events to display", anna.Get(Start + "&filter=Developer__c21").Body);
             Assert.Equal(302, anna.PostForm(Start, start, "__EVENTTARGET", RemoveTarget(start, "News__c17")).Status);
             start = anna.Get(Start);
             Assert.DoesNotContain("News__c17", start.Body);
-            Assert.Contains("Finance__c25", start.Body);
+            Assert.Contains("Developer__c21", start.Body);
         }
 
         [Fact]
@@ -66,7 +66,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Equal("/Templates/Pages/Login.aspx?accessDenied=1", anna.Get(Settings + "&group=2").Location);
             var admin = SignedIn("admin");
             Assert.Contains(Settings + "&amp;group=2", admin.Get(Start).Body);
-            Submit(admin, Settings + "&group=2", "$dropDownCategories", "HR__c31");
+            Click(admin, Settings + "&group=2", "linkButtonSubmit", "$dropDownCategories", "HR__c31");
 
             var annasStart = anna.Get(Start);
             Assert.Contains("filter=HR__c31\">HR</a>", annasStart.Body);
@@ -80,15 +80,29 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         public void N5_MO14_ASharedStatusShowsAtOnceInTheFeedAndAnEmptyOneIsDropped()
         {
             var anna = SignedIn("anna");
-            var start = anna.Get(Start);
+            anna.Get(Start);
             string status = "Coffee in the kitchen " + Guid.NewGuid().ToString("N");
-            Assert.Equal(Start, Share(anna, start, status).Location);
-            start = anna.Get(Start);
+            Assert.Equal(Start, Click(anna, Start, "linkButtonShare", "$textBoxStatus", status).Location);
+            var start = anna.Get(Start);
             Assert.Contains("“" + status + "”", start.Body);
 
             int stories = Regex.Matches(start.Body, "<article").Count;
-            Share(anna, start, string.Empty);
+            Click(anna, Start, "linkButtonShare", "$textBoxStatus", string.Empty);
             Assert.Equal(stories, Regex.Matches(anna.Get(Start).Body, "<article").Count);
+        }
+
+        [Fact]
+        public void MO6_JoiningAClubFollowsItAndTellsTheFeed()
+        {
+            string name = "Gardeners " + Guid.NewGuid().ToString("N");
+            var created = Click(SignedIn("admin"), "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7", "linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "Plants");
+            string club = Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
+            var anna = SignedIn("anna");
+            Assert.Equal(302, Click(anna, "/Templates/Pages/Protected/Clubs/SingleClub.aspx?id=8&club=" + club, "linkButtonJoinClub").Status);
+
+            var start = anna.Get(Start);
+            Assert.Contains("__w" + club + "\">" + name + "</a>", start.Body);
+            Assert.Matches(">Anna</a> is now a member of <a [^>]*>" + name + "</a>", start.Body);
         }
 
         [Fact]
@@ -105,10 +119,10 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void EM1_EM2_AStoryMatchingASubscriptionIsMailedAsTheTemplatePageRendersIt()
         {
-            Submit(SignedIn("admin"), Settings + "&group=4", "$dropDownMemberCategories", "Sales__c26");
+            Click(SignedIn("admin"), Settings + "&group=4", "linkButtonSubmit", "$dropDownMemberCategories", "Sales__c26");
             var anna = SignedIn("anna");
             string status = "Cake in room 4 " + Guid.NewGuid().ToString("N");
-            Share(anna, anna.Get(Start), status);
+            Click(anna, Start, "linkButtonShare", "$textBoxStatus", status);
 
             string mail = Directory.GetFiles(Path.Combine(_site.RootDirectory, "018_SolrolixRelatePlusIntranetWebTem/bin/site/App_Data/Mail"), "*.eml")
                 .Select(File.ReadAllText).Select(Body).Single(body => body.Contains(status));
@@ -124,15 +138,11 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             return client;
         }
 
-        private static SiteResponse Submit(SiteClient client, string settings, params string[] fields)
+        /// <summary>Gets the page and posts its form as a click on the link button whose ID ends so.</summary>
+        private static SiteResponse Click(SiteClient client, string path, string control, params string[] fields)
         {
-            var page = client.Get(settings);
-            return client.PostForm(settings, page, new[] { "__EVENTTARGET", Target(page, "linkButtonSubmit") }.Concat(fields).ToArray());
-        }
-
-        private static SiteResponse Share(SiteClient client, SiteResponse start, string status)
-        {
-            return client.PostForm(Start, start, "__EVENTTARGET", Target(start, "linkButtonShare"), "$textBoxStatus", status);
+            var page = client.Get(path);
+            return client.PostForm(path, page, new[] { "__EVENTTARGET", Target(page, control) }.Concat(fields).ToArray());
         }
 
         /// <summary>The postback target (control name) of the link button whose ID ends so.</summary>
