@@ -1,0 +1,13 @@
+<%@ Page Language="C#" MasterPageFile="~/Templates/MasterPages/ClubMasterPage.Master" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Clubs.ClubEvents" %>
+<%@ Register TagPrefix="uc" TagName="EventForm" Src="~/Templates/UserControls/Events/EventForm.ascx" %>
+<%@ Register TagPrefix="uc" TagName="EventList" Src="~/Templates/UserControls/Events/EventList.ascx" %>
+<%@ Register TagPrefix="uc" TagName="Paging" Src="~/Templates/UserControls/Common/Paging.ascx" %>
+<asp:Content ContentPlaceHolderID="contentPlaceHolderEntityContent" runat="server">
+    <h2><asp:Literal ID="literalHeading" runat="server" /></h2>
+    <asp:PlaceHolder ID="placeHolderAddEvent" runat="server" Visible="false">
+        <ul><li id="liCreateEvent" runat="server"><asp:HyperLink ID="hyperLinkCreateEvent" runat="server" NavigateUrl="#" /></li></ul>
+        <uc:EventForm ID="eventForm" runat="server" />
+    </asp:PlaceHolder>
+    <uc:EventList ID="eventList" runat="server" />
+    <uc:Paging ID="paging" runat="server" />
+</asp:Content>
