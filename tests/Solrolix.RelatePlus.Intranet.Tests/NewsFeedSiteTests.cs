@@ -126,7 +126,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
 
             string mail = Directory.GetFiles(Path.Combine(_site.RootDirectory, "018_SolrolixRelatePlusIntranetWebTem/bin/site/App_Data/Mail"), "*.eml")
                 .Select(File.ReadAllText).Select(Body).Single(body => body.Contains(status));
-            Assert.Contains("<p>“" + status + "”</p>", mail);
+            Assert.Contains("“" + status + "”", mail);
             Assert.Contains("Manage your subscriptions</a>", mail);
             Assert.Equal(string.Empty, anna.Get("/Templates/Emails/SubscriptionUpdate.aspx?id=44&story=999999").Body.Trim());
         }

@@ -1,3 +1,3 @@
 <%@ Control Language="C#" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsFeedListItems.BlogEntryAdded" %>
-<p><asp:Literal ID="literalAction" runat="server" /></p>
-<%= GetContentText() %>
+<asp:Literal ID="literalAction" runat="server" />
+<div><%= GetContentText() %></div>

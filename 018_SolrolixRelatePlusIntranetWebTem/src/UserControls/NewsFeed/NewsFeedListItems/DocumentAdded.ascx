@@ -1,2 +1,2 @@
 <%@ Control Language="C#" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsFeedListItems.DocumentAdded" %>
-<p><asp:Literal ID="literalAction" runat="server" /></p>
+<asp:Literal ID="literalAction" runat="server" />

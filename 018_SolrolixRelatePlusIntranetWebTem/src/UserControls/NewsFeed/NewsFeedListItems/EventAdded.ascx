@@ -1,2 +1,3 @@
 <%@ Control Language="C#" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsFeedListItems.EventAdded" %>
-<p><asp:Literal ID="literalAction" runat="server" /></p>
+<asp:Literal ID="literalAction" runat="server" />
+<div><%= GetContentText() %></div>

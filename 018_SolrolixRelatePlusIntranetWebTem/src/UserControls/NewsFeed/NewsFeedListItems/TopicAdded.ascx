@@ -1,3 +1,3 @@
 <%@ Control Language="C#" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsFeedListItems.TopicAdded" %>
-<p><asp:Literal ID="literalAction" runat="server" /></p>
-<asp:Literal ID="literalContent" runat="server" />
+<asp:Literal ID="literalAction" runat="server" />
+<div><asp:Literal ID="literalContent" runat="server" /></div>

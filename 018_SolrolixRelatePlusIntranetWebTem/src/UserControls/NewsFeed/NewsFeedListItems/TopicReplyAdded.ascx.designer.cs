@@ -3,6 +3,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
     public partial class TopicReplyAdded
     {
         protected global::System.Web.UI.WebControls.Literal literalAction;
+
         protected global::System.Web.UI.WebControls.Literal literalContent;
     }
 }
