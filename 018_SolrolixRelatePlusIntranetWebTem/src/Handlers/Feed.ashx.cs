@@ -6,10 +6,8 @@ using System.Web;
 using Solrolix.RelatePlus.Intranet.Documents;
 using Solrolix.RelatePlus.Intranet.Editorial;
 using Solrolix.RelatePlus.Intranet.Events;
-using Solrolix.RelatePlus.Intranet.Events.CommunityEntities;
 using Solrolix.RelatePlus.Intranet.Framework.ClubContext;
 using Solrolix.RelatePlus.Intranet.Framework.Filtering;
-using Solrolix.RelatePlus.Intranet.Images.CommunityEntities;
 using Solrolix.RelatePlus.Intranet.NewsFeed;
 using Solrolix.RelatePlus.Intranet.Utilities.Text;
 using EPiServer;
@@ -55,6 +53,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Handlers
 
 			if (!TryGetUser(out user, context))
 			{
+				// Without this, forms authentication would turn the 401 into a redirect to the login page.
+				context.Response.SuppressFormsAuthenticationRedirect = true;
 				context.Response.StatusCode = 401;
 				context.Response.End();
 				return;
