@@ -9,7 +9,8 @@ SITE=$WEB/bin/site
 RUN=$WEB/bin/run
 # A unix socket path may hold about 107 characters, so the socket lives in /tmp under a name made from the checkout.
 SOCK=/tmp/relateplus-$(echo "$RUN" | md5sum | cut -c1-12).sock
-export MONO_IOMAP=all DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+# MONO_URI_DOTNETRELATIVEORABSOLUTE: "/path?query" stays a relative URI, as on .NET, not a file path.
+export MONO_IOMAP=all MONO_URI_DOTNETRELATIVEORABSOLUTE=true DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
 stop() {
     for name in nginx fastcgi; do

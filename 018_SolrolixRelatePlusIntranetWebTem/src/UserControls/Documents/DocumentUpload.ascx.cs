@@ -74,7 +74,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         protected void linkButtonUploadFile_Click(object sender, EventArgs e)
         {
-            if (Directory == null)
+            if (Directory == null || !Page.IsValid)
             {
                 return;
             }

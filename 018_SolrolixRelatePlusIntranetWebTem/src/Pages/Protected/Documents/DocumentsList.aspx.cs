@@ -14,6 +14,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Documents
     using Solrolix.RelatePlus.Intranet.Utilities.Urls;
 
     using EPiServer;
+    using EPiServer.Common.Security;
     using EPiServer.Community.Club;
     using EPiServer.Core;
     using EPiServer.Web.Hosting;

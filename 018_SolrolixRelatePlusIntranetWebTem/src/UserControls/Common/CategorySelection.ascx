@@ -1,0 +1,2 @@
+<%@ Control Language="C#" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common.CategorySelection" %>
+<asp:CheckBoxList ID="checkBoxListCategories" runat="server" />
