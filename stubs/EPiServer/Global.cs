@@ -5,6 +5,7 @@ using EPiServer.Core;
 using EPiServer.Enterprise;
 using EPiServer.Framework.Initialization;
 using EPiServer.Web;
+using EPiServer.Web.Hosting;
 
 namespace EPiServer
 {
@@ -27,6 +28,27 @@ namespace EPiServer
             InitializationEngine.Initialize();
             PageTreeLoader.LoadOnce();
             BeginRequest += RedirectRootToStartPage;
+            PostAuthorizeRequest += SendFileVersion;
+        }
+
+        /// <summary>
+        /// A file version's path ("&lt;file path&gt;/&lt;version id&gt;/") reaches the application as the file's path
+        /// plus path info, so the version's content is sent here (Read access to its folder needed).
+        /// </summary>
+        private void SendFileVersion(object sender, EventArgs e)
+        {
+            var request = Context.Request;
+            var provider = request.PathInfo.Length == 0 ? null : VirtualPathHandler.FindOwner(request.FilePath);
+            var version = provider == null ? null : provider.GetFile(request.FilePath + request.PathInfo) as VersioningVersion;
+            if (version != null)
+            {
+                Context.Response.ContentType = MimeMapping.GetMimeMapping(request.FilePath);
+                using (var content = version.Open())
+                {
+                    content.CopyTo(Context.Response.OutputStream);
+                }
+                CompleteRequest();
+            }
         }
 
         private void RedirectRootToStartPage(object sender, EventArgs e)
