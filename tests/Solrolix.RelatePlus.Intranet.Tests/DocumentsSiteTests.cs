@@ -11,8 +11,9 @@ namespace Solrolix.RelatePlus.Intranet.Tests
 {
     /// <summary>
     /// The documents jobs (jobs.md D1-D7) on the running site, over HTTP, in the global documents
-    /// folder /Documents/ (admins have full access there, members read: Setup). Each test uploads
-    /// files of its own names, and ticks rows and presses buttons the way the page's form posts them.
+    /// folder /Documents/ (admins have full access there, members read: Setup), and a club's
+    /// documents (C12; page 12, members may upload). Each test uploads files of its own names, and
+    /// ticks rows and presses buttons the way the page's form posts them.
     /// </summary>
     [Collection("Site")]
     public class DocumentsSiteTests
@@ -144,6 +145,24 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Matches("href=\"" + Regex.Escape(path) + "/3/\"[^>]*>[^<]*</a> Current", admin.Get(versions).Body);
         }
 
+        [Fact]
+        public void C12_AClubsDocuments()
+        {
+            var anna = SignedIn("anna");
+            const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
+            var created = Post(anna, clubs, anna.Get(clubs), "$linkButtonSubmit", null, "$textBoxHeader", Unique(), "$textBoxDescription", "Papers");
+            string documents = "/Templates/Pages/Protected/Clubs/ClubDocuments.aspx?id=12&club=" + Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
+            foreach (string name in new[] { "c.txt", "a.txt", "b.txt" })
+            {
+                Assert.Equal(302, Upload(anna, name, name, path: documents).Status);
+            }
+
+            var page = SignedIn("bob").Get(documents);
+
+            Assert.Equal(new[] { "a", "b", "c" }, Titles(page));
+            Assert.Equal(3, Regex.Matches(page.Body, ">Anna</a></td>\\s*<td>\\w{3} \\d+ \\w{3} \\d{4}</td>").Count);
+        }
+
         private SiteClient SignedIn(string userName)
         {
             var client = new SiteClient(_site);
@@ -168,12 +187,12 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             return Regex.Match(page.Body, "name=\"([^\"]*\\$checkBox)\"[^>]*/><input [^>]*value=\"" + Regex.Escape(path) + "\"").Groups[1].Value;
         }
 
-        private SiteResponse Upload(SiteClient client, string fileName, string content, string category = null, string title = "")
+        private SiteResponse Upload(SiteClient client, string fileName, string content, string category = null, string title = "", string path = List)
         {
-            var page = client.Get(List);
+            var page = client.Get(path);
             string categoryBox = Regex.Match(page.Body, "name=\"([^\"]*categorySelectionUpload[^\"]*)\" value=\"" + category + "\"").Groups[1].Value;
             var fields = category == null ? new[] { "$textBoxDocumentTitle", title } : new[] { "$textBoxDocumentTitle", title, categoryBox, category };
-            return Post(client, List, page, "linkButtonUploadFile", new[] { "$fileInput", fileName, content }, fields);
+            return Post(client, path, page, "linkButtonUploadFile", new[] { "$fileInput", fileName, content }, fields);
         }
 
         /// <summary>
@@ -189,7 +208,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             foreach (Match input in Regex.Matches(page.Body, "<input[^>]*type=\"hidden\"[^>]*>"))
             {
                 string name = Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value;
-                add(name + "\"", name == "__EVENTTARGET" ? Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + target + ")&#39;").Groups[1].Value : WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value));
+                add(name + "\"", name == "__EVENTTARGET" ? Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(target) + ")&#39;").Groups[1].Value : WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value));
             }
             for (int i = 0; i < fields.Length; i += 2)
             {
