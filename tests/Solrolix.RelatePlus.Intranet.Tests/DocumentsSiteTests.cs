@@ -204,19 +204,20 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         {
             string boundary = "----" + Guid.NewGuid().ToString("N");
             var body = new StringBuilder();
-            Action<string, string> add = (disposition, value) => body.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + disposition + "\r\n\r\n" + value + "\r\n");
+            Action<string, string, string> add = (name, value, more) => body.Append("--" + boundary + "\r\nContent-Disposition: form-data; name=\"" + name + "\"" + more + "\r\n\r\n" + value + "\r\n");
             foreach (Match input in Regex.Matches(page.Body, "<input[^>]*type=\"hidden\"[^>]*>"))
             {
                 string name = Regex.Match(input.Value, "name=\"([^\"]*)\"").Groups[1].Value;
-                add(name + "\"", name == "__EVENTTARGET" ? Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(target) + ")&#39;").Groups[1].Value : WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value));
+                string value = WebUtility.HtmlDecode(Regex.Match(input.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+                add(name, name == "__EVENTTARGET" ? Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(target) + ")&#39;").Groups[1].Value : value, "");
             }
             for (int i = 0; i < fields.Length; i += 2)
             {
-                add(FieldName(page, fields[i]) + "\"", fields[i + 1]);
+                add(FieldName(page, fields[i]), fields[i + 1], "");
             }
             if (file != null)
             {
-                add(FieldName(page, file[0]) + "\"; filename=\"" + file[1] + "\"\r\nContent-Type: text/plain", file[2]);
+                add(FieldName(page, file[0]), file[2], "; filename=\"" + file[1] + "\"\r\nContent-Type: text/plain");
             }
             body.Append("--" + boundary + "--\r\n");
 
@@ -225,26 +226,14 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             request.AllowAutoRedirect = false;
             request.Method = "POST";
             request.ContentType = "multipart/form-data; boundary=" + boundary;
-            byte[] data = Encoding.UTF8.GetBytes(body.ToString());
-            using (var stream = request.GetRequestStream())
+            using (var writer = new StreamWriter(request.GetRequestStream()))
             {
-                stream.Write(data, 0, data.Length);
+                writer.Write(body);
             }
 
-            HttpWebResponse response;
-            try
+            using (var response = (HttpWebResponse)request.GetResponse())
             {
-                response = (HttpWebResponse)request.GetResponse();
-            }
-            catch (WebException e) when (e.Response != null)
-            {
-                response = (HttpWebResponse)e.Response;
-            }
-
-            using (response)
-            using (var reader = new StreamReader(response.GetResponseStream()))
-            {
-                return new SiteResponse { Status = (int)response.StatusCode, Location = response.Headers["Location"], Body = reader.ReadToEnd() };
+                return new SiteResponse { Status = (int)response.StatusCode, Location = response.Headers["Location"], Body = new StreamReader(response.GetResponseStream()).ReadToEnd() };
             }
         }
 
