@@ -6,10 +6,14 @@
 <%@ Register TagPrefix="uc" TagName="DocumentVersions" Src="~/Templates/UserControls/Documents/DocumentVersions.ascx" %>
 <h2><asp:Literal ID="literalHeading" runat="server" /></h2>
 <script type="text/javascript">
-    // Opens the toolbar tab's URL (the li's rel) for the first ticked document.
+    // Opens the toolbar tab's URL (the li's rel, whose {tab} and {selected} parameters are set) for the first ticked document.
     function openDocumentsTab(link, tab) {
         var rel = link.parentNode.getAttribute('rel'), box = document.querySelector('input[type=checkbox]:checked');
-        if (rel) { location = rel.replace(/%7btab%7d|{tab}/i, tab).replace(/%7bselected%7d|{selected}/i, box ? encodeURIComponent(box.nextElementSibling.value) : ''); }
+        if (rel) {
+            var url = new URL(rel, location.href), values = { '{tab}': tab, '{selected}': box ? box.nextElementSibling.value : '' };
+            Array.from(url.searchParams).forEach(function (pair) { if (pair[1] in values) url.searchParams.set(pair[0], values[pair[1]]); });
+            location = url;
+        }
         return false;
     }
 </script>
