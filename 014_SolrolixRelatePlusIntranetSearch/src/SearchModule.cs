@@ -51,6 +51,9 @@ namespace Solrolix.RelatePlus.Intranet.Search
 
             EPiServer.Web.Hosting.UnifiedDirectory.UnifiedFileAdded += new EPiServer.Web.Hosting.UnifiedDirectoryEventHandler(VersioningDirectory_UnifiedFileAdded);
             EPiServer.Web.Hosting.UnifiedFile.UnifiedFileDeleted += new EPiServer.Web.Hosting.UnifiedFileEventHandler(VersioningFile_UnifiedFileDeleted);
+
+            // Community entities stored before this hook was in place (the seeded users) go through it once.
+            EPiServer.Community.Search.SearchHandler.Instance.AddCommunityEntitiesToIndex(true);
         }
 
         private static void InitTypesToIndex()

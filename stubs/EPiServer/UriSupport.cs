@@ -11,11 +11,11 @@ namespace EPiServer
             get { return Configuration.Settings.Instance.UIUrl; }
         }
 
-        /// <summary>The URL with the query parameter set (replaced when present).</summary>
+        /// <summary>The URL with the query parameter set (replaced when present); the value comes escaped (EscapeUriSegments).</summary>
         public static string AddQueryString(string url, string name, string value)
         {
             var builder = new UrlBuilder(url);
-            builder.QueryCollection[name] = value;
+            builder.QueryCollection[name] = System.Web.HttpUtility.UrlDecode(value);
             return builder.ToString();
         }
 

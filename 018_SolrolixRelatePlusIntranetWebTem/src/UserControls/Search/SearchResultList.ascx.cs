@@ -7,6 +7,7 @@ using EPiServer.Community.Forum;
 using Solrolix.RelatePlus.Intranet.Documents;
 using Solrolix.RelatePlus.Intranet.Editorial;
 using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Base;
+using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Search.SearchResultItems;
 using EPiServer.Community.Club;
 using EPiServer.Common.Security;
 using EPiServer.Community.ImageGallery;

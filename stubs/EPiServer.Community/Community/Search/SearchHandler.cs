@@ -15,9 +15,9 @@ namespace EPiServer.Community.Search
     public delegate void UpdateIndexEventHandler(IEntity entity, IndexRequestItem item);
 
     /// <summary>
-    /// Content (IContent) and users are indexed as they are added, updated and removed, keyed by
-    /// UniqueID; those not approved are taken out. Readers are the principals with Read on the
-    /// entity or on its container (calendar, gallery, room, blog, topic).
+    /// Content (IContent) and users (under the type IUser) are indexed as they are added, updated
+    /// and removed, keyed by UniqueID; those not approved are taken out. Readers are the principals
+    /// with Read on the entity or on its container (calendar, gallery, room, blog, topic).
     /// </summary>
     public class SearchHandler
     {
@@ -76,7 +76,7 @@ namespace EPiServer.Community.Search
         private static void Describe(IEntity entity, IndexRequestItem item)
         {
             item.ItemStatus = ItemStatus.Approved;
-            item.ItemType = EntityProviderHandler.Instance.GetTypeName(entity.GetType());
+            item.ItemType = EntityProviderHandler.Instance.GetTypeName(entity is IUser ? typeof(IUser) : entity.GetType());
             item.Created = item.Modified = DateTime.Now;
             IContent content = entity as IContent;
             if (content != null)

@@ -246,6 +246,16 @@ namespace Solrolix.RelatePlus.Intranet.Web.Services
             };
         }
 
+        private string GetAuthorDisplayName(IAuthor author)
+        {
+            var userAuthor = author as UserAuthor;
+            if (userAuthor != null && userAuthor.User != null)
+            {
+                return userAuthor.User.GetDisplayName(true);
+            }
+            return HttpUtility.HtmlEncode(author.Name);
+        }
+
         private string GetSearchFieldItemType(Type type)
         {
             return EntityProviderHandler.Instance.GetTypeName(type);

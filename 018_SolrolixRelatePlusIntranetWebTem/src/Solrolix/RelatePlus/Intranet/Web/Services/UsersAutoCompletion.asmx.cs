@@ -6,6 +6,7 @@ using Solrolix.RelatePlus.Intranet.Clubs;
 using Solrolix.RelatePlus.Intranet.Members;
 using Solrolix.RelatePlus.Intranet.Utilities.Text;
 using Solrolix.RelatePlus.Intranet.Web.Services.Data;
+using EPiServer.Common;
 using EPiServer.Common.Security;
 using EPiServer.Community;
 using EPiServer.Community.Club;

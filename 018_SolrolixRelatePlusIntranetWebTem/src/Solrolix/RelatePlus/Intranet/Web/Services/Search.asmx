@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="Solrolix.RelatePlus.Intranet.Web.Services.Search" %>
