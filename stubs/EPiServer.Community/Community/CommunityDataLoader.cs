@@ -13,7 +13,7 @@ namespace EPiServer.Community
     /// <summary>
     /// Reads App_Data/community.xml (the site's, else the one beside the application's base
     /// directory): nested &lt;category&gt; elements, &lt;user&gt; elements (categories given by path,
-    /// string attributes as &lt;attribute&gt; elements) and &lt;group&gt; elements naming their users.
+    /// string attributes as &lt;attribute&gt; elements, tags as &lt;tag&gt;) and &lt;group&gt; elements naming their users.
     /// Categories get their IDs in document order; an id attribute must match the ID given.
     /// </summary>
     internal static class CommunityDataLoader
@@ -51,6 +51,10 @@ namespace EPiServer.Community
                 foreach (XElement attribute in element.Elements("attribute"))
                 {
                     user.SetAttributeValue((string)attribute.Attribute("name"), attribute.Value);
+                }
+                foreach (XElement tag in element.Elements("tag"))
+                {
+                    user.EntityTags.Add(new EPiServer.Common.Tags.EntityTag(new EPiServer.Common.Tags.Tag(tag.Value), null, new EPiServer.Common.UserAuthor(user)));
                 }
                 security.AddUser(user);
             }
