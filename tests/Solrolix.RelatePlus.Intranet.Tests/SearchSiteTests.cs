@@ -86,7 +86,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         {
             var anna = SignedIn("anna");
 
-            var searched = anna.PostForm(Clubs, anna.Get(Clubs), "$textBoxSearchInput", "budget", "$buttonSearch", "Search");
+            var searched = anna.PostForm(Clubs, anna.Get(Clubs), "__EVENTTARGET", "ctl00$searchField$buttonSearch", "$textBoxSearchInput", "budget");
 
             Assert.Equal(302, searched.Status);
             Assert.Equal(Search + "&q=budget", searched.Location);
