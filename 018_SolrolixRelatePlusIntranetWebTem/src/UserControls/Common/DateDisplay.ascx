@@ -1,2 +1,2 @@
 <%@ Control Language="C#" Inherits="Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common.DateDisplay" %>
-<span><asp:Literal ID="literalDay" runat="server" /> <asp:Literal ID="literalMonth" runat="server" /> <asp:Literal ID="literalYear" runat="server" /></span>
+<asp:Literal ID="literalDay" runat="server" /> <asp:Literal ID="literalMonth" runat="server" /> <asp:Literal ID="literalYear" runat="server" />
