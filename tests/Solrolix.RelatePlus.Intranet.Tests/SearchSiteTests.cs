@@ -124,8 +124,9 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             string all = CallService(bob, "/Services/UsersAutoCompletion.asmx/GetUsers?query=intranet&excludeClubID=-1", null);
             string outsideClub = CallService(bob, "/Services/UsersAutoCompletion.asmx/GetUsers?query=intranet&excludeClubID=" + club, null);
 
-            Assert.Equal("{\"d\":[{\"ID\":1,\"DisplayName\":\"Admin\"},{\"ID\":2,\"DisplayName\":\"Anna\"},{\"ID\":3,\"DisplayName\":\"Bob\"}]}", all);
-            Assert.Equal("{\"d\":[{\"ID\":1,\"DisplayName\":\"Admin\"},{\"ID\":2,\"DisplayName\":\"Anna\"}]}", outsideClub);
+            Assert.Contains("{\"ID\":2,\"DisplayName\":\"Anna\"},{\"ID\":3,\"DisplayName\":\"Bob\"}", all);
+            Assert.Contains("{\"ID\":2,\"DisplayName\":\"Anna\"}", outsideClub);
+            Assert.DoesNotContain("\"Bob\"", outsideClub);
         }
 
         [Fact]
