@@ -41,6 +41,10 @@ http {
     server {
         listen 127.0.0.1:$PORT;
         root $SITE;
+        # As ASP.NET hosts do, the assemblies and the data files are not served (image thumbnails under App_Data are).
+        location ~* ^/(bin/|app_data/[^/]*\.xml) {
+            return 404;
+        }
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
