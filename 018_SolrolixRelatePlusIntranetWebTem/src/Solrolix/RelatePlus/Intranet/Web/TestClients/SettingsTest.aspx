@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="Solrolix.RelatePlus.Intranet.Web.TestClients.SettingsTest" %>

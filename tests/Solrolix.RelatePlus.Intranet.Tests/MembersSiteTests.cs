@@ -1,0 +1,149 @@
+using System;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Solrolix.RelatePlus.Intranet.Tests
+{
+    /// <summary>
+    /// The members page, the common controls of the standard master page and the test clients (jobs.md M1, CM4-CM10,
+    /// T1-T5) on the running site, over HTTP; page 33 is the co-workers page of the seeded App_Data/pages.xml,
+    /// categories those of community.xml (25 Finance, 23 Accountant).
+    /// </summary>
+    [Collection("Site")]
+    public class MembersSiteTests
+    {
+        private const string Members = "/Templates/Pages/Protected/Members.aspx?id=33";
+        private readonly SiteFixture _site;
+
+        public MembersSiteTests(SiteFixture site)
+        {
+            _site = site;
+        }
+
+        private SiteClient SignedIn(string userName)
+        {
+            var client = new SiteClient(_site);
+            Assert.Equal(302, client.SignIn(userName, userName).Status);
+            return client;
+        }
+
+        /// <summary>Posts a page's form as a click on the link button whose name ends with the given one.</summary>
+        private static SiteResponse Click(SiteClient client, string path, SiteResponse page, string button, params string[] fields)
+        {
+            string target = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(button) + ")&#39;").Groups[1].Value;
+            Assert.NotEmpty(target);
+            var all = new string[fields.Length + 2];
+            fields.CopyTo(all, 0);
+            all[fields.Length] = "__EVENTTARGET";
+            all[fields.Length + 1] = target;
+            return client.PostForm(path, page, all);
+        }
+
+        /// <summary>The name of the remove button in the list item that holds the given text.</summary>
+        private static string RemoveButtonOf(string body, string text)
+        {
+            return Regex.Match(body, Regex.Escape(text) + "</a>\\s*<a[^>]*__doPostBack\\(&#39;([^&]*)&#39;").Groups[1].Value;
+        }
+
+        [Fact]
+        public void M1_CoWorkersAreListedAndFilteredByUnitTitleOrClub()
+        {
+            var anna = SignedIn("anna");
+
+            var all = anna.Get(Members).Body;
+            Assert.Contains("<h1>Co-workers</h1>", all);
+            Assert.Contains("/>Anna</a>", all);
+            Assert.Contains("/>Bob</a>", all);
+            var finance = anna.Get(Members + "&filter=Finance__c25").Body;
+            Assert.Contains("<h1>Co-workers in Finance</h1>", finance);
+            Assert.Contains("/>Bob</a>", finance);
+            Assert.DoesNotContain("/>Anna</a>", finance);
+            Assert.DoesNotContain("/>Anna</a>", anna.Get(Members + "&filter=Accountant__c23").Body);
+            Assert.Contains("/>Anna</a>", anna.Get(Members + "&filter=Nothing__c999").Body);
+
+            const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
+            string name = "Chess " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var created = Click(anna, clubs, anna.Get(clubs), "$linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "About " + name);
+            Assert.Equal(302, Click(anna, created.Location, anna.Get(created.Location), "$linkButtonJoinClub").Status);
+            string club = Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
+            var ofClub = anna.Get(Members + "&filter=x__w" + club).Body;
+            Assert.Contains("<h1>Co-workers in " + name + "</h1>", ofClub);
+            Assert.Contains("/>Anna</a>", ofClub);
+            Assert.DoesNotContain("/>Bob</a>", ofClub);
+        }
+
+        [Fact]
+        public void CM4_CM5_ABookmarkOfTheCurrentPageIsAddedAndRemoved()
+        {
+            var bob = SignedIn("bob");
+            string name = "Expense form " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+            var empty = Click(bob, Members, bob.Get(Members), "$linkButtonBookmark");
+            Assert.Contains("You need to enter a name", empty.Body);
+            var added = Click(bob, Members, bob.Get(Members), "$linkButtonBookmark", "$textBoxName", name);
+            Assert.Contains("href=\"/Templates/Pages/Protected/Members.aspx?id=33\">" + name + "</a>", added.Body);
+            Assert.Contains(name, bob.Get(Members).Body);
+            Assert.DoesNotContain(name, SignedIn("anna").Get(Members).Body);
+
+            var page = bob.Get(Members);
+            var removed = Click(bob, Members, page, RemoveButtonOf(page.Body, name));
+            Assert.DoesNotContain(name, removed.Body);
+            Assert.DoesNotContain(name, bob.Get(Members).Body);
+        }
+
+        [Fact]
+        public void CM6_CM7_AdminsAddAndRemoveGlobalExternalLinks()
+        {
+            var admin = SignedIn("admin");
+            var anna = SignedIn("anna");
+            string name = "Travel portal " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+            Assert.DoesNotContain("linkButtonSave", anna.Get(Members).Body);
+            var noName = Click(admin, Members, admin.Get(Members), "$linkButtonSave", "$textBoxLinkUrl", "http://travel.example");
+            var noUrl = Click(admin, Members, admin.Get(Members), "$linkButtonSave", "$textBoxLinkName", name);
+            Assert.Equal(200, noName.Status);
+            Assert.Equal(200, noUrl.Status);
+            Assert.DoesNotContain(name, admin.Get(Members).Body);
+            Assert.Equal(302, Click(admin, Members, admin.Get(Members), "$linkButtonSave", "$textBoxLinkName", name, "$textBoxLinkUrl", "http://travel.example").Status);
+            var seen = anna.Get(Members).Body;
+            Assert.Contains("href=\"http://travel.example\">" + name + "</a>", seen);
+            Assert.Empty(RemoveButtonOf(seen, name));
+
+            var page = admin.Get(Members);
+            Assert.Equal(302, Click(admin, Members, page, RemoveButtonOf(page.Body, name)).Status);
+            Assert.DoesNotContain(name, anna.Get(Members).Body);
+        }
+
+        [Fact]
+        public void CM8_CM9_CM10_MenusBreadcrumbsProfileLinkAndLogOut()
+        {
+            var anna = SignedIn("anna");
+
+            var page = anna.Get(Members);
+            Assert.Contains("<li class=\"\"><a href=\"/Templates/Pages/Protected/Start/Start.aspx?id=1\">Start</a></li>", page.Body);
+            Assert.Contains("<li class=\"menuNode\"><a href=\"/Templates/Pages/SystemPages/MenuNode.aspx?id=34\">Company</a></li>", page.Body);
+            Assert.Matches("<ul id=\"breadcrumbs\"><li><a [^>]*href=\"/Templates/Pages/Protected/Start/Start.aspx\\?id=1\">Start</a></li><li>Co-workers</li></ul>", page.Body);
+            Assert.Contains("href=\"/Templates/Pages/Protected/Profile/Profile.aspx?id=37&amp;user=2\">Anna</a>", page.Body);
+            Assert.Contains("href=\"/Templates/Pages/Protected/Profile/EditProfile.aspx?id=41&amp;user=2\">Settings</a>", page.Body);
+
+            var loggedOut = Click(anna, Members, page, "$linkButtonLogOut");
+            Assert.Equal(302, loggedOut.Status);
+            Assert.Contains("/Templates/Pages/Login.aspx", loggedOut.Location);
+            Assert.Contains("/Templates/Pages/Login.aspx", anna.Get(Members).Location);
+        }
+
+        [Fact]
+        public void T1_T5_TheTestClientsDoWhatTheyPrint()
+        {
+            var client = new SiteClient(_site);
+
+            Assert.Equal(200, client.Get("/TestClients/FixSecurity.aspx").Status);
+            Assert.Equal(200, client.Get("/TestClients/SecuritySetup.aspx").Status);
+            Assert.Matches("^Getting Hello World: [^<]*milliseconds:\\d+", client.Get("/TestClients/SettingsTest.aspx").Body);
+            var thrown = client.Get("/TestClients/ThrowException.aspx");
+            Assert.Equal(500, thrown.Status);
+            Assert.Contains("Something went wrong", thrown.Body);
+            Assert.StartsWith("Update done", client.Get("/TestClients/UpdateIndex.aspx").Body);
+        }
+    }
+}
