@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -144,6 +145,104 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Equal(500, thrown.Status);
             Assert.Contains("Something went wrong", thrown.Body);
             Assert.StartsWith("Update done", client.Get("/TestClients/UpdateIndex.aspx").Body);
+        }
+        /// <summary>Creates a page of the named type under the parent in the edit mode stand-in; returns its edit URL.</summary>
+        private static string CreatePage(SiteClient admin, int parent, string type, string name)
+        {
+            string path = "/UI/edit/CreatePage.aspx?parent=" + parent;
+            var form = admin.Get(path);
+            string typeId = Regex.Match(form.Body, "<option value=\"(\\d+)\">" + Regex.Escape(type) + "<").Groups[1].Value;
+            var created = admin.PostForm(path, form, "name", name, "pageType", typeId, "save", "Save");
+            Assert.Equal(302, created.Status);
+            return "/UI/edit/" + created.Location;
+        }
+
+        private static SiteResponse SaveEdit(SiteClient admin, string path, params string[] fields)
+        {
+            var all = new string[fields.Length + 2];
+            fields.CopyTo(all, 0);
+            all[fields.Length] = "save";
+            all[fields.Length + 1] = "Save";
+            return admin.PostForm(path, admin.Get(path), all);
+        }
+
+        private static void SetCategoryRootPath(SiteClient admin, string editPath, string root)
+        {
+            string settings = "/UI/edit/EditPage.aspx" + WebUtility.HtmlDecode(Regex.Match(admin.Get(editPath).Body, "href=\"(\\?settings=[^\"]*)\"").Groups[1].Value);
+            Assert.Equal(200, SaveEdit(admin, settings, "textBoxRoot", root).Status);
+        }
+
+        [Fact]
+        public void ST1_ST2_ASettingChangedInEditModeTakesEffectAndAllAreListed()
+        {
+            const string edit = "/UI/edit/EditPage.aspx?id=45";
+            var admin = SignedIn("admin");
+            string hello = "Hello " + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+            Assert.Contains("/Templates/Pages/Login.aspx", SignedIn("anna").Get(edit).Location);
+            SaveEdit(admin, edit, "HelloWorld$text", hello);
+            Assert.StartsWith("Getting Hello World: " + hello + "milliseconds:", admin.Get("/TestClients/SettingsTest.aspx").Body);
+            var listed = admin.Get("/Templates/Pages/SystemPages/SettingsPage.aspx?id=45").Body;
+            Assert.Contains("HelloWorld: " + hello + "<br />", listed);
+            Assert.Contains("ImageAllowedExtensions: jpg,jpeg,png,gif<br />", listed);
+            Assert.Contains("ProtectedPagesStart: 1<br />", listed);
+            SaveEdit(admin, edit, "HelloWorld$text", "Hello World!");
+            Assert.Contains("ProtectedPagesStart: 1<br />", admin.Get("/Templates/Pages/SystemPages/SettingsPage.aspx?id=45").Body);
+        }
+
+        [Fact]
+        public void CP1_AClubIsPickedForAPageProperty()
+        {
+            var anna = SignedIn("anna");
+            const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
+            string name = "Sailing " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var created = Click(anna, clubs, anna.Get(clubs), "$linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "About " + name);
+            string club = Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
+            var admin = SignedIn("admin");
+            string page = CreatePage(admin, 1, "Specific Club - Documents", "Club documents " + club);
+
+            Assert.Contains("<option selected=\"selected\" value=\"-1\">Select club</option>", admin.Get(page).Body);
+            SaveEdit(admin, page, "AssociatedClub$dropDownListClubs", club);
+            Assert.Contains("<option selected=\"selected\" value=\"" + club + "\">" + name + " (ID: " + club + ")</option>", admin.Get(page).Body);
+        }
+
+        [Fact]
+        public void CP2_CP4_OneCategoryIsPickedUnderTheRootPathOrAllWithoutOne()
+        {
+            var admin = SignedIn("admin");
+            string list = CreatePage(admin, 1, "Editorial List", "Edit list " + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Assert.Contains("<option value=\"Editorial/\">Editorial</option>", admin.Get(list).Body);
+
+            SetCategoryRootPath(admin, list, " Editorial/News ");
+            var narrowed = admin.Get(list).Body;
+            Assert.DoesNotContain("<option value=\"Editorial/\">", narrowed);
+            Assert.Contains("<option value=\"Editorial/News/Company/\">Company</option>", narrowed);
+            SaveEdit(admin, list, "RootCategory$select", "Editorial/News/Products/");
+            Assert.Contains("<option selected=\"selected\" value=\"Editorial/News/Products/\">Products</option>", admin.Get(list).Body);
+
+            SetCategoryRootPath(admin, list, "");
+            Assert.Contains("<option value=\"Editorial/\">Editorial</option>", admin.Get(list).Body);
+        }
+
+        [Fact]
+        public void CP3_SeveralCategoriesArePickedFromTheListsRoot()
+        {
+            var admin = SignedIn("admin");
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string list = CreatePage(admin, 1, "Editorial List", "Edit list " + tag);
+            SaveEdit(admin, list, "RootCategory$select", "Editorial/");
+            string news = CreatePage(admin, int.Parse(list.Split('=')[1]), "Editorial/News", "Edit news " + tag);
+            Assert.Contains("(No categories available to choose from)", admin.Get(CreatePage(admin, 1, "Editorial/News", "Loose news " + tag)).Body);
+
+            var form = admin.Get(news).Body;
+            Assert.Matches("value=\"17\" /><label[^>]*>News</label>", form);
+            Assert.Matches("value=\"3\" /><label[^>]*>Social</label>", form);
+            Assert.DoesNotContain(">Company</label>", form);
+            SaveEdit(admin, news, Regex.Match(form, "name=\"([^\"]*)\" value=\"17\"").Groups[1].Value, "on", Regex.Match(form, "name=\"([^\"]*)\" value=\"3\"").Groups[1].Value, "on");
+            var saved = admin.Get(news).Body;
+            Assert.Matches("checked=\"checked\" value=\"17\"", saved);
+            Assert.Matches("checked=\"checked\" value=\"3\"", saved);
+            Assert.DoesNotMatch("checked=\"checked\" value=\"2\"", saved);
         }
     }
 }

@@ -39,6 +39,14 @@ namespace EPiServer.DataAbstraction
             }
         }
 
+        public static IList<PageTypeInfo> List()
+        {
+            lock (_store)
+            {
+                return _store.ToList();
+            }
+        }
+
         /// <summary>Stores a new page type under the next ID.</summary>
         public void Save()
         {

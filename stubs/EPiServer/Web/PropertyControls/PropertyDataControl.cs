@@ -1,4 +1,5 @@
 // Stand-in for the host platform: the base of the controls that edit one value of a page.
+using System;
 using System.Web.UI;
 using EPiServer.Core;
 
@@ -11,6 +12,13 @@ namespace EPiServer.Web.PropertyControls
 
         /// <summary>The page being edited; null when there is none.</summary>
         public PageData CurrentPage { get; set; }
+
+        /// <summary>Builds the edit controls as soon as the control is in a page, so posted values reach them.</summary>
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            EnsureChildControls();
+        }
 
         /// <summary>Writes what the edit controls hold back into PropertyData.</summary>
         public abstract void ApplyEditChanges();

@@ -15,7 +15,9 @@ namespace EPiServer.Web.PropertyControls
             EnsureChildControls();
             if (PropertyData != null)
             {
-                PropertyData.Value = string.Join(",", EditControl.Items.Cast<ListItem>().Where(i => i.Selected).Select(i => i.Value));
+                // The ticks are read from the posted form: the list is built in code on each request.
+                var form = Page.Request.Form;
+                PropertyData.Value = string.Join(",", EditControl.Items.Cast<ListItem>().Where((item, i) => form[EditControl.UniqueID + IdSeparator + i] != null).Select(item => item.Value));
             }
         }
 

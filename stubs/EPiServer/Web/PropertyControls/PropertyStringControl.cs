@@ -1,5 +1,7 @@
 // Stand-in for the host platform: edits a value as text.
+using System;
 using System.Web.UI.WebControls;
+using EPiServer.Core;
 
 namespace EPiServer.Web.PropertyControls
 {
@@ -17,7 +19,10 @@ namespace EPiServer.Web.PropertyControls
         {
             if (PropertyData != null && _textBox != null)
             {
-                PropertyData.Value = _textBox.Text;
+                // A value of another type than text (a page link, a number, a flag) is read back in that type.
+                object old = PropertyData.Value;
+                PropertyData.Value = old is PageReference ? (_textBox.Text.Length == 0 ? PageReference.EmptyReference : new PageReference(int.Parse(_textBox.Text)))
+                    : old is IConvertible && !(old is string) ? Convert.ChangeType(_textBox.Text, old.GetType()) : _textBox.Text;
             }
         }
 
