@@ -102,7 +102,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             string query = Search + "&q=" + word.Substring(0, 10);
 
             var all = bob.Get(query);
-            string clubsOnly = WebUtility.HtmlDecode(Regex.Match(all.Body, "href=\"([^\"]*)\">Clubs<").Groups[1].Value);
+            string clubsOnly = WebUtility.HtmlDecode(Regex.Match(all.Body, "href=\"([^\"]*filter=[^\"]*)\">Clubs<").Groups[1].Value);
 
             Assert.Equal(new[] { word + " open" }, Hits(all));
             Assert.Equal(new[] { word + " open" }, Hits(bob.Get(clubsOnly)));
