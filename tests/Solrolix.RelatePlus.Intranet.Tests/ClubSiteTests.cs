@@ -25,31 +25,16 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             _site = site;
         }
 
-        private SiteClient SignedIn(string userName)
-        {
-            var client = new SiteClient(_site);
-            Assert.Equal(302, client.SignIn(userName, userName).Status);
-            return client;
-        }
-
         private static string ClubPage(string page, string club)
         {
             return "/Templates/Pages/Protected/Clubs/" + page + "&club=" + club;
         }
 
-        /// <summary>Posts the page's form as a click on the control whose name ends with the given end.</summary>
-        private static SiteResponse Click(SiteClient client, string path, SiteResponse page, string control, params string[] fields)
-        {
-            string target = WebUtility.HtmlDecode(Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(control) + ")&#39;").Groups[1].Value);
-            Assert.NotEmpty(target);
-            return client.PostForm(path, page, new[] { "__EVENTTARGET", target }.Concat(fields).ToArray());
-        }
-
         /// <summary>Creates a club through the form on the club root (anna's by default) and gives its ID.</summary>
         private string CreateClub(string name, SiteClient client = null, params string[] fields)
         {
-            client = client ?? SignedIn("anna");
-            var created = Click(client, Clubs, client.Get(Clubs), "$linkButtonSubmit", new[] { "$textBoxHeader", name, "$textBoxDescription", "About " + name }.Concat(fields).ToArray());
+            client = client ?? _site.SignedIn("anna");
+            var created = client.Click(Clubs, client.Get(Clubs), "$linkButtonSubmit", new[] { "$textBoxHeader", name, "$textBoxDescription", "About " + name }.Concat(fields).ToArray());
             Assert.Equal(302, created.Status);
             return Regex.Match(created.Location, "SingleClub\\.aspx\\?id=8&club=(\\d+)$").Groups[1].Value;
         }
@@ -93,7 +78,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         {
             string name = "Choir " + Guid.NewGuid().ToString("N").Substring(0, 8);
             CreateClub(name, null, "$checkBoxListCategories$1", "30");
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
 
             Assert.Contains(name, anna.Get(Clubs).Body);
             Assert.Contains(name, anna.Get("/Templates/Pages/Protected/Clubs/Clubs.aspx?filter=Culture__c30").Body);
@@ -104,10 +89,10 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void C2_CreateAClubWithChecksOfNameAndPhoto()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             var page = anna.Get(Clubs);
 
-            var noName = Click(anna, Clubs, page, "$linkButtonSubmit", "$textBoxHeader", "", "$textBoxDescription", "Monthly reads");
+            var noName = anna.Click(Clubs, page, "$linkButtonSubmit", "$textBoxHeader", "", "$textBoxDescription", "Monthly reads");
             Assert.Equal(200, noName.Status);
             Assert.Contains("You need to enter a name", noName.Body);
             Assert.Contains("articleForm invalid", noName.Body);
@@ -125,12 +110,12 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         {
             string club = CreateClub("Readers " + Guid.NewGuid().ToString("N").Substring(0, 8));
             string edit = ClubPage("ClubEdit.aspx?id=20", club);
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
 
-            var saved = Click(anna, edit, anna.Get(edit), "$linkButtonSubmit", "$textBoxHeader", "Book circle " + club);
+            var saved = anna.Click(edit, anna.Get(edit), "$linkButtonSubmit", "$textBoxHeader", "Book circle " + club);
             Assert.Equal(302, saved.Status);
             Assert.Contains("<h1>Book circle " + club + "</h1>", anna.Get(saved.Location).Body);
-            Assert.Contains("Login.aspx?accessDenied=1", SignedIn("bob").Get(edit).Location);
+            Assert.Contains("Login.aspx?accessDenied=1", _site.SignedIn("bob").Get(edit).Location);
         }
 
         [Fact]
@@ -139,9 +124,9 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             string name = "Gone " + Guid.NewGuid().ToString("N").Substring(0, 8);
             string club = CreateClub(name);
             string edit = ClubPage("ClubEdit.aspx?id=20", club);
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
 
-            var removed = Click(anna, edit, anna.Get(edit), "$linkButtonRemove");
+            var removed = anna.Click(edit, anna.Get(edit), "$linkButtonRemove");
             Assert.Equal(302, removed.Status);
             Assert.Equal(Clubs, removed.Location);
             Assert.DoesNotContain(name, anna.Get(Clubs).Body);
@@ -153,7 +138,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         {
             string name = "Hikers " + Guid.NewGuid().ToString("N").Substring(0, 8);
             string club = CreateClub(name);
-            var bob = SignedIn("bob");
+            var bob = _site.SignedIn("bob");
 
             var home = bob.Get(ClubPage("SingleClub.aspx?id=8", club));
             Assert.Equal(200, home.Status);
@@ -168,15 +153,15 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         {
             string club = CreateClub("Runners " + Guid.NewGuid().ToString("N").Substring(0, 8));
             string home = ClubPage("SingleClub.aspx?id=8", club);
-            var bob = SignedIn("bob");
+            var bob = _site.SignedIn("bob");
 
-            Assert.Equal(302, Click(bob, home, bob.Get(home), "$linkButtonJoinClub").Status);
+            Assert.Equal(302, bob.Click(home, bob.Get(home), "$linkButtonJoinClub").Status);
             var joined = bob.Get(home);
             Assert.Contains("linkButtonLeaveClub", joined.Body);
             Assert.Contains("is now a member of", joined.Body);
             Assert.Contains(">Bob</a>", bob.Get(ClubPage("ClubMembers.aspx?id=11", club)).Body);
 
-            Assert.Equal(302, Click(bob, home, joined, "$linkButtonLeaveClub").Status);
+            Assert.Equal(302, bob.Click(home, joined, "$linkButtonLeaveClub").Status);
             Assert.Contains("linkButtonJoinClub", bob.Get(home).Body);
             Assert.DoesNotContain(">Bob</a>", bob.Get(ClubPage("ClubMembers.aspx?id=11", club)).Body);
         }
@@ -186,13 +171,13 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         {
             string club = CreateClub("Cyclists " + Guid.NewGuid().ToString("N").Substring(0, 8));
             string members = ClubPage("ClubMembers.aspx?id=11", club);
-            var admin = SignedIn("admin");
-            Assert.DoesNotContain("linkButtonAdd", SignedIn("bob").Get(members).Body);
+            var admin = _site.SignedIn("admin");
+            Assert.DoesNotContain("linkButtonAdd", _site.SignedIn("bob").Get(members).Body);
 
-            Assert.Equal(302, Click(admin, members, admin.Get(members), "$linkButtonAdd").Status);
+            Assert.Equal(302, admin.Click(members, admin.Get(members), "$linkButtonAdd").Status);
             Assert.Contains("There are no members to display", admin.Get(members).Body);
 
-            Assert.Equal(302, Click(admin, members, admin.Get(members), "$linkButtonAdd", "selectMembersToAdd", "2,3,x,3").Status);
+            Assert.Equal(302, admin.Click(members, admin.Get(members), "$linkButtonAdd", "selectMembersToAdd", "2,3,x,3").Status);
             var list = admin.Get(members).Body;
             Assert.Contains(">Anna</a>", list);
             Assert.Contains(">Bob</a>", list);

@@ -29,12 +29,12 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void D1_BrowseAllDocumentsOrThoseOfACategory()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string name = "a" + Unique(), other = "b" + Unique();
             Upload(admin, other + ".txt", "note");
             Upload(admin, name + ".txt", "policy", "14");
 
-            var all = SignedIn("anna").Get(List);
+            var all = _site.SignedIn("anna").Get(List);
             var policies = admin.Get(List + "&filter=Policies__c14");
 
             Assert.Equal(new[] { name, other }, Titles(all).Where(t => t == name || t == other).ToArray());
@@ -45,7 +45,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void D2_UploadWithTitleAndTheSameNameAgainGetsANumber()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string name = Unique();
 
             Assert.Equal(302, Upload(admin, name + ".pdf", "first", title: "Q1 report").Status);
@@ -63,7 +63,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void D3_UploadANewVersionOfATickedDocument()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string path = "/Documents/" + Unique() + ".txt";
             Upload(admin, path.Substring(11), "one", title: "Versioned");
 
@@ -79,7 +79,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void D4_RenameATickedDocument()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string path = "/Documents/" + Unique() + ".txt", name = Unique();
             Upload(admin, path.Substring(11), "text");
 
@@ -94,7 +94,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void D5_CategorizeTickedDocuments()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string first = Unique(), second = Unique();
             Upload(admin, first + ".txt", "a");
             Upload(admin, second + ".txt", "b");
@@ -111,8 +111,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void D6_DeleteTickedDocumentsWhereTheUserMay()
         {
-            var admin = SignedIn("admin");
-            var anna = SignedIn("anna");
+            var admin = _site.SignedIn("admin");
+            var anna = _site.SignedIn("anna");
             string name = Unique(), path = "/Documents/" + name + ".txt";
             Upload(admin, name + ".txt", "text");
 
@@ -129,7 +129,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void D7_SeeTheVersionsAndMakeTheOlderOneCurrent()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string path = "/Documents/" + Unique() + ".txt", versions = List + "&tab=versions&docPath=" + path;
             Upload(admin, path.Substring(11), "one");
             var page = admin.Get(List);
@@ -148,7 +148,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void C12_AClubsDocuments()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
             var created = Post(anna, clubs, anna.Get(clubs), "$linkButtonSubmit", null, "$textBoxHeader", Unique(), "$textBoxDescription", "Papers");
             string documents = "/Templates/Pages/Protected/Clubs/ClubDocuments.aspx?id=12&club=" + Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
@@ -157,17 +157,10 @@ namespace Solrolix.RelatePlus.Intranet.Tests
                 Assert.Equal(302, Upload(anna, name, name, path: documents).Status);
             }
 
-            var page = SignedIn("bob").Get(documents);
+            var page = _site.SignedIn("bob").Get(documents);
 
             Assert.Equal(new[] { "a", "b", "c" }, Titles(page));
             Assert.Equal(3, Regex.Matches(page.Body, ">Anna</a></td>\\s*<td>\\w{3} \\d+ \\w{3} \\d{4}</td>").Count);
-        }
-
-        private SiteClient SignedIn(string userName)
-        {
-            var client = new SiteClient(_site);
-            Assert.Equal(302, client.SignIn(userName, userName).Status);
-            return client;
         }
 
         private static string Unique()

@@ -31,16 +31,6 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         /// <summary>
         /// Clicks the LinkButton whose name ends with the given ID, posting the other fields given.
         /// </summary>
-        private static SiteResponse Click(SiteClient client, string path, SiteResponse page, string buttonId, params string[] nameEndsAndValues)
-        {
-            string target = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + buttonId + ")&#39;").Groups[1].Value;
-            Assert.NotEmpty(target);
-            var fields = new string[nameEndsAndValues.Length + 2];
-            nameEndsAndValues.CopyTo(fields, 0);
-            fields[fields.Length - 2] = "__EVENTTARGET";
-            fields[fields.Length - 1] = target;
-            return client.PostForm(path, page, fields);
-        }
 
         [Fact]
         public void E1_NewsListFiltersByPeriodAndCategory()
@@ -84,11 +74,11 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         public void CM1_AddACommentAndTheRequiredCheck()
         {
             var client = SignedIn();
-            var empty = Click(client, Welcome, client.Get(Welcome), "linkButtonAddComment", "$textBoxComment", "");
+            var empty = client.Click(Welcome, client.Get(Welcome), "linkButtonAddComment", "$textBoxComment", "");
             Assert.Contains("You need to enter a comment", empty.Body);
 
             string text = "Nice work " + System.Guid.NewGuid().ToString("N");
-            var added = Click(client, Welcome, client.Get(Welcome), "linkButtonAddComment", "$textBoxComment", text);
+            var added = client.Click(Welcome, client.Get(Welcome), "linkButtonAddComment", "$textBoxComment", text);
             Assert.Contains("<p>" + text + "</p>", added.Body);
             Assert.Contains(">Anna</a>", added.Body);
             Assert.Contains("<p>" + text + "</p>", client.Get(Welcome).Body);
@@ -99,7 +89,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         {
             var client = SignedIn();
             string text = "To be removed " + System.Guid.NewGuid().ToString("N");
-            var added = Click(client, Welcome, client.Get(Welcome), "linkButtonAddComment", "$textBoxComment", text);
+            var added = client.Click(Welcome, client.Get(Welcome), "linkButtonAddComment", "$textBoxComment", text);
             string item = Regex.Match(added.Body, "<li>(?:(?!</li>).)*" + text + ".*?</li>", RegexOptions.Singleline).Value;
             string button = Regex.Match(item, "listViewComments\\$ctl\\d+\\$linkButtonRemoveComment").Value;
             Assert.NotEmpty(button);
@@ -108,7 +98,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Contains(text, bobsView);
             Assert.DoesNotContain(button, bobsView);
 
-            var removed = Click(client, Welcome, added, Regex.Escape(button));
+            var removed = client.Click(Welcome, added, button);
             Assert.DoesNotContain(text, removed.Body);
             Assert.DoesNotContain(text, client.Get(Welcome).Body);
         }
@@ -153,7 +143,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
             const string news = "/Templates/Pages/Protected/Clubs/ClubEditorials.aspx?id=13";
             var client = SignedIn("admin");
-            var created = Click(client, clubs, client.Get(clubs), "linkButtonSubmit", "$textBoxHeader", "Editors " + System.Guid.NewGuid().ToString("N"), "$textBoxDescription", "About editors");
+            var created = client.Click(clubs, client.Get(clubs), "linkButtonSubmit", "$textBoxHeader", "Editors " + System.Guid.NewGuid().ToString("N"), "$textBoxDescription", "About editors");
             string club = Regex.Match(created.Location ?? "", "club=(\\d+)$").Groups[1].Value;
             Assert.NotEmpty(club);
 

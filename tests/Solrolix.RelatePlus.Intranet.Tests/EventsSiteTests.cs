@@ -22,25 +22,6 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             _site = site;
         }
 
-        private SiteClient SignedIn(string userName)
-        {
-            var client = new SiteClient(_site);
-            Assert.Equal(302, client.SignIn(userName, userName).Status);
-            return client;
-        }
-
-        /// <summary>Posts a page's form as a click on the link button whose ID ends the given name.</summary>
-        private static SiteResponse Click(SiteClient client, string path, SiteResponse page, string button, params string[] fields)
-        {
-            string target = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + button + ")&#39;").Groups[1].Value;
-            Assert.NotEmpty(target);
-            var all = new string[fields.Length + 2];
-            fields.CopyTo(all, 0);
-            all[fields.Length] = "__EVENTTARGET";
-            all[fields.Length + 1] = target;
-            return client.PostForm(path, page, all);
-        }
-
         /// <summary>The event form as a user fills it: title, place, start and end (date, time).</summary>
         private static SiteResponse SaveEvent(SiteClient client, string path, string title, string start, string end, params string[] more)
         {
@@ -49,7 +30,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var all = new string[fields.Length + more.Length];
             fields.CopyTo(all, 0);
             more.CopyTo(all, fields.Length);
-            return Click(client, path, client.Get(path), "linkButtonSave", all);
+            return client.Click(path, client.Get(path), "linkButtonSave", all);
         }
 
         private static string NewEvent(SiteClient client, string title, string start = "2031.05.01 12:00", params string[] more)
@@ -63,9 +44,9 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         public void EV1_EventsAreListedAndFilteredByCategory()
         {
             string tag = Guid.NewGuid().ToString("N");
-            NewEvent(SignedIn("admin"), tag + " meeting", "2031.05.01 12:00", "$checkBoxListCategories$0", "5");
-            NewEvent(SignedIn("admin"), tag + " past", "2020.05.01 12:00");
-            var anna = SignedIn("anna");
+            NewEvent(_site.SignedIn("admin"), tag + " meeting", "2031.05.01 12:00", "$checkBoxListCategories$0", "5");
+            NewEvent(_site.SignedIn("admin"), tag + " past", "2020.05.01 12:00");
+            var anna = _site.SignedIn("anna");
 
             var all = anna.Get(List).Body;
             Assert.Contains(tag + " meeting", all);
@@ -78,7 +59,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void EV2_AnEventIsCreatedAndTheFormChecksItsFields()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string title = "Team lunch " + Guid.NewGuid().ToString("N");
 
             var saved = SaveEvent(admin, List, title, "2031.06.01 12:00", "2031.06.01 13:00");
@@ -96,8 +77,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void EV3_OneEventShowsItsDetailsAndComments()
         {
-            string id = NewEvent(SignedIn("admin"), "Planning day");
-            var anna = SignedIn("anna");
+            string id = NewEvent(_site.SignedIn("admin"), "Planning day");
+            var anna = _site.SignedIn("anna");
             string path = "/Templates/Pages/Protected/Events/SingleEvent.aspx?id=23&event=" + id;
 
             var page = anna.Get(path);
@@ -105,7 +86,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Contains("<dt>Location</dt><dd>Hall</dd>", page.Body);
             Assert.Contains("Bring a plate", page.Body);
             Assert.DoesNotContain("hyperLinkEdit", page.Body);
-            Assert.Equal(200, Click(anna, path, page, "linkButtonAddComment", "$textBoxComment", "See you there").Status);
+            Assert.Equal(200, anna.Click(path, page, "linkButtonAddComment", "$textBoxComment", "See you there").Status);
             Assert.Contains("See you there", anna.Get(path).Body);
             Assert.Equal(500, anna.Get("/Templates/Pages/Protected/Events/SingleEvent.aspx?id=23&event=abc").Status);
         }
@@ -113,23 +94,23 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void EV4_AnEventIsEditedByItsEditorsOnly()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string id = NewEvent(admin, "Workshop");
 
             var saved = SaveEvent(admin, Edit + id, "Workshop", "2031.05.01 12:00", "2031.05.01 13:00", "$textBoxPlace", "Room 2");
             Assert.Equal(302, saved.Status);
             Assert.Contains("<dd>Room 2</dd>", admin.Get(saved.Location).Body);
-            Assert.Equal("/Templates/Pages/Login.aspx?accessDenied=1", SignedIn("bob").Get(Edit + id).Location);
+            Assert.Equal("/Templates/Pages/Login.aspx?accessDenied=1", _site.SignedIn("bob").Get(Edit + id).Location);
         }
 
         [Fact]
         public void EV5_AnEventIsDeleted()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string title = "Cancelled " + Guid.NewGuid().ToString("N");
             string id = NewEvent(admin, title);
 
-            var removed = Click(admin, Edit + id, admin.Get(Edit + id), "linkButtonRemove");
+            var removed = admin.Click(Edit + id, admin.Get(Edit + id), "linkButtonRemove");
             Assert.Equal(302, removed.Status);
             Assert.Equal(List, removed.Location);
             Assert.DoesNotContain(title, admin.Get(List).Body);
@@ -139,17 +120,17 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         private static string NewClub(SiteClient anna, string name)
         {
             const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
-            var created = Click(anna, clubs, anna.Get(clubs), "linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "About " + name);
+            var created = anna.Click(clubs, anna.Get(clubs), "linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "About " + name);
             string club = Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
             string events = ClubEvents + club;
-            Assert.Equal(302, Click(anna, events, anna.Get(events), "linkButtonJoinClub").Status);
+            Assert.Equal(302, anna.Click(events, anna.Get(events), "linkButtonJoinClub").Status);
             return club;
         }
 
         [Fact]
         public void C14_AClubListsItsEventsAndItsMembersAddThem()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             string club = NewClub(anna, "Hikers " + Guid.NewGuid().ToString("N"));
             string title = "Summit walk " + Guid.NewGuid().ToString("N");
 
@@ -157,7 +138,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var saved = SaveEvent(anna, ClubEvents + club, title, "2031.07.01 09:00", "2031.07.01 17:00");
             Assert.Equal(302, saved.Status);
             Assert.StartsWith("/Templates/Pages/Protected/Clubs/ClubSingleEvent.aspx?id=15&club=" + club + "&event=", saved.Location);
-            var bob = SignedIn("bob").Get(ClubEvents + club).Body;
+            var bob = _site.SignedIn("bob").Get(ClubEvents + club).Body;
             Assert.Contains(title, bob);
             Assert.DoesNotContain("linkButtonSave", bob);
 
@@ -171,7 +152,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void C15_OneClubEventOpensWithItsOwnClubOnly()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             string club = NewClub(anna, "Riders " + Guid.NewGuid().ToString("N"));
             string other = NewClub(anna, "Walkers " + Guid.NewGuid().ToString("N"));
             string path = SaveEvent(anna, ClubEvents + club, "Long ride", "2031.08.01 09:00", "2031.08.01 17:00").Location;
@@ -185,7 +166,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void MO11_ANewEventShowsAtOnceInTheList()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string title = "Fresh " + Guid.NewGuid().ToString("N");
             Assert.DoesNotContain(title, admin.Get(List).Body);
 

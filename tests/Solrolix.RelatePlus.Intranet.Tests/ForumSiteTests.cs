@@ -23,30 +23,16 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             _site = site;
         }
 
-        private SiteClient SignedIn(string userName)
-        {
-            var client = new SiteClient(_site);
-            Assert.Equal(302, client.SignIn(userName, userName).Status);
-            return client;
-        }
-
-        /// <summary>Clicks the first link button whose name ends with linkEnd, with the form fields given.</summary>
-        private static SiteResponse Click(SiteClient client, string path, SiteResponse page, string linkEnd, params string[] fields)
-        {
-            string target = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + linkEnd + ")&#39;").Groups[1].Value;
-            return client.PostForm(path, page, new[] { "__EVENTTARGET", target }.Concat(fields).ToArray());
-        }
-
         private static string PostTopic(SiteClient admin, string header, params string[] fields)
         {
-            var posted = Click(admin, Topics, admin.Get(Topics), "linkButtonPostTopic", new[] { "$textBoxHeader", header, "$editorBody", "Body of " + header }.Concat(fields).ToArray());
+            var posted = admin.Click(Topics, admin.Get(Topics), "linkButtonPostTopic", new[] { "$textBoxHeader", header, "$editorBody", "Body of " + header }.Concat(fields).ToArray());
             Assert.Equal(302, posted.Status);
             return posted.Location;
         }
 
         private static SiteResponse Reply(SiteClient client, string topic, string text)
         {
-            return Click(client, topic, client.Get(topic), "linkButtonPostReply", "$editorBody", text);
+            return client.Click(topic, client.Get(topic), "linkButtonPostReply", "$editorBody", text);
         }
 
         /// <summary>
@@ -74,10 +60,10 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         private string ClubWithBob(string name)
         {
             const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
-            var anna = SignedIn("anna");
-            string home = Click(anna, clubs, anna.Get(clubs), "linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", name).Location;
-            var bob = SignedIn("bob");
-            Assert.Equal(302, Click(bob, home, bob.Get(home), "linkButtonJoinClub").Status);
+            var anna = _site.SignedIn("anna");
+            string home = anna.Click(clubs, anna.Get(clubs), "linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", name).Location;
+            var bob = _site.SignedIn("bob");
+            Assert.Equal(302, bob.Click(home, bob.Get(home), "linkButtonJoinClub").Status);
             return home.Split('=').Last();
         }
 
@@ -89,12 +75,12 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void F1_TopicsNewestFirstAndFilteredByCategory()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string tag = Tag();
             PostTopic(admin, tag + " older", "checkBoxListCategories$1", "9");
             PostTopic(admin, tag + " newer");
 
-            var all = SignedIn("anna").Get(Topics).Body;
+            var all = _site.SignedIn("anna").Get(Topics).Body;
             Assert.True(all.IndexOf(tag + " newer") < all.IndexOf(tag + " older"));
             Assert.Contains(tag + " older", admin.Get(Topics + "&filter=nonsense").Body);
             var itHelp = admin.Get(Topics + "&filter=IT%2520help__c9").Body;
@@ -106,11 +92,11 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void F2_PostATopicWithAPollOnlyWithAQuestionAndTwoAnswers()
         {
-            var admin = SignedIn("admin");
-            var empty = Click(admin, Topics, admin.Get(Topics), "linkButtonPostTopic");
+            var admin = _site.SignedIn("admin");
+            var empty = admin.Click(Topics, admin.Get(Topics), "linkButtonPostTopic");
             Assert.Contains("You need to enter a header", empty.Body);
             Assert.Contains("You need to enter a body text", empty.Body);
-            var noAnswers = Click(admin, Topics, admin.Get(Topics), "linkButtonPostTopic", "$textBoxHeader", "Parking", "$editorBody", "Where?", "$checkBoxPoll", "on", "$textBoxPollQuestion", "Garage?");
+            var noAnswers = admin.Click(Topics, admin.Get(Topics), "linkButtonPostTopic", "$textBoxHeader", "Parking", "$editorBody", "Where?", "$checkBoxPoll", "on", "$textBoxPollQuestion", "Garage?");
             Assert.Contains("You need to enter all fields to add a poll", noAnswers.Body);
 
             string topic = PostTopic(admin, "Parking");
@@ -121,8 +107,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void F3_RepliesArePagedFiveAPageOldestFirst()
         {
-            string topic = PostTopic(SignedIn("admin"), "Seven replies");
-            var anna = SignedIn("anna");
+            string topic = PostTopic(_site.SignedIn("admin"), "Seven replies");
+            var anna = _site.SignedIn("anna");
             for (int i = 1; i <= 7; i++)
             {
                 Reply(anna, topic, "Answer " + i);
@@ -140,8 +126,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void F4_AReplyLandsOnItsPageAndAnEmptyOneIsRefused()
         {
-            string topic = PostTopic(SignedIn("admin"), "Level");
-            var bob = SignedIn("bob");
+            string topic = PostTopic(_site.SignedIn("admin"), "Level");
+            var bob = _site.SignedIn("bob");
             Assert.Contains("You need to enter a reply", Reply(bob, topic, "").Body);
 
             var replied = Reply(bob, topic, "Level -1");
@@ -152,15 +138,15 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void F5_TheAuthorEditsATopicOthersAreDenied()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string topic = PostTopic(admin, "Draft header");
             string edit = "/Templates/Pages/Protected/Forum/EditTopic.aspx?id=27&topic=" + topic.Split('=').Last();
-            Assert.Equal("/Templates/Pages/Login.aspx?accessDenied=1", SignedIn("anna").Get(edit).Location);
+            Assert.Equal("/Templates/Pages/Login.aspx?accessDenied=1", _site.SignedIn("anna").Get(edit).Location);
 
             var form = admin.Get(edit);
             Assert.Contains("value=\"Draft header\"", form.Body);
-            Assert.Contains("You need to enter a header", Click(admin, edit, form, "linkButtonPostTopic", "$textBoxHeader", "").Body);
-            var saved = Click(admin, edit, form, "linkButtonPostTopic", "$textBoxHeader", "Final header");
+            Assert.Contains("You need to enter a header", admin.Click(edit, form, "linkButtonPostTopic", "$textBoxHeader", "").Body);
+            var saved = admin.Click(edit, form, "linkButtonPostTopic", "$textBoxHeader", "Final header");
             Assert.Equal(topic, saved.Location);
             Assert.Contains("<h1>Final header</h1>", admin.Get(topic).Body);
         }
@@ -168,14 +154,14 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void F6_ATopicWithoutRepliesIsRemoved()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string tag = Tag();
             string answered = PostTopic(admin, tag + " answered");
             Reply(admin, answered, "An answer");
             Assert.DoesNotContain("linkButtonRemove&#39;", admin.Get(answered).Body);
 
             string topic = PostTopic(admin, tag + " removed");
-            var removed = Click(admin, topic, admin.Get(topic), "topicItem\\$linkButtonRemove");
+            var removed = admin.Click(topic, admin.Get(topic), "topicItem$linkButtonRemove");
             Assert.Equal(Topics, removed.Location);
             Assert.DoesNotContain(tag + " removed", admin.Get(Topics).Body);
             Assert.Contains(tag + " answered", admin.Get(Topics).Body);
@@ -184,12 +170,12 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void F7_TheAuthorRemovesHerReply()
         {
-            string topic = PostTopic(SignedIn("admin"), "Replies to remove");
-            var anna = SignedIn("anna");
+            string topic = PostTopic(_site.SignedIn("admin"), "Replies to remove");
+            var anna = _site.SignedIn("anna");
             Reply(anna, topic, "Mine to remove");
-            Assert.DoesNotContain("linkButtonRemoveReply", SignedIn("bob").Get(topic).Body);
+            Assert.DoesNotContain("linkButtonRemoveReply", _site.SignedIn("bob").Get(topic).Body);
 
-            var removed = Click(anna, topic, anna.Get(topic), "linkButtonRemoveReply");
+            var removed = anna.Click(topic, anna.Get(topic), "linkButtonRemoveReply");
             Assert.Equal(topic, removed.Location);
             Assert.DoesNotContain("Mine to remove", anna.Get(topic).Body);
         }
@@ -197,14 +183,14 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void CM3_VoteInATopicPoll()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string topic = PostPollTopic(admin, "Cake?", "Yes", "No");
 
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             var poll = anna.Get(topic);
-            Assert.Contains("Choose an answer.", Click(anna, topic, poll, "linkButtonVote").Body);
+            Assert.Contains("Choose an answer.", anna.Click(topic, poll, "linkButtonVote").Body);
             string yes = Regex.Match(poll.Body, "value=\"(\\d+)\" /><label[^>]*>Yes<").Groups[1].Value;
-            Assert.Contains("Yes (100%)", Click(anna, topic, poll, "linkButtonVote", "$radioButtonListChoices", yes).Body);
+            Assert.Contains("Yes (100%)", anna.Click(topic, poll, "linkButtonVote", "$radioButtonListChoices", yes).Body);
             Assert.Contains("No (0%)", anna.Get(topic).Body);
         }
 
@@ -213,11 +199,11 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         {
             string club = ClubWithBob("Hikers");
             string forum = "/Templates/Pages/Protected/Clubs/ClubForumTopics.aspx?id=16&club=" + club;
-            var bob = SignedIn("bob");
-            Assert.DoesNotContain("linkButtonPostTopic", SignedIn("anna").Get(forum).Body);
+            var bob = _site.SignedIn("bob");
+            Assert.DoesNotContain("linkButtonPostTopic", _site.SignedIn("anna").Get(forum).Body);
             Assert.Contains("class=\" active\"", bob.Get(forum + "&expand=1").Body);
 
-            var posted = Click(bob, forum, bob.Get(forum), "linkButtonPostTopic", "$textBoxHeader", "Trail", "$editorBody", "Which one?");
+            var posted = bob.Click(forum, bob.Get(forum), "linkButtonPostTopic", "$textBoxHeader", "Trail", "$editorBody", "Which one?");
             Assert.StartsWith("/Templates/Pages/Protected/Clubs/ClubSingleForumTopic.aspx?id=17&club=" + club + "&topic=", posted.Location);
             Reply(bob, posted.Location, "North");
             var list = bob.Get(forum).Body;
@@ -232,14 +218,14 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             string club = ClubWithBob("Readers");
             string other = ClubWithBob("Writers");
             string forum = "/Templates/Pages/Protected/Clubs/ClubForumTopics.aspx?id=16&club=" + club;
-            var bob = SignedIn("bob");
-            string topic = Click(bob, forum, bob.Get(forum), "linkButtonPostTopic", "$textBoxHeader", "Next book", "$editorBody", "Ideas?").Location;
+            var bob = _site.SignedIn("bob");
+            string topic = bob.Click(forum, bob.Get(forum), "linkButtonPostTopic", "$textBoxHeader", "Next book", "$editorBody", "Ideas?").Location;
 
             var page = bob.Get(topic);
             Assert.Contains("<h1>Next book</h1>", page.Body);
             Assert.Contains("linkButtonPostReply", page.Body);
             Assert.Equal(500, bob.Get(topic.Replace("club=" + club, "club=" + other)).Status);
-            var removed = Click(bob, topic, page, "topicItem\\$linkButtonRemove");
+            var removed = bob.Click(topic, page, "topicItem$linkButtonRemove");
             Assert.Equal(forum, removed.Location);
         }
     }

@@ -21,25 +21,6 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             _site = site;
         }
 
-        private SiteClient SignedIn(string userName)
-        {
-            var client = new SiteClient(_site);
-            Assert.Equal(302, client.SignIn(userName, userName).Status);
-            return client;
-        }
-
-        /// <summary>Posts a page's form as a click on the link button whose name ends with the given one.</summary>
-        private static SiteResponse Click(SiteClient client, string path, SiteResponse page, string button, params string[] fields)
-        {
-            string target = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(button) + ")&#39;").Groups[1].Value;
-            Assert.NotEmpty(target);
-            var all = new string[fields.Length + 2];
-            fields.CopyTo(all, 0);
-            all[fields.Length] = "__EVENTTARGET";
-            all[fields.Length + 1] = target;
-            return client.PostForm(path, page, all);
-        }
-
         /// <summary>The name of the remove button in the list item that holds the given text.</summary>
         private static string RemoveButtonOf(string body, string text)
         {
@@ -49,7 +30,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void M1_CoWorkersAreListedAndFilteredByUnitTitleOrClub()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
 
             var all = anna.Get(Members).Body;
             Assert.Contains("<h1>Co-workers</h1>", all);
@@ -64,8 +45,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
 
             const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
             string name = "Chess " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var created = Click(anna, clubs, anna.Get(clubs), "$linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "About " + name);
-            Assert.Equal(302, Click(anna, created.Location, anna.Get(created.Location), "$linkButtonJoinClub").Status);
+            var created = anna.Click(clubs, anna.Get(clubs), "$linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "About " + name);
+            Assert.Equal(302, anna.Click(created.Location, anna.Get(created.Location), "$linkButtonJoinClub").Status);
             string club = Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
             var ofClub = anna.Get(Members + "&filter=x__w" + club).Body;
             Assert.Contains("<h1>Co-workers in " + name + "</h1>", ofClub);
@@ -76,18 +57,18 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void CM4_CM5_ABookmarkOfTheCurrentPageIsAddedAndRemoved()
         {
-            var bob = SignedIn("bob");
+            var bob = _site.SignedIn("bob");
             string name = "Expense form " + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-            var empty = Click(bob, Members, bob.Get(Members), "$linkButtonBookmark");
+            var empty = bob.Click(Members, bob.Get(Members), "$linkButtonBookmark");
             Assert.Contains("You need to enter a name", empty.Body);
-            var added = Click(bob, Members, bob.Get(Members), "$linkButtonBookmark", "$textBoxName", name);
+            var added = bob.Click(Members, bob.Get(Members), "$linkButtonBookmark", "$textBoxName", name);
             Assert.Contains("href=\"/Templates/Pages/Protected/Members.aspx?id=33\">" + name + "</a>", added.Body);
             Assert.Contains(name, bob.Get(Members).Body);
-            Assert.DoesNotContain(name, SignedIn("anna").Get(Members).Body);
+            Assert.DoesNotContain(name, _site.SignedIn("anna").Get(Members).Body);
 
             var page = bob.Get(Members);
-            var removed = Click(bob, Members, page, RemoveButtonOf(page.Body, name));
+            var removed = bob.Click(Members, page, RemoveButtonOf(page.Body, name));
             Assert.DoesNotContain(name, removed.Body);
             Assert.DoesNotContain(name, bob.Get(Members).Body);
         }
@@ -95,30 +76,30 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void CM6_CM7_AdminsAddAndRemoveGlobalExternalLinks()
         {
-            var admin = SignedIn("admin");
-            var anna = SignedIn("anna");
+            var admin = _site.SignedIn("admin");
+            var anna = _site.SignedIn("anna");
             string name = "Travel portal " + Guid.NewGuid().ToString("N").Substring(0, 8);
 
             Assert.DoesNotContain("linkButtonSave", anna.Get(Members).Body);
-            var noName = Click(admin, Members, admin.Get(Members), "$linkButtonSave", "$textBoxLinkUrl", "http://travel.example");
-            var noUrl = Click(admin, Members, admin.Get(Members), "$linkButtonSave", "$textBoxLinkName", name);
+            var noName = admin.Click(Members, admin.Get(Members), "$linkButtonSave", "$textBoxLinkUrl", "http://travel.example");
+            var noUrl = admin.Click(Members, admin.Get(Members), "$linkButtonSave", "$textBoxLinkName", name);
             Assert.Equal(200, noName.Status);
             Assert.Equal(200, noUrl.Status);
             Assert.DoesNotContain(name, admin.Get(Members).Body);
-            Assert.Equal(302, Click(admin, Members, admin.Get(Members), "$linkButtonSave", "$textBoxLinkName", name, "$textBoxLinkUrl", "http://travel.example").Status);
+            Assert.Equal(302, admin.Click(Members, admin.Get(Members), "$linkButtonSave", "$textBoxLinkName", name, "$textBoxLinkUrl", "http://travel.example").Status);
             var seen = anna.Get(Members).Body;
             Assert.Contains("href=\"http://travel.example\">" + name + "</a>", seen);
             Assert.Empty(RemoveButtonOf(seen, name));
 
             var page = admin.Get(Members);
-            Assert.Equal(302, Click(admin, Members, page, RemoveButtonOf(page.Body, name)).Status);
+            Assert.Equal(302, admin.Click(Members, page, RemoveButtonOf(page.Body, name)).Status);
             Assert.DoesNotContain(name, anna.Get(Members).Body);
         }
 
         [Fact]
         public void CM8_CM9_CM10_MenusBreadcrumbsProfileLinkAndLogOut()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
 
             var page = anna.Get(Members);
             Assert.Contains("<li class=\"\"><a href=\"/Templates/Pages/Protected/Start/Start.aspx?id=1\">Start</a></li>", page.Body);
@@ -127,7 +108,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Contains("href=\"/Templates/Pages/Protected/Profile/Profile.aspx?id=37&amp;user=2\">Anna</a>", page.Body);
             Assert.Contains("href=\"/Templates/Pages/Protected/Profile/EditProfile.aspx?id=41&amp;user=2\">Settings</a>", page.Body);
 
-            var loggedOut = Click(anna, Members, page, "$linkButtonLogOut");
+            var loggedOut = anna.Click(Members, page, "$linkButtonLogOut");
             Assert.Equal(302, loggedOut.Status);
             Assert.Contains("/Templates/Pages/Login.aspx", loggedOut.Location);
             Assert.Contains("/Templates/Pages/Login.aspx", anna.Get(Members).Location);
@@ -176,10 +157,10 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         public void ST1_ST2_ASettingChangedInEditModeTakesEffectAndAllAreListed()
         {
             const string edit = "/UI/edit/EditPage.aspx?id=45";
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string hello = "Hello " + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-            Assert.Contains("/Templates/Pages/Login.aspx", SignedIn("anna").Get(edit).Location);
+            Assert.Contains("/Templates/Pages/Login.aspx", _site.SignedIn("anna").Get(edit).Location);
             SaveEdit(admin, edit, "HelloWorld$text", hello);
             Assert.StartsWith("Getting Hello World: " + hello + "milliseconds:", admin.Get("/TestClients/SettingsTest.aspx").Body);
             var listed = admin.Get("/Templates/Pages/SystemPages/SettingsPage.aspx?id=45").Body;
@@ -193,12 +174,12 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void CP1_AClubIsPickedForAPageProperty()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
             string name = "Sailing " + Guid.NewGuid().ToString("N").Substring(0, 8);
-            var created = Click(anna, clubs, anna.Get(clubs), "$linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "About " + name);
+            var created = anna.Click(clubs, anna.Get(clubs), "$linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "About " + name);
             string club = Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string page = CreatePage(admin, 1, "Specific Club - Documents", "Club documents " + club);
 
             Assert.Contains("<option selected=\"selected\" value=\"-1\">Select club</option>", admin.Get(page).Body);
@@ -209,7 +190,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void CP2_CP4_OneCategoryIsPickedUnderTheRootPathOrAllWithoutOne()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string list = CreatePage(admin, 1, "Editorial List", "Edit list " + Guid.NewGuid().ToString("N").Substring(0, 8));
             Assert.Contains("<option value=\"Editorial/\">Editorial</option>", admin.Get(list).Body);
 
@@ -227,7 +208,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void CP3_SeveralCategoriesArePickedFromTheListsRoot()
         {
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8);
             string list = CreatePage(admin, 1, "Editorial List", "Edit list " + tag);
             SaveEdit(admin, list, "RootCategory$select", "Editorial/");

@@ -29,12 +29,12 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         {
             foreach (string user in new[] { "admin", "anna", "bob", "carl" })
             {
-                var client = SignedIn(user);
+                var client = _site.SignedIn(user);
                 Assert.Equal(Start, client.Get("/").Location);
                 Assert.Contains("Filter Feed", client.Get(Start).Body);
             }
 
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             var mine = anna.Get("/Templates/Pages/Protected/Start/Start.aspx?filter=myContent");
             Assert.Contains("“Product launch”", mine.Body);
             Assert.DoesNotContain("“Welcome to the new intranet”", mine.Body);
@@ -45,7 +45,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void N3_N2_FollowedCategoriesAppearInMyFiltersAndCanBeRemoved()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             Assert.Equal(Start, Click(anna, Settings, "linkButtonSubmit").Location);
             Assert.Equal(Start, Click(anna, Settings, "linkButtonSubmit", "$dropDownCategories", "News__c17", "$dropDownMemberCategories", "Developer__c21").Location);
 
@@ -62,9 +62,9 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void N4_AnAdminSetsAMandatoryFilterThatOnlyAdminsMayRemove()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             Assert.Equal("/Templates/Pages/Login.aspx?accessDenied=1", anna.Get(Settings + "&group=2").Location);
-            var admin = SignedIn("admin");
+            var admin = _site.SignedIn("admin");
             Assert.Contains(Settings + "&amp;group=2", admin.Get(Start).Body);
             Click(admin, Settings + "&group=2", "linkButtonSubmit", "$dropDownCategories", "HR__c31");
 
@@ -79,7 +79,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void N5_MO14_ASharedStatusShowsAtOnceInTheFeedAndAnEmptyOneIsDropped()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             anna.Get(Start);
             string status = "Coffee in the kitchen " + Guid.NewGuid().ToString("N");
             Assert.Equal(Start, Click(anna, Start, "linkButtonShare", "$textBoxStatus", status).Location);
@@ -95,9 +95,9 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         public void MO6_JoiningAClubFollowsItAndTellsTheFeed()
         {
             string name = "Gardeners " + Guid.NewGuid().ToString("N");
-            var created = Click(SignedIn("admin"), "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7", "linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "Plants");
+            var created = Click(_site.SignedIn("admin"), "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7", "linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "Plants");
             string club = Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             Assert.Equal(302, Click(anna, "/Templates/Pages/Protected/Clubs/SingleClub.aspx?id=8&club=" + club, "linkButtonJoinClub").Status);
 
             var start = anna.Get(Start);
@@ -108,7 +108,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void H3_TheRssFeedOfAUsersGuid()
         {
-            string link = Regex.Match(SignedIn("anna").Get(Start).Body, "<link rel=\"alternate\" type=\"application/rss\\+xml\" title=\"RSS\" href=\"([^\"]+)\"").Groups[1].Value;
+            string link = Regex.Match(_site.SignedIn("anna").Get(Start).Body, "<link rel=\"alternate\" type=\"application/rss\\+xml\" title=\"RSS\" href=\"([^\"]+)\"").Groups[1].Value;
             var feed = new SiteClient(_site).Get(link);
             Assert.Equal(200, feed.Status);
             Assert.Contains("<title>Product launch</title>", feed.Body);
@@ -119,8 +119,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void EM1_EM2_AStoryMatchingASubscriptionIsMailedAsTheTemplatePageRendersIt()
         {
-            Click(SignedIn("admin"), Settings + "&group=4", "linkButtonSubmit", "$dropDownMemberCategories", "Sales__c26");
-            var anna = SignedIn("anna");
+            Click(_site.SignedIn("admin"), Settings + "&group=4", "linkButtonSubmit", "$dropDownMemberCategories", "Sales__c26");
+            var anna = _site.SignedIn("anna");
             string status = "Cake in room 4 " + Guid.NewGuid().ToString("N");
             Click(anna, Start, "linkButtonShare", "$textBoxStatus", status);
 
@@ -129,13 +129,6 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Contains("“" + status + "”", mail);
             Assert.Contains("Manage your subscriptions</a>", mail);
             Assert.Equal(string.Empty, anna.Get("/Templates/Emails/SubscriptionUpdate.aspx?id=44&story=999999").Body.Trim());
-        }
-
-        private SiteClient SignedIn(string userName)
-        {
-            var client = new SiteClient(_site);
-            Assert.Equal(302, client.SignIn(userName, userName).Status);
-            return client;
         }
 
         /// <summary>Gets the page and posts its form as a click on the link button whose ID ends so.</summary>

@@ -24,13 +24,6 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             _site = site;
         }
 
-        private SiteClient SignedIn(string userName)
-        {
-            var client = new SiteClient(_site);
-            Assert.Equal(302, client.SignIn(userName, userName).Status);
-            return client;
-        }
-
         /// <summary>
         /// Clicks a link button (its ID ends the posted name) with the given fields, posting the
         /// boxes that are ticked on the page as a browser would.
@@ -64,7 +57,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void C10_ReadAClubsNoticeboard()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             var board = Noticeboard(anna, "Rowing C10");
             Assert.Contains("No entries", anna.Get(board).Body);
             var write = WebUtility.HtmlDecode(Regex.Match(anna.Get(board).Body, "hyperLinkWriteBlogEntry\" href=\"([^\"]*)\"").Groups[1].Value);
@@ -72,7 +65,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Click(anna, write, anna.Get(write), "linkButtonSubmit", "$textBoxHeader", "Older", "$editorBody", "First");
             Click(anna, write, anna.Get(write), "linkButtonSubmit", "$textBoxHeader", "Newest", "$editorBody", "Training on Monday");
 
-            var page = SignedIn("bob").Get(board).Body;
+            var page = _site.SignedIn("bob").Get(board).Body;
             Assert.Matches("<h2>Newest</h2>(.|\\n)*Read more(.|\\n)*Older", page);
             Assert.DoesNotContain("hyperLinkWriteBlogEntry", page);
         }
@@ -80,7 +73,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void C11_ReadOneNoticeboardEntry()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             var board = Noticeboard(anna, "Chess C11");
             var write = Write + "&club=" + board.Split('=').Last();
             var entry = Click(anna, write, anna.Get(write), "linkButtonSubmit", "$textBoxHeader", "Tournament", "$editorBody", "On Friday").Location;
@@ -94,7 +87,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void P1_ViewAPersonsProfile()
         {
-            var bob = SignedIn("bob");
+            var bob = _site.SignedIn("bob");
             var page = bob.Get(Profile + "2");
             Assert.Equal(200, page.Status);
             Assert.Contains("<h1>Anna</h1>", page.Body);
@@ -107,7 +100,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void P2_EditMyProfile()
         {
-            var bob = SignedIn("bob");
+            var bob = _site.SignedIn("bob");
             var form = bob.Get(EditProfile + "3");
             var invalid = Click(bob, EditProfile + "3", form, "linkButtonSave", "$textBoxFirstName", "");
             Assert.Equal(200, invalid.Status);
@@ -124,13 +117,13 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void P3_UpdateMyStatus()
         {
-            var bob = SignedIn("bob");
+            var bob = _site.SignedIn("bob");
             var profile = bob.Get(Profile + "3");
             var editing = Click(bob, Profile + "3", profile, "linkButtonEnableUpdateStatus");
             var saved = Click(bob, Profile + "3", editing, "linkButtonUpdateStatus", "$textBoxProfileStatus", "At the conference");
             Assert.Contains("At the conference", saved.Body);
 
-            var seen = SignedIn("anna").Get(Profile + "3").Body;
+            var seen = _site.SignedIn("anna").Get(Profile + "3").Body;
             Assert.Contains("At the conference", seen);
             Assert.DoesNotContain("linkButtonEnableUpdateStatus", seen);
         }
@@ -138,23 +131,23 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void P4_ReadAPersonsBlog()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             WriteEntry(anna, "P4 entry", "Read me");
             var own = anna.Get(Blog + "2").Body;
             Assert.Contains("P4 entry", own);
             Assert.Contains("WriteBlogEntry.aspx?id=40", own);
 
-            var other = SignedIn("bob").Get(Blog + "2").Body;
+            var other = _site.SignedIn("bob").Get(Blog + "2").Body;
             Assert.Contains("P4 entry", other);
             Assert.DoesNotContain("WriteBlogEntry.aspx", other);
-            Assert.Contains("No entries", SignedIn("admin").Get(Blog + "1").Body);
+            Assert.Contains("No entries", _site.SignedIn("admin").Get(Blog + "1").Body);
         }
 
         [Fact]
         public void P5_ReadOneBlogEntryWithItsComments()
         {
-            var entry = WriteEntry(SignedIn("anna"), "P5 entry", "Comment on me");
-            var bob = SignedIn("bob");
+            var entry = WriteEntry(_site.SignedIn("anna"), "P5 entry", "Comment on me");
+            var bob = _site.SignedIn("bob");
             var page = bob.Get(entry);
             Assert.Contains("P5 entry", page.Body);
             Click(bob, entry, page, "linkButtonAddComment", "$textBoxComment", "Nice work");
@@ -165,7 +158,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void P6_WriteABlogEntry()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             var invalid = Click(anna, Write, anna.Get(Write), "linkButtonSubmit", "$textBoxHeader", "", "$editorBody", "");
             Assert.Contains("You need to enter a header", invalid.Body);
             Assert.Contains("You need to enter a body text", invalid.Body);
@@ -178,20 +171,20 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void P7_EditABlogEntry()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             var entry = WriteEntry(anna, "P7 entry", "First text");
             var edit = WebUtility.HtmlDecode(Regex.Match(anna.Get(entry).Body, "href=\"([^\"]*WriteBlogEntry[^\"]*entry=[^\"]*)\"").Groups[1].Value);
             var saved = Click(anna, edit, anna.Get(edit), "linkButtonSubmit", "$textBoxHeader", "P7 entry", "$editorBody", "Second text");
             Assert.Equal(entry, saved.Location);
             Assert.Contains("Second text", anna.Get(entry).Body);
             Assert.Equal(500, anna.Get(edit.Replace("&user=2", "")).Status);
-            Assert.Equal(302, SignedIn("bob").Get(edit).Status);
+            Assert.Equal(302, _site.SignedIn("bob").Get(edit).Status);
         }
 
         [Fact]
         public void P8_RemoveABlogEntry()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             var entry = WriteEntry(anna, "P8 entry", "Gone soon");
             var edit = Write + "&user=2&entry=" + entry.Split('=').Last();
             var removed = Click(anna, edit, anna.Get(edit), "linkButtonRemove");

@@ -24,13 +24,6 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             _site = site;
         }
 
-        private SiteClient SignedIn(string userName)
-        {
-            var client = new SiteClient(_site);
-            Assert.Equal(302, client.SignIn(userName, userName).Status);
-            return client;
-        }
-
         private static string NewWord(string start)
         {
             return start + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -84,7 +77,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void SR1_SearchFromTheSearchBox()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
 
             var searched = anna.PostForm(Clubs, anna.Get(Clubs), "__EVENTTARGET", "ctl00$searchField$buttonSearch", "$textBoxSearchInput", "budget");
 
@@ -97,8 +90,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         public void SR2_SeeResultsNarrowedByType()
         {
             string word = NewWord("Quasar");
-            CreateClub(SignedIn("anna"), word + " open");
-            var bob = SignedIn("bob");
+            CreateClub(_site.SignedIn("anna"), word + " open");
+            var bob = _site.SignedIn("bob");
             string query = Search + "&q=" + word.Substring(0, 10);
 
             var all = bob.Get(query);
@@ -114,9 +107,9 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void H4_AutocompleteUsersLeavingOutAClubsMembers()
         {
-            string club = CreateClub(SignedIn("anna"), NewWord("Chess "));
+            string club = CreateClub(_site.SignedIn("anna"), NewWord("Chess "));
             string home = "/Templates/Pages/Protected/Clubs/SingleClub.aspx?id=8&club=" + club;
-            var bob = SignedIn("bob");
+            var bob = _site.SignedIn("bob");
             var page = bob.Get(home);
             string join = WebUtility.HtmlDecode(Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*\\$linkButtonJoinClub)&#39;").Groups[1].Value);
             Assert.Equal(302, bob.PostForm(home, page, "__EVENTTARGET", join).Status);
@@ -132,7 +125,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void H5_AutocompleteCompetenceTags()
         {
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
 
             Assert.Equal("{\"d\":[\"sql\"]}", CallService(anna, "/Services/TagAutoCompletion.asmx/GetTags", "{\"q\":\"SQ\"}"));
             Assert.Equal("{\"d\":[]}", CallService(anna, "/Services/TagAutoCompletion.asmx/GetTags", "{\"q\":\"" + NewWord("sq") + "\"}"));
@@ -142,7 +135,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         public void H6_QuickSearchGivesTypedResults()
         {
             string word = NewWord("Zephyr");
-            var anna = SignedIn("anna");
+            var anna = _site.SignedIn("anna");
             string club = CreateClub(anna, word);
 
             string found = CallService(anna, "/Services/Search.asmx/GetSearchResult", "{\"q\":\"" + word.Substring(0, 9) + "\"}");
@@ -157,7 +150,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void MO7_PublishedEditorialPagesAreIndexed()
         {
-            var hits = SignedIn("bob").Get(Search + "&q=welc&filter=__type%3aIEditorialPage");
+            var hits = _site.SignedIn("bob").Get(Search + "&q=welc&filter=__type%3aIEditorialPage");
 
             Assert.Equal(new[] { "Welcome to the intranet" }, Hits(hits));
             Assert.Contains("href=\"/Templates/Pages/Protected/Editorial/Standard.aspx?id=3\"", hits.Body);
@@ -166,7 +159,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void MO8_UsersAreFoundByTheirCompetenceTags()
         {
-            Assert.Equal(new[] { "Bob" }, Hits(SignedIn("anna").Get(Search + "&q=spreadsh")));
+            Assert.Equal(new[] { "Bob" }, Hits(_site.SignedIn("anna").Get(Search + "&q=spreadsh")));
         }
     }
 }

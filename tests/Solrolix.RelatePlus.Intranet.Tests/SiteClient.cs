@@ -51,6 +51,13 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             return Send(path, string.Join("&", fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value))));
         }
 
+        /// <summary>Posts a page's form as a click on the link button whose name ends with the given one.</summary>
+        public SiteResponse Click(string path, SiteResponse page, string button, params string[] nameEndsAndValues)
+        {
+            string target = WebUtility.HtmlDecode(Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(button) + ")&#39;").Groups[1].Value);
+            return PostForm(path, page, new[] { "__EVENTTARGET", target }.Concat(nameEndsAndValues).ToArray());
+        }
+
         public SiteResponse SignIn(string userName, string password)
         {
             const string login = "/Templates/Pages/Login.aspx";

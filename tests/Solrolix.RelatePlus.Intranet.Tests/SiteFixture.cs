@@ -40,6 +40,14 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             get { return "http://127.0.0.1:" + Port; }
         }
 
+        /// <summary>A new client signed in through the login page as a seeded user (password = user name).</summary>
+        public SiteClient SignedIn(string userName)
+        {
+            var client = new SiteClient(this);
+            Assert.Equal(302, client.SignIn(userName, userName).Status);
+            return client;
+        }
+
         public void Dispose()
         {
             Run("stop");
