@@ -30,9 +30,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
 
         private SiteClient SignedIn(string userName = "admin")
         {
-            var client = new SiteClient(_site);
-            Assert.Equal(302, client.SignIn(userName, userName).Status);
-            return client;
+            return _site.SignedIn(userName);
         }
 
         /// <summary>Step 1 of the page: the uploader's ticket, and each file posted as the page script does.</summary>

@@ -30,10 +30,9 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         /// </summary>
         private static SiteResponse Click(SiteClient client, string path, SiteResponse page, string button, params string[] fields)
         {
-            var target = Regex.Match(page.Body, "__doPostBack\\(&#39;([^&]*" + button + ")&#39;").Groups[1].Value;
             var ticked = Regex.Matches(page.Body, "name=\"([^\"]*)\" checked=\"checked\" value=\"([^\"]*)\"").Cast<Match>()
                 .SelectMany(m => new[] { m.Groups[1].Value, m.Groups[2].Value });
-            return client.PostForm(path, page, fields.Concat(ticked).Concat(new[] { "__EVENTTARGET", target }).ToArray());
+            return client.Click(path, page, button, fields.Concat(ticked).ToArray());
         }
 
         /// <summary>Writes an entry in anna's blog and gives the entry page's URL.</summary>

@@ -27,9 +27,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
 
         private SiteClient SignedIn(string userName = "anna")
         {
-            var client = new SiteClient(_site);
-            Assert.Equal(302, client.SignIn(userName, userName).Status);
-            return client;
+            return _site.SignedIn(userName);
         }
 
         [Fact]
