@@ -33,6 +33,8 @@ events {}
 http {
     access_log off;
     client_max_body_size 50m;
+    # Mono names no charset unless a page reads Response.Charset: the pages are UTF-8, and the header says so.
+    charset utf-8;
     client_body_temp_path $RUN/tmp/body;
     fastcgi_temp_path $RUN/tmp/fastcgi;
     proxy_temp_path $RUN/tmp/proxy;

@@ -145,6 +145,9 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Contains("<h1>" + name + "</h1>", home.Body);
             Assert.Contains("ClubMembers.aspx?id=11&club=" + club + "\">Members</a>", home.Body);
             Assert.DoesNotContain("hyperLinkEditClub", home.Body);
+            // In the site's frame: the main menu, and the breadcrumbs ending with the club (CM8, CM9).
+            Assert.Contains("<ul id=\"mainMenu\">", home.Body);
+            Assert.Matches("<ul id=\"breadcrumbs\"><li>.*Start</a></li><li>.*Clubs</a></li><li>" + name + "</li></ul>", home.Body);
             Assert.Equal(500, bob.Get(ClubPage("SingleClub.aspx?id=8", "999999")).Status);
         }
 
@@ -159,11 +162,11 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var joined = bob.Get(home);
             Assert.Contains("linkButtonLeaveClub", joined.Body);
             Assert.Contains("is now a member of", joined.Body);
-            Assert.Contains(">Bob</a>", bob.Get(ClubPage("ClubMembers.aspx?id=11", club)).Body);
+            Assert.Contains("/>Bob</a>", bob.Get(ClubPage("ClubMembers.aspx?id=11", club)).Body);
 
             Assert.Equal(302, bob.Click(home, joined, "$linkButtonLeaveClub").Status);
             Assert.Contains("linkButtonJoinClub", bob.Get(home).Body);
-            Assert.DoesNotContain(">Bob</a>", bob.Get(ClubPage("ClubMembers.aspx?id=11", club)).Body);
+            Assert.DoesNotContain("/>Bob</a>", bob.Get(ClubPage("ClubMembers.aspx?id=11", club)).Body);
         }
 
         [Fact]

@@ -36,8 +36,13 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         /// <summary>Step 1 of the page: the uploader's ticket, and each file posted as the page script does.</summary>
         private string[] Upload(SiteClient client, string page, params string[] fileNames)
         {
-            string ticket = Regex.Match(client.Get(page + "&expand=1").Body, "'userSessionString', '([^']*)'").Groups[1].Value;
+            string ticket = Ticket(client, page);
             return fileNames.Select(name => PostFile(ticket, name, name.EndsWith(".png") ? Png(400, 300) : Encoding.ASCII.GetBytes("text"))).ToArray();
+        }
+
+        private static string Ticket(SiteClient client, string page)
+        {
+            return Regex.Match(client.Get(page + "&expand=1").Body, "'userSessionString', '([^']*)'").Groups[1].Value;
         }
 
         private string PostFile(string ticket, string fileName, byte[] content)
@@ -228,12 +233,16 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
-        public void H2_UploadRefusesABadExtensionAndARequestWithoutTicket()
+        public void H2_UploadRefusesABadExtensionATooLargeImageAndARequestWithoutTicket()
         {
             var client = SignedIn();
             Assert.Equal("InternalServerError", Upload(client, ImagesPage, "notes.txt").Single());
             Assert.Equal("InternalServerError", PostFile("", "IMG_001.png", Png(10, 10)));
             Assert.Equal("OK", Upload(client, ImagesPage, "IMG_001.png").Single());
+            // Up to the 5 MB of the settings the handler takes an image; above it, the handler's own check refuses.
+            string ticket = Ticket(client, ImagesPage);
+            Assert.Equal("OK", PostFile(ticket, "IMG_big.png", Png(10, 10).Concat(new byte[4700000]).ToArray()));
+            Assert.Equal("InternalServerError", PostFile(ticket, "IMG_huge.png", Png(10, 10).Concat(new byte[5500000]).ToArray()));
         }
 
         [Fact]

@@ -102,6 +102,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var anna = _site.SignedIn("anna");
 
             var page = anna.Get(Members);
+            Assert.Equal("text/html; charset=utf-8", page.ContentType);
+            Assert.Equal(200, anna.Get(Regex.Match(page.Body, "/images/default/user_w\\d+h\\d+\\.png").Value).Status);
             Assert.Contains("<li class=\"\"><a href=\"/Templates/Pages/Protected/Start/Start.aspx?id=1\">Start</a></li>", page.Body);
             Assert.Contains("<li class=\"menuNode\"><a href=\"/Templates/Pages/SystemPages/MenuNode.aspx?id=34\">Company</a></li>", page.Body);
             Assert.Matches("<ul id=\"breadcrumbs\"><li><a [^>]*href=\"/Templates/Pages/Protected/Start/Start.aspx\\?id=1\">Start</a></li><li>Co-workers</li></ul>", page.Body);

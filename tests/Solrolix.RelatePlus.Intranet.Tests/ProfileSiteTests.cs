@@ -92,7 +92,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Contains("<h1>Anna</h1>", page.Body);
             Assert.Contains("mailto:anna@intranet.local", page.Body);
             Assert.Contains("ProfileBlog.aspx?id=38&user=2", page.Body);
-            Assert.DoesNotContain("EditProfile.aspx", page.Body);
+            Assert.DoesNotContain("hyperLinkEditProfile", page.Body);
             Assert.Equal(500, bob.Get(Profile + "999").Status);
         }
 

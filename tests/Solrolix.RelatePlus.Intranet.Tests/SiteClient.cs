@@ -13,6 +13,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         public string Location { get; set; }
 
         public string Body { get; set; }
+
+        public string ContentType { get; set; }
     }
 
     /// <summary>
@@ -93,7 +95,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             using (response)
             using (var reader = new StreamReader(response.GetResponseStream()))
             {
-                return new SiteResponse { Status = (int)response.StatusCode, Location = response.Headers["Location"], Body = reader.ReadToEnd() };
+                return new SiteResponse { Status = (int)response.StatusCode, Location = response.Headers["Location"], Body = reader.ReadToEnd(), ContentType = response.ContentType };
             }
         }
 
