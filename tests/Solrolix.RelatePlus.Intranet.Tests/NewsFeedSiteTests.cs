@@ -60,6 +60,18 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
+        public void N3_C9_APickerPageLoadsJQueryAndThePickerScript()
+        {
+            var bob = _site.SignedIn("bob");
+            string page = bob.Get(Settings).Body;
+            foreach (string script in new[] { "/Scripts/jquery.min.js", "/Scripts/jquery.fcbkcomplete.js" })
+            {
+                Assert.Contains("<script src=\"" + script + "\"></script>", page);
+                Assert.Equal(200, bob.Get(script).Status);
+            }
+        }
+
+        [Fact]
         public void N4_AnAdminSetsAMandatoryFilterThatOnlyAdminsMayRemove()
         {
             var anna = _site.SignedIn("anna");
