@@ -206,6 +206,10 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var form = client.Get(edit);
             Assert.Equal("/Templates/Pages/Protected/Images/Images.aspx?id=28", client.PostForm(edit, form, "__EVENTTARGET", PostBackTarget(form, "linkButtonRemove")).Location);
             Assert.Equal(404, client.Get(Download + "?image=" + id).Status);
+            // Its story leaves the news feed.
+            var start = client.Get("/Templates/Pages/Protected/Start/Start.aspx?id=1");
+            Assert.Equal(200, start.Status);
+            Assert.DoesNotContain("Doomed", start.Body);
         }
 
         [Fact]

@@ -108,8 +108,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void H3_TheRssFeedOfAUsersGuid()
         {
-            string link = Regex.Match(_site.SignedIn("anna").Get(Start).Body, "<link rel=\"alternate\" type=\"application/rss\\+xml\" title=\"RSS\" href=\"([^\"]+)\"").Groups[1].Value;
-            var feed = new SiteClient(_site).Get(link);
+            var feed = new SiteClient(_site).Get(RssLink(_site.SignedIn("anna")));
             Assert.Equal(200, feed.Status);
             Assert.Contains("<title>Product launch</title>", feed.Body);
             Assert.Equal(401, new SiteClient(_site).Get("/Templates/Handlers/Feed.ashx").Status);
@@ -129,6 +128,12 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Contains("“" + status + "”", mail);
             Assert.Contains("Manage your subscriptions</a>", mail);
             Assert.Equal(string.Empty, anna.Get("/Templates/Emails/SubscriptionUpdate.aspx?id=44&story=999999").Body.Trim());
+        }
+
+        /// <summary>The address of the user's RSS feed, as the start page links it.</summary>
+        internal static string RssLink(SiteClient client)
+        {
+            return Regex.Match(client.Get(Start).Body, "<link rel=\"alternate\" type=\"application/rss\\+xml\" title=\"RSS\" href=\"([^\"]+)\"").Groups[1].Value;
         }
 
         /// <summary>Gets the page and posts its form as a click on the link button whose ID ends so.</summary>

@@ -189,6 +189,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var removed = Click(anna, edit, anna.Get(edit), "linkButtonRemove");
             Assert.Equal("/Templates/Pages/Protected/Profile/ProfileBlog.aspx?id=38&user=2", removed.Location);
             Assert.DoesNotContain("P8 entry", anna.Get(removed.Location).Body);
+            Assert.DoesNotContain("P8 entry", anna.Get(NewsFeedSiteTests.RssLink(anna)).Body);
         }
     }
 }
