@@ -130,6 +130,16 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Equal(string.Empty, anna.Get("/Templates/Emails/SubscriptionUpdate.aspx?id=44&story=999999").Body.Trim());
         }
 
+        [Fact]
+        public void N3_AFollowedBlogsEntryShowsUnderItsFilter()
+        {
+            var bob = _site.SignedIn("bob");
+            Assert.Equal(Start, Click(bob, Settings, "linkButtonSubmit", "selectBlogs", "2").Location);
+            string header = "For followers " + Guid.NewGuid().ToString("N");
+            ProfileSiteTests.WriteEntry(_site.SignedIn("anna"), header, "Read on");
+            Assert.Contains("“" + header + "”", bob.Get(Start + "&filter=Anna__u2").Body);
+        }
+
         /// <summary>The address of the user's RSS feed, as the start page links it.</summary>
         internal static string RssLink(SiteClient client)
         {

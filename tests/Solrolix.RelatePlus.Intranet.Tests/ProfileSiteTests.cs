@@ -36,7 +36,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         /// <summary>Writes an entry in anna's blog and gives the entry page's URL.</summary>
-        private static string WriteEntry(SiteClient anna, string header, string body)
+        internal static string WriteEntry(SiteClient anna, string header, string body)
         {
             var written = Click(anna, Write, anna.Get(Write), "linkButtonSubmit", "$textBoxHeader", header, "$editorBody", body);
             Assert.Equal(302, written.Status);

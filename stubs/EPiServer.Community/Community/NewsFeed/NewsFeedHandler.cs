@@ -89,10 +89,15 @@ namespace EPiServer.Community.NewsFeed
             return Select(_stories.All.Where(belongs), status, actions, from, to, page, pageSize, out totalItems);
         }
 
-        /// <summary>The stories aimed at the target, newest first. A from or to of DateTime.MinValue sets no limit.</summary>
+        /// <summary>
+        /// The stories aimed at the target, for a user also those published to the user's feeds, newest first. A from
+        /// or to of DateTime.MinValue sets no limit.
+        /// </summary>
         public List<NewsFeedStory> GetNewsFeedStoriesByTarget(IEntity target, EntityStatus status, NewsFeedActionCollection actions, DateTime from, DateTime to, int page, int pageSize, out int totalItems)
         {
-            IEnumerable<NewsFeedStory> stories = _stories.All.Where(s => target != null && s.Targets.Any(t => t != null && EntityEqualityComparer.AreSame(t, target)));
+            List<NewsFeed> feeds = _feeds.All.Where(f => IsUser(f.Owner, target as IUser)).ToList();
+            IEnumerable<NewsFeedStory> stories = _stories.All.Where(s => target != null
+                && (s.Targets.Any(t => t != null && EntityEqualityComparer.AreSame(t, target)) || feeds.Any(f => f.StoryIds.Contains(s.ID))));
             return Select(stories, status, actions, from, to, page, pageSize, out totalItems);
         }
 
