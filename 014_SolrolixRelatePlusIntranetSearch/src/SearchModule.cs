@@ -376,15 +376,14 @@ namespace Solrolix.RelatePlus.Intranet.Search
 
         private void AddCategoryMetaDataToIndexItem(EPiServer.Common.Categories.CategoryCollection categoryCollection, IndexRequestItem item)
         {
-            // Metadata is appended to with no separator. When both tags and category names are
-            // added to the same item, the last tag and the first category name run together into
-            // one word.
-            item.Metadata += string.Join(" ", categoryCollection.Select(c => c.Name));
+            // Metadata is appended to after a space, so when both tags and category names are added
+            // to the same item, the last tag and the first category name stay apart.
+            item.Metadata += " " + string.Join(" ", categoryCollection.Select(c => c.Name));
         }
 
         private void AddTagsToIndexItem(EntityTagCollection entityTagCollection, IndexRequestItem item)
         {
-            item.Metadata += string.Join(" ", entityTagCollection.Cast<EntityTag>().Select(t => t.Tag.Name));
+            item.Metadata += " " + string.Join(" ", entityTagCollection.Cast<EntityTag>().Select(t => t.Tag.Name));
         }
 
         private void AddCategoryToIndexItem(EPiServer.Common.Categories.ICategorizableEntity entity, IndexRequestItem item)

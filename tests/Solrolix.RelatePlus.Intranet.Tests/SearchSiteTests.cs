@@ -157,9 +157,11 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
-        public void MO8_UsersAreFoundByTheirCompetenceTags()
+        public void MO8_UsersAreFoundByTheirCompetenceTagsAndCategories()
         {
-            Assert.Equal(new[] { "Bob" }, Hits(_site.SignedIn("anna").Get(Search + "&q=spreadsh")));
+            var anna = _site.SignedIn("anna");
+            Assert.Equal(new[] { "Bob" }, Hits(anna.Get(Search + "&q=spreadsh")));
+            Assert.Equal(new[] { "Bob" }, Hits(anna.Get(Search + "&q=financ&filter=__type%3aIUser")));
         }
     }
 }
