@@ -111,6 +111,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Contains("<dd>555-0177</dd>", profile);
             Assert.Contains("<dd>sql, budgets</dd>", profile);
             Assert.Equal(302, bob.Get(EditProfile + "2").Status);
+            // carl's seeded wish for e-mails shows ticked.
+            Assert.Contains("checkBoxEmailNotification\" checked=\"checked\"", _site.SignedIn("carl").Get(EditProfile + "4").Body);
         }
 
         [Fact]

@@ -13,7 +13,8 @@ namespace EPiServer.Community
     /// <summary>
     /// Reads App_Data/community.xml (the site's, else the one beside the application's base
     /// directory): nested &lt;category&gt; elements, &lt;user&gt; elements (categories given by path,
-    /// string attributes as &lt;attribute&gt; elements, tags as &lt;tag&gt;) and &lt;group&gt; elements naming their users.
+    /// attributes as &lt;attribute&gt; elements, true and false stored as bool, others as strings, tags as
+    /// &lt;tag&gt;) and &lt;group&gt; elements naming their users.
     /// Categories get their IDs in document order; an id attribute must match the ID given.
     /// </summary>
     internal static class CommunityDataLoader
@@ -50,7 +51,8 @@ namespace EPiServer.Community
                 }
                 foreach (XElement attribute in element.Elements("attribute"))
                 {
-                    user.SetAttributeValue((string)attribute.Attribute("name"), attribute.Value);
+                    bool flag;
+                    user.SetAttributeValue((string)attribute.Attribute("name"), bool.TryParse(attribute.Value, out flag) ? (object)flag : attribute.Value);
                 }
                 foreach (XElement tag in element.Elements("tag"))
                 {
