@@ -65,6 +65,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Contains("href=\"https://example.com/handbook\" target=\"_blank\">Staff handbook</a>", page);
             Assert.Contains("Create comment", page);
 
+            // Page 4's Heading is empty: the page name is shown.
             Assert.Contains("<h1>Product launch</h1>", client.Get("/Templates/Pages/Protected/Editorial/Standard.aspx?id=4").Body);
         }
 

@@ -32,12 +32,13 @@ namespace EPiServer.Core
             get { return _property; }
         }
 
+        /// <summary>The named value; null when the page has none or it is empty (IsNull).</summary>
         public object this[string name]
         {
             get
             {
                 var property = _property[name];
-                return property == null ? null : property.Value;
+                return property == null || property.IsNull ? null : property.Value;
             }
             set
             {

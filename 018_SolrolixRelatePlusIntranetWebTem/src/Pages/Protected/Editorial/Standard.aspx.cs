@@ -28,8 +28,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Editorial
             this.commentList.DataBind();
            
             this.datePublished.Text = CurrentPage.StartPublish.ToFormatted();
-            // Heading falls back to PageName only when it is null; an empty Heading is still shown
-            // as empty.
+            // Heading falls back to PageName when it is null, as an empty Heading reads.
             literalHeading.Text = CurrentPage.Heading ?? CurrentPage.PageName;
             literalMainIntro.Text = CurrentPage.MainIntro;
             literalMainBody.Text = CurrentPage.MainBody;
