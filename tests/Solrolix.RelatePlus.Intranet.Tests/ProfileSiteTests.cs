@@ -123,6 +123,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var editing = Click(bob, Profile + "3", profile, "linkButtonEnableUpdateStatus");
             var saved = Click(bob, Profile + "3", editing, "linkButtonUpdateStatus", "$textBoxProfileStatus", "At the conference");
             Assert.Contains("At the conference", saved.Body);
+            // The profile menu stays after the postbacks.
+            Assert.Contains("<li><a href=\"/Templates/Pages/Protected/Profile/ProfileBlog.aspx?id=38&user=3\">Blog</a></li>", saved.Body);
 
             var seen = _site.SignedIn("anna").Get(Profile + "3").Body;
             Assert.Contains("At the conference", seen);

@@ -1,5 +1,7 @@
 // Stand-in for the host platform: a menu of the children of a page, rendered through templates.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Web.UI;
 using EPiServer.Core;
 using EPiServer.Security;
@@ -8,7 +10,8 @@ namespace EPiServer.Web.WebControls
 {
     /// <summary>
     /// On DataBind, renders HeaderTemplate, then ItemTemplate once per child of PageLink that is visible in menus,
-    /// published and readable by the current user (Container.DataItem is the PageData), then FooterTemplate.
+    /// published and readable by the current user (Container.DataItem is the PageData), then FooterTemplate. The
+    /// number of items is kept in view state, so a postback that does not bind again shows the same items.
     /// </summary>
     [ParseChildren(true)]
     [PersistChildren(false)]
@@ -39,18 +42,34 @@ namespace EPiServer.Web.WebControls
         {
             base.OnDataBinding(e);
             Controls.Clear();
+            ClearChildViewState();
+            ChildControlsCreated = true;
+            ViewState.Remove("ItemCount");
             if (PageReference.IsNullOrEmpty(PageLink))
             {
                 return;
             }
-            AddItem(HeaderTemplate, null, -1);
-            int index = 0;
-            foreach (PageData page in PageLoader.GetChildren(PageLink))
+            var pages = PageLoader.GetChildren(PageLink).Where(page => page != null && page.VisibleInMenu && page.CheckPublishedStatus(PagePublishedStatus.Published) && page.QueryDistinctAccess(AccessLevel.Read)).ToList();
+            ViewState["ItemCount"] = pages.Count;
+            AddItems(pages);
+        }
+
+        /// <summary>On a postback, the items as bound before, their values coming back from view state.</summary>
+        protected override void CreateChildControls()
+        {
+            object count = ViewState["ItemCount"];
+            if (count != null)
             {
-                if (page != null && page.VisibleInMenu && page.CheckPublishedStatus(PagePublishedStatus.Published) && page.QueryDistinctAccess(AccessLevel.Read))
-                {
-                    AddItem(ItemTemplate, page, index++);
-                }
+                AddItems(new PageData[(int)count]);
+            }
+        }
+
+        private void AddItems(IList<PageData> pages)
+        {
+            AddItem(HeaderTemplate, null, -1);
+            for (int index = 0; index < pages.Count; index++)
+            {
+                AddItem(ItemTemplate, pages[index], index);
             }
             AddItem(FooterTemplate, null, -1);
         }
