@@ -21,7 +21,7 @@ namespace PageTypeBuilder
         private static object ConvertValue(object value, Type type)
         {
             Type target = Nullable.GetUnderlyingType(type) ?? type;
-            if (value == null || (value is string && ((string)value).Length == 0 && target != typeof(string)))
+            if (value == null)
             {
                 return type.IsValueType && Nullable.GetUnderlyingType(type) == null ? Activator.CreateInstance(type) : null;
             }
