@@ -120,8 +120,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         [Fact]
         public void H3_TheRssFeedOfAUsersGuid()
         {
-            string link = Regex.Match(_site.SignedIn("anna").Get(Start).Body, "<link rel=\"alternate\" type=\"application/rss\\+xml\" title=\"RSS\" href=\"([^\"]+)\"").Groups[1].Value;
-            var feed = new SiteClient(_site).Get(link);
+            var feed = new SiteClient(_site).Get(RssLink(_site.SignedIn("anna")));
             Assert.Equal(200, feed.Status);
             Assert.Contains("<title>Product launch</title>", feed.Body);
             Assert.Equal(401, new SiteClient(_site).Get("/Templates/Handlers/Feed.ashx").Status);
@@ -141,6 +140,22 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Contains("“" + status + "”", mail);
             Assert.Contains("Manage your subscriptions</a>", mail);
             Assert.Equal(string.Empty, anna.Get("/Templates/Emails/SubscriptionUpdate.aspx?id=44&story=999999").Body.Trim());
+        }
+
+        [Fact]
+        public void N3_AFollowedBlogsEntryShowsUnderItsFilter()
+        {
+            var bob = _site.SignedIn("bob");
+            Assert.Equal(Start, Click(bob, Settings, "linkButtonSubmit", "selectBlogs", "2").Location);
+            string header = "For followers " + Guid.NewGuid().ToString("N");
+            ProfileSiteTests.WriteEntry(_site.SignedIn("anna"), header, "Read on");
+            Assert.Contains("“" + header + "”", bob.Get(Start + "&filter=Anna__u2").Body);
+        }
+
+        /// <summary>The address of the user's RSS feed, as the start page links it.</summary>
+        internal static string RssLink(SiteClient client)
+        {
+            return Regex.Match(client.Get(Start).Body, "<link rel=\"alternate\" type=\"application/rss\\+xml\" title=\"RSS\" href=\"([^\"]+)\"").Groups[1].Value;
         }
 
         /// <summary>Gets the page and posts its form as a click on the link button whose ID ends so.</summary>

@@ -36,7 +36,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         /// <summary>Writes an entry in anna's blog and gives the entry page's URL.</summary>
-        private static string WriteEntry(SiteClient anna, string header, string body)
+        internal static string WriteEntry(SiteClient anna, string header, string body)
         {
             var written = Click(anna, Write, anna.Get(Write), "linkButtonSubmit", "$textBoxHeader", header, "$editorBody", body);
             Assert.Equal(302, written.Status);
@@ -111,6 +111,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Contains("<dd>555-0177</dd>", profile);
             Assert.Contains("<dd>sql, budgets</dd>", profile);
             Assert.Equal(302, bob.Get(EditProfile + "2").Status);
+            // carl's seeded wish for e-mails shows ticked.
+            Assert.Contains("checkBoxEmailNotification\" checked=\"checked\"", _site.SignedIn("carl").Get(EditProfile + "4").Body);
         }
 
         [Fact]
@@ -121,6 +123,8 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var editing = Click(bob, Profile + "3", profile, "linkButtonEnableUpdateStatus");
             var saved = Click(bob, Profile + "3", editing, "linkButtonUpdateStatus", "$textBoxProfileStatus", "At the conference");
             Assert.Contains("At the conference", saved.Body);
+            // The profile menu stays after the postbacks.
+            Assert.Contains("<li><a href=\"/Templates/Pages/Protected/Profile/ProfileBlog.aspx?id=38&user=3\">Blog</a></li>", saved.Body);
 
             var seen = _site.SignedIn("anna").Get(Profile + "3").Body;
             Assert.Contains("At the conference", seen);
@@ -189,6 +193,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var removed = Click(anna, edit, anna.Get(edit), "linkButtonRemove");
             Assert.Equal("/Templates/Pages/Protected/Profile/ProfileBlog.aspx?id=38&user=2", removed.Location);
             Assert.DoesNotContain("P8 entry", anna.Get(removed.Location).Body);
+            Assert.DoesNotContain("P8 entry", anna.Get(NewsFeedSiteTests.RssLink(anna)).Body);
         }
     }
 }
