@@ -21,7 +21,7 @@ namespace EPiServer.Web.Hosting
             _acl = acl == null ? new AccessControlList(StoreAccessControlList) : acl.Copy(StoreAccessControlList);
         }
 
-        /// <summary>Raised after a file has been created in any folder.</summary>
+        /// <summary>Raised when a new file in any folder has its content and first version (the first version's stream is closed).</summary>
         public static event UnifiedDirectoryEventHandler UnifiedFileAdded;
 
         public UnifiedDirectory Parent { get; private set; }

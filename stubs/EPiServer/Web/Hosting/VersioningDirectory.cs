@@ -45,7 +45,7 @@ namespace EPiServer.Web.Hosting
             get { return Directories.Cast<object>().Concat(Files.Cast<object>()).ToList(); }
         }
 
-        /// <summary>A new empty file (Create access needed); an existing file of that name is returned as it is.</summary>
+        /// <summary>A new empty file (Create access needed), added once its first version is written; an existing file of that name is returned as it is.</summary>
         public VersioningFile CreateFile(string name)
         {
             CheckName(name);
@@ -61,7 +61,6 @@ namespace EPiServer.Web.Hosting
                 file = new VersioningFile(this, VirtualPath + name, name);
                 _files.Add(file);
             }
-            OnFileAdded(file);
             return file;
         }
 

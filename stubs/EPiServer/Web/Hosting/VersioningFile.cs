@@ -128,7 +128,7 @@ namespace EPiServer.Web.Hosting
             _changed = DateTime.Now;
         }
 
-        /// <summary>Adds a new current version, its content copied from the given one (null: empty), and returns it opened for writing.</summary>
+        /// <summary>Adds a new current version, its content copied from the given one (null: empty), and returns it opened for writing; closing the first version's stream adds the file.</summary>
         internal Stream AddVersion(VersioningVersion copyFrom)
         {
             var principal = PrincipalInfo.CurrentPrincipal;
@@ -145,7 +145,7 @@ namespace EPiServer.Web.Hosting
                 _versions.Add(version);
                 _changed = version.Created;
             }
-            var stream = new FileStream(version.ContentPath, FileMode.Create, FileAccess.Write);
+            var stream = version.Id == 1 ? new FirstVersionStream(this, version.ContentPath) : new FileStream(version.ContentPath, FileMode.Create, FileAccess.Write);
             if (copyFrom != null)
             {
                 using (var source = copyFrom.OpenContent())
@@ -154,6 +154,29 @@ namespace EPiServer.Web.Hosting
                 }
             }
             return stream;
+        }
+
+        /// <summary>The content of a file's first version: once it is written and closed, the file is added (UnifiedFileAdded).</summary>
+        private class FirstVersionStream : FileStream
+        {
+            private VersioningFile _file;
+
+            internal FirstVersionStream(VersioningFile file, string path)
+                : base(path, FileMode.Create, FileAccess.Write)
+            {
+                _file = file;
+            }
+
+            protected override void Dispose(bool disposing)
+            {
+                base.Dispose(disposing);
+                var file = _file;
+                _file = null;
+                if (disposing && file != null)
+                {
+                    file.Parent.OnFileAdded(file);
+                }
+            }
         }
     }
 }
