@@ -10,7 +10,7 @@ using Xunit;
 namespace Solrolix.RelatePlus.Intranet.Tests
 {
     /// <summary>
-    /// The documents jobs (jobs.md D1-D7) on the running site, over HTTP, in the global documents
+    /// The documents jobs (jobs.md D1-D7, MO10) on the running site, over HTTP, in the global documents
     /// folder /Documents/ (admins have full access there, members read: Setup), and a club's
     /// documents (C12; page 12, members may upload). Each test uploads files of its own names, and
     /// ticks rows and presses buttons the way the page's form posts them.
@@ -143,6 +143,20 @@ namespace Solrolix.RelatePlus.Intranet.Tests
 
             Assert.Equal("one", admin.Get(path).Body);
             Assert.Matches("href=\"" + Regex.Escape(path) + "/3/\"[^>]*>[^<]*</a> Current", admin.Get(versions).Body);
+        }
+
+        [Fact]
+        public void MO10_AFileAddedInTheEditModesFileManagerIsADocument()
+        {
+            const string fileManager = "/UI/edit/FileManager.aspx";
+            var admin = _site.SignedIn("admin");
+            string name = Unique();
+
+            Post(admin, fileManager, admin.Get(fileManager), "upload", new[] { "file", name + ".txt", "minutes" }, "folder", "/Documents/", "upload", "Upload");
+
+            Assert.Matches(">" + name + "</a></td>\\s*<td><a [^>]*>Admin</a></td>\\s*<td>\\w{3} \\d+ \\w{3} \\d{4}</td>", admin.Get(List).Body);
+            Assert.Single(Regex.Matches(admin.Get("/Templates/Pages/Protected/Start/Start.aspx?id=1").Body, "Document <a [^>]*>“" + name + "”</a> was uploaded").Cast<Match>());
+            Assert.Contains(">" + name + "</a>", admin.Get("/Templates/Pages/Protected/Search/SearchResult.aspx?id=42&q=" + name).Body);
         }
 
         [Fact]
