@@ -18,10 +18,10 @@ namespace EPiServer.Community.NewsFeed
 
         public IAuthor Author { get; private set; }
 
-        /// <summary>The attached entities as their handlers hold them now (as attached when gone).</summary>
+        /// <summary>The attached entities as their handlers hold them now; removed ones drop out.</summary>
         public IEnumerable<IEntity> Attachments
         {
-            get { return _attachments.Select(a => new EntityReference(a.GetType(), a.ID).GetEntity() ?? a).ToList(); }
+            get { return _attachments.Select(a => new EntityReference(a).GetEntity()).Where(a => a != null).ToList(); }
         }
 
         /// <summary>The categories of the actor when the actor is a user; else none.</summary>
