@@ -121,11 +121,12 @@ namespace Solrolix.RelatePlus.Intranet.Images
             ImageGalleryHandler.Instance.UpdateImage(newImage);
 
             // Raise the ImageUploaded event
-            if (_imageUploaded != null)
+            EPiServerCommonEventHandler imageUploaded = _imageUploaded;
+            if (imageUploaded != null)
             {
-                // The handler is invoked from the field directly, so a subscriber removed on
-                // another thread between the null check and this call may still be run.
-                _imageUploaded("SaveUploadedImage", new EPiServerCommonEventArgs(newImage.UniqueID.ToString(), "ImageUploaded", newImage));
+                // The handler is read once, so a subscriber removed on another thread between the
+                // null check and this call may still be run, but the call never meets a null.
+                imageUploaded("SaveUploadedImage", new EPiServerCommonEventArgs(newImage.UniqueID.ToString(), "ImageUploaded", newImage));
             }
         }
     }

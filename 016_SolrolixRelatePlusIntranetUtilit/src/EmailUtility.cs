@@ -38,7 +38,11 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Email
             var smtp = (System.Net.Configuration.SmtpSection)System.Configuration.ConfigurationManager.GetSection("system.net/mailSettings/smtp");
             client.DeliveryMethod = smtp.DeliveryMethod;
             client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
-            client.Send(mailMessage);           
+            using (mailMessage)
+            using (client)
+            {
+                client.Send(mailMessage);
+            }
         }
 
         public static EmailTemplate GetSubscriptionEmailTemplate(NewsFeedStory story)
@@ -75,10 +79,16 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Email
             // A non-success status or a timeout throws a WebException, so no e-mail is sent.
             var response = (HttpWebResponse)request.GetResponse();
             var streamReader = new StreamReader(response.GetResponseStream(), System.Text.Encoding.UTF8);
-            var body = streamReader.ReadToEnd();
-
-            response.Close();
-            streamReader.Close();
+            string body;
+            try
+            {
+                body = streamReader.ReadToEnd();
+            }
+            finally
+            {
+                response.Close();
+                streamReader.Close();
+            }
 
             if (dynamicValues != null)
             {

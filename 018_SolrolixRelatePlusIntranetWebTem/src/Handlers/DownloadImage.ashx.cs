@@ -46,9 +46,15 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Handlers
             }
 
             FileStream source = File.OpenRead(filePath);
-            // Copies in 4096-byte chunks, so large images are never loaded into memory whole.
-            CopyStream(source, context.Response.OutputStream, 4096);
-            source.Close();
+            try
+            {
+                // Copies in 4096-byte chunks, so large images are never loaded into memory whole.
+                CopyStream(source, context.Response.OutputStream, 4096);
+            }
+            finally
+            {
+                source.Close();
+            }
             // The content type is assigned after the body has been written to the output stream.
             string contentType = GetContentType(filePath);
             if (!String.IsNullOrEmpty(contentType))

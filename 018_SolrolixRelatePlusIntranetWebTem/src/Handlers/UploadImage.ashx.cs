@@ -132,9 +132,9 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Handlers
                 fileExtension = fileExtension.Remove(0, 1);
             }
 
-            // The extension list is split on commas without trimming, so "jpg, png" yields " png",
-            // which never matches.
-            string[] allowedFileExtentions = Settings.ImageAllowedExtensions.Split(',');
+            // The extension list is split on commas, and each entry is trimmed and lowered like the
+            // file's extension, so "jpg, PNG" allows "png".
+            string[] allowedFileExtentions = Settings.ImageAllowedExtensions.Split(',').Select(extension => extension.Trim().ToLower()).ToArray();
             if (!allowedFileExtentions.Contains(fileExtension))
             {
                 return false;

@@ -2,11 +2,11 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations.Im
 {
     /// <summary>
     /// Texts for the page that edits uploaded images, found under the "Images.EditUploadedImages"
-    /// section. The class inherits from the forum base class, so forum keys can be reached from
+    /// section. The class inherits from the image base class, so image keys can be reached from
     /// here as well.
     /// </summary>
     [GlobalizationSection(KeyPrefix = "Images.EditUploadedImages")]
-    public class EditUploadedImagesGlobalization : Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations.Forum.GeneralForumGlobalization
+    public class EditUploadedImagesGlobalization : GeneralImageGlobalization
     {
 
         [GlobalizationKeyAttribute(Culture = "en", DefaultValue = "Back")]

@@ -6,11 +6,8 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations.Im
     [GlobalizationSection(KeyPrefix = "Images")]
     public class GeneralImageGlobalization : GeneralGlobalization
     {
-        /// <summary>
-        /// Only an English default exists, so under Swedish this property is left unset and stays
-        /// null.
-        /// </summary>
         [GlobalizationKey(Culture = "en", DefaultValue = "Filter images")]
+        [GlobalizationKey(Culture = "sv", DefaultValue = "Filtrera bilder")]
         public string FilterImageHeader { get; set; }
         [GlobalizationKey(Culture = "sv", DefaultValue = "Det finns inga bilder att visa")]
         [GlobalizationKey(Culture = "en", DefaultValue = "There are no images to display")]

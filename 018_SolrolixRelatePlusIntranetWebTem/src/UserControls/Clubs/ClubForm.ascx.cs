@@ -276,7 +276,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Clubs
                     return;
                 }
 
-                if (!Settings.ImageAllowedExtensions.Split(',').Contains(ext))
+                if (!Settings.ImageAllowedExtensions.Split(',').Select(allowed => allowed.Trim().ToLower()).Contains(ext))
                 {
                     args.IsValid = false;
                     return;

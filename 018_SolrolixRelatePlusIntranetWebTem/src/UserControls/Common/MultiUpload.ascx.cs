@@ -59,7 +59,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common
             // Expects a comma-separated list without dots, for example "jpg,png", which becomes
             // "*.jpg;*.png".
             var exts = Settings.ImageAllowedExtensions.Split(',');
-            var selection = exts.Select(s => string.Format("*.{0}", s));
+            var selection = exts.Select(s => string.Format("*.{0}", s.Trim()));
 
             return string.Join(delimiter, selection.ToArray());
         }

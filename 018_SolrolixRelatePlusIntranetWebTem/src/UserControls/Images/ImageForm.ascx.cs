@@ -119,6 +119,11 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Images
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         protected void linkButtonSave_Click(object sender, EventArgs e)
         {
+            if (!Page.IsValid)
+            {
+                return;
+            }
+
             var image = (Image)Image.Clone();
 
             image.Header = textBoxName.Text;

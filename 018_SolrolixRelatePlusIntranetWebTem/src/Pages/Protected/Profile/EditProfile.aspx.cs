@@ -198,9 +198,9 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Profile
                     return;
                 }
 
-                // The comparison is exact, so entries in the setting must be lower case, without
-                // dots or spaces ("jpg,png", not "jpg, png").
-                var allowedExtensions = Settings.ImageAllowedExtensions.Split(',');
+                // Entries in the setting are trimmed and lowered, so "jpg, PNG" allows "png"; they
+                // are written without dots.
+                var allowedExtensions = Settings.ImageAllowedExtensions.Split(',').Select(allowed => allowed.Trim().ToLower());
                 if (allowedExtensions.Contains(extension))
                 {
                     return;
