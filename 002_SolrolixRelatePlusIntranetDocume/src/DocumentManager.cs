@@ -125,10 +125,15 @@ namespace Solrolix.RelatePlus.Intranet.Documents
             outputStream.Close();
             fileContent.Close();
 
-            VersioningFileCommunityEntity fileEntity = new VersioningFileCommunityEntity(newFile);
-            // Categories are cleared first so that the entity holds exactly the given set; null or
-            // empty leaves it uncategorised.
-            fileEntity.Categories.Clear();
+            // A replaced file keeps the entity it already has, which is updated below.
+            VersioningFileCommunityEntity existingEntity = GetCommunityEntity(newFile);
+            VersioningFileCommunityEntity fileEntity = existingEntity ?? new VersioningFileCommunityEntity(newFile);
+            // Categories are cleared first so that the entity holds exactly the given set; empty
+            // leaves it uncategorised, and null keeps the categories a replaced file has.
+            if (categories != null)
+            {
+                fileEntity.Categories.Clear();
+            }
             if (categories != null && categories.Any())
             {
                 foreach (ICategory category in categories)
@@ -137,8 +142,14 @@ namespace Solrolix.RelatePlus.Intranet.Documents
                 }
             }
 
-            // On replace, this adds an entity again for a Guid that may already have one.
-            AddCommunityEntity(fileEntity);
+            if (existingEntity != null)
+            {
+                UpdateCommunityEntity(fileEntity);
+            }
+            else
+            {
+                AddCommunityEntity(fileEntity);
+            }
 
             return newFile;
         }

@@ -77,6 +77,20 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
+        public void D3_ANewVersionKeepsTheCategoriesAndIsNoNewUploadInTheFeed()
+        {
+            var admin = _site.SignedIn("admin");
+            string name = Unique(), path = "/Documents/" + name + ".txt";
+            Upload(admin, name + ".txt", "one", "14");
+
+            var page = admin.Get(List);
+            Post(admin, List, page, "linkButtonUploadFileUpdate", new[] { "$fileInputUpdate", "x.txt", "two" }, Tick(page, path), "on");
+
+            Assert.Contains(name, Titles(admin.Get(List + "&filter=Policies__c14")));
+            Assert.Single(Regex.Matches(admin.Get("/Templates/Pages/Protected/Start/Start.aspx?id=1").Body, "Document <a [^>]*>“" + name + "”</a> was uploaded").Cast<Match>());
+        }
+
+        [Fact]
         public void D4_RenameATickedDocument()
         {
             var admin = _site.SignedIn("admin");
