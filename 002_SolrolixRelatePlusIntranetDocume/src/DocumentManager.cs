@@ -119,11 +119,17 @@ namespace Solrolix.RelatePlus.Intranet.Documents
                 newFileSummary.SaveChanges();
             }
 
-            StreamConsumer.CopyToEnd(fileContent, outputStream);
-            // Both streams are closed here, so the caller must not reuse fileContent. Neither is
-            // closed if the copy throws.
-            outputStream.Close();
-            fileContent.Close();
+            try
+            {
+                StreamConsumer.CopyToEnd(fileContent, outputStream);
+            }
+            finally
+            {
+                // Both streams are closed here, also if the copy throws, so the caller must not
+                // reuse fileContent.
+                outputStream.Close();
+                fileContent.Close();
+            }
 
             // A replaced file keeps the entity it already has, which is updated below.
             VersioningFileCommunityEntity existingEntity = GetCommunityEntity(newFile);
