@@ -55,7 +55,7 @@ namespace Solrolix.RelatePlus.Intranet.Documents
 
             return new SyndicationItem(
                 title,
-                new TextSyndicationContent(String.Format("{0} uploaded the document “{1}” ({2}).", author.Name, title, file.Extension)),
+                new TextSyndicationContent(String.Format("{0} uploaded the document “{1}” ({2}).", author.Name, DocumentManager.Instance.GetDisplayName(file), file.Extension)),
                 new Uri(file.VirtualPath, UriKind.Relative),
                 file.Guid.ToString(),
                 new DateTimeOffset((file.Created > file.Changed ? file.Created : file.Changed)))
