@@ -160,6 +160,24 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
+        public void D7_OnlyAUserWhoMayEditMakesAnOlderVersionCurrent()
+        {
+            var anna = _site.SignedIn("anna");
+            var admin = _site.SignedIn("admin");
+            const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
+            var created = Post(anna, clubs, anna.Get(clubs), "$linkButtonSubmit", null, "$textBoxHeader", Unique(), "$textBoxDescription", "Papers");
+            string documents = "/Templates/Pages/Protected/Clubs/ClubDocuments.aspx?id=12&club=" + Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
+            Upload(anna, "v.txt", "one", path: documents);
+            var page = admin.Get(documents);
+            string path = Regex.Match(page.Body, "value=\"([^\"]*/v\\.txt)\"").Groups[1].Value;
+            Post(admin, documents, page, "linkButtonUploadFileUpdate", new[] { "$fileInputUpdate", "x.txt", "two" }, Tick(page, path), "on");
+
+            string versions = documents + "&tab=versions&docPath=" + path;
+            Assert.DoesNotContain(">Make current<", anna.Get(versions).Body);
+            Assert.Single(Regex.Matches(admin.Get(versions).Body, ">Make current<").Cast<Match>());
+        }
+
+        [Fact]
         public void MO10_AFileAddedInTheEditModesFileManagerIsADocument()
         {
             const string fileManager = "/UI/edit/FileManager.aspx";

@@ -2,7 +2,9 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
 {
     using System.Collections.Generic;
     using System.Linq;
+    using System.Web;
 
+    using Solrolix.RelatePlus.Intranet.Framework.Security;
     using Solrolix.RelatePlus.Intranet.Members;
     using Solrolix.RelatePlus.Intranet.Utilities.Text;
     using Solrolix.RelatePlus.Intranet.Utilities.Urls;
@@ -68,6 +70,11 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
         /// <param name="e">Command argument; A string with the version id</param>
         protected void linkButtonRestoreVersion_Command(object sender, CommandEventArgs e)
         {
+            if (!SecurityManager.Instance.CanEditDocument(this.CurrentUser, this.SelectedFile))
+            {
+                return;
+            }
+
             var versionId = (string)e.CommandArgument;
             var version = this.SelectedFile.GetVersion(versionId) as VersioningVersion;
             version.Restore();
@@ -121,8 +128,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
             var linkButtonRestore = (LinkButton)e.Item.FindControl("linkButtonRestore");
             linkButtonRestore.Text = this.Translations.VersionsMakeCurrentButton;
             linkButtonRestore.ToolTip = this.Translations.VersionsRestoreVersion;
-            linkButtonRestore.OnClientClick = string.Format("return confirm('{0}')", this.Translations.VersionsRestoreVersionAreYouSure);
-            linkButtonRestore.Visible = e.Item.DisplayIndex > 0;
+            linkButtonRestore.OnClientClick = string.Format("return confirm('{0}')", HttpUtility.JavaScriptStringEncode(this.Translations.VersionsRestoreVersionAreYouSure));
+            linkButtonRestore.Visible = e.Item.DisplayIndex > 0 && SecurityManager.Instance.CanEditDocument(this.CurrentUser, this.SelectedFile);
             linkButtonRestore.CommandArgument = version.Id.ToString();
         }
     }
