@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Web.UI.WebControls;
 using Solrolix.RelatePlus.Intranet.Documents;
+using Solrolix.RelatePlus.Intranet.Framework.Security;
 using Solrolix.RelatePlus.Intranet.Utilities.Community;
 using Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common;
 using EPiServer.Common.Categories;
@@ -37,19 +38,29 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
         {
             if (SelectedFiles == null) return;
 
+            bool accessDenied = false;
             foreach (var file in SelectedFiles)
             {
+                if (!SecurityManager.Instance.CanCategorizeDocument(CurrentUser, file))
+                {
+                    continue;
+                }
+
                 try
                 {
                     SetCategories(file, categorySelection.SelectedCategories);
                 }
                 catch (UnauthorizedAccessException ex)
                 {
+                    accessDenied = true;
                     placeHolderErrorMessageCategorize.Visible = true;
                     labelErrorMessageCategorize.Text = ex.Message;
                 }
             }
-            RedirectToDocumentList();
+            if (!accessDenied)
+            {
+                RedirectToDocumentList();
+            }
         }
 
         private void SetCategories(VersioningFile file, IEnumerable<ICategory> categories)

@@ -1,5 +1,6 @@
 using System.Web.UI.WebControls;
 using Solrolix.RelatePlus.Intranet.Documents;
+using Solrolix.RelatePlus.Intranet.Framework.Security;
 using System;
 
 namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
@@ -24,7 +25,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
 
 		protected void linkButtonRenameDocument_Click(object sender, EventArgs e)
 		{
-			if (SelectedFile == null || !Page.IsValid)
+			if (SelectedFile == null || !Page.IsValid || !SecurityManager.Instance.CanEditDocument(CurrentUser, SelectedFile))
 			{
 				return;
 			}
@@ -41,10 +42,10 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
 			{
 				placeHolderErrorMessageRename.Visible = true;
 				labelErrorMessageRename.Text = exception.Message;
+				return;
 			}
 
-			// This redirect runs even after an access error, so the error message set above does
-			// not stay on screen.
+			// After an access error the page is shown again with the error message set above.
 			RedirectToDocumentList();
 		}
 

@@ -4,6 +4,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
     using System.Web.UI.WebControls;
 
     using Solrolix.RelatePlus.Intranet.Documents;
+    using Solrolix.RelatePlus.Intranet.Framework.Security;
 
     using EPiServer.Web.Hosting;
 
@@ -39,7 +40,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
         /// <param name="e">Event Argument</param>
         protected void linkButtonUploadFileUpdate_Click(object sender, EventArgs e)
         {
-            if (this.SelectedFile == null || !this.Page.IsValid)
+            if (this.SelectedFile == null || !this.Page.IsValid || !SecurityManager.Instance.CanEditDocument(this.CurrentUser, this.SelectedFile))
             {
                 return;
             }
