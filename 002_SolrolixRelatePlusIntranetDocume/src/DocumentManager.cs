@@ -119,16 +119,27 @@ namespace Solrolix.RelatePlus.Intranet.Documents
                 newFileSummary.SaveChanges();
             }
 
-            StreamConsumer.CopyToEnd(fileContent, outputStream);
-            // Both streams are closed here, so the caller must not reuse fileContent. Neither is
-            // closed if the copy throws.
-            outputStream.Close();
-            fileContent.Close();
+            try
+            {
+                StreamConsumer.CopyToEnd(fileContent, outputStream);
+            }
+            finally
+            {
+                // Both streams are closed here, also if the copy throws, so the caller must not
+                // reuse fileContent.
+                outputStream.Close();
+                fileContent.Close();
+            }
 
-            VersioningFileCommunityEntity fileEntity = new VersioningFileCommunityEntity(newFile);
-            // Categories are cleared first so that the entity holds exactly the given set; null or
-            // empty leaves it uncategorised.
-            fileEntity.Categories.Clear();
+            // A replaced file keeps the entity it already has, which is updated below.
+            VersioningFileCommunityEntity existingEntity = GetCommunityEntity(newFile);
+            VersioningFileCommunityEntity fileEntity = existingEntity ?? new VersioningFileCommunityEntity(newFile);
+            // Categories are cleared first so that the entity holds exactly the given set; empty
+            // leaves it uncategorised, and null keeps the categories a replaced file has.
+            if (categories != null)
+            {
+                fileEntity.Categories.Clear();
+            }
             if (categories != null && categories.Any())
             {
                 foreach (ICategory category in categories)
@@ -137,8 +148,14 @@ namespace Solrolix.RelatePlus.Intranet.Documents
                 }
             }
 
-            // On replace, this adds an entity again for a Guid that may already have one.
-            AddCommunityEntity(fileEntity);
+            if (existingEntity != null)
+            {
+                UpdateCommunityEntity(fileEntity);
+            }
+            else
+            {
+                AddCommunityEntity(fileEntity);
+            }
 
             return newFile;
         }

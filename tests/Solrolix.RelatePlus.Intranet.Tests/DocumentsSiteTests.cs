@@ -77,6 +77,20 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
+        public void D3_ANewVersionKeepsTheCategoriesAndIsNoNewUploadInTheFeed()
+        {
+            var admin = _site.SignedIn("admin");
+            string name = Unique(), path = "/Documents/" + name + ".txt";
+            Upload(admin, name + ".txt", "one", "14");
+
+            var page = admin.Get(List);
+            Post(admin, List, page, "linkButtonUploadFileUpdate", new[] { "$fileInputUpdate", "x.txt", "two" }, Tick(page, path), "on");
+
+            Assert.Contains(name, Titles(admin.Get(List + "&filter=Policies__c14")));
+            Assert.Single(Regex.Matches(admin.Get("/Templates/Pages/Protected/Start/Start.aspx?id=1").Body, "Document <a [^>]*>“" + name + "”</a> was uploaded").Cast<Match>());
+        }
+
+        [Fact]
         public void D4_RenameATickedDocument()
         {
             var admin = _site.SignedIn("admin");
@@ -143,6 +157,24 @@ namespace Solrolix.RelatePlus.Intranet.Tests
 
             Assert.Equal("one", admin.Get(path).Body);
             Assert.Matches("href=\"" + Regex.Escape(path) + "/3/\"[^>]*>[^<]*</a> Current", admin.Get(versions).Body);
+        }
+
+        [Fact]
+        public void D7_OnlyAUserWhoMayEditMakesAnOlderVersionCurrent()
+        {
+            var anna = _site.SignedIn("anna");
+            var admin = _site.SignedIn("admin");
+            const string clubs = "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7";
+            var created = Post(anna, clubs, anna.Get(clubs), "$linkButtonSubmit", null, "$textBoxHeader", Unique(), "$textBoxDescription", "Papers");
+            string documents = "/Templates/Pages/Protected/Clubs/ClubDocuments.aspx?id=12&club=" + Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
+            Upload(anna, "v.txt", "one", path: documents);
+            var page = admin.Get(documents);
+            string path = Regex.Match(page.Body, "value=\"([^\"]*/v\\.txt)\"").Groups[1].Value;
+            Post(admin, documents, page, "linkButtonUploadFileUpdate", new[] { "$fileInputUpdate", "x.txt", "two" }, Tick(page, path), "on");
+
+            string versions = documents + "&tab=versions&docPath=" + path;
+            Assert.DoesNotContain(">Make current<", anna.Get(versions).Body);
+            Assert.Single(Regex.Matches(admin.Get(versions).Body, ">Make current<").Cast<Match>());
         }
 
         [Fact]
