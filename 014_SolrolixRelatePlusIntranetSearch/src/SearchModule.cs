@@ -481,8 +481,10 @@ namespace Solrolix.RelatePlus.Intranet.Search
         {
             EPiServer.Search.Queries.Lucene.AccessControlListQuery q = new EPiServer.Search.Queries.Lucene.AccessControlListQuery();
             // Together with the user's group names, this must match the "U:"/"G:" entries that
-            // SearchModule writes into the index.
+            // SearchModule writes into the index: community entities name a user by UniqueID,
+            // page and folder access lists by user name.
             q.Items.Add("U:" + user.UniqueID.ToString());
+            q.Items.Add("U:" + user.UserName);
 
             AddGroups(user.Groups, q);
             return q;

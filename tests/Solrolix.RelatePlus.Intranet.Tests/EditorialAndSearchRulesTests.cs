@@ -65,25 +65,29 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
-        public void SearchFindsOnlyWhatTheUsersGroupsMayReadAndFiltersByType()
+        public void SearchFindsOnlyWhatTheUserOrTheUsersGroupsMayReadAndFiltersByType()
         {
             var group = SecurityManager.Instance.GetOrCreateGroup("Finance readers");
             var reader = TestHost.AddUser("finance", group);
+            var named = TestHost.AddUser("named");
             var outsider = TestHost.AddUser("outsider");
             TestHost.SignIn(reader);
             var page = TestHost.NewPage<StandardPageType>(PageReference.StartPage);
             page.PageName = "Budgetplan " + Guid.NewGuid().ToString("N");
             page.ACL.Clear();
             page.ACL.Add(new AccessControlEntry(group.Name, AccessLevel.Read, SecurityEntityType.Role));
+            page.ACL.Add(new AccessControlEntry(named.UserName, AccessLevel.Read, SecurityEntityType.User));
             var link = TestHost.Save(page);
             string id = EPiServer.DataFactory.Instance.GetPage(link).PageGuid.ToString();
             int total;
 
             var found = new SearchFilteringManager("Budgetpl").GetFilteredItems(new TypeFilter(typeof(IEditorialPage)), reader, 1, 10, out total).Cast<IndexResponseItem>();
             var wrongType = new SearchFilteringManager("Budgetpl").GetFilteredItems(new TypeFilter(typeof(EPiServer.Community.Forum.Topic)), reader, 1, 10, out total);
+            var byName = new SearchFilteringManager("Budgetpl").GetFilteredItems(null, named, 1, 10, out total).Cast<IndexResponseItem>();
             var hidden = new SearchFilteringManager("Budgetpl").GetFilteredItems(null, outsider, 1, 10, out total);
 
             Assert.Contains(found, item => item.Id == id);
+            Assert.Contains(byName, item => item.Id == id);
             Assert.Empty(wrongType);
             Assert.Empty(hidden);
             Assert.Null(new SearchFilteringManager(null).GetFilteredItems(null, reader, 1, 10, out total));
