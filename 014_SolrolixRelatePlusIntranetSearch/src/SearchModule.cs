@@ -460,10 +460,9 @@ namespace Solrolix.RelatePlus.Intranet.Search
             // All clauses are joined with AND, so a hit must match the text, be readable by the
             // user, and match the type when a type filter is given.
             EPiServer.Search.Queries.Lucene.GroupQuery groupQuery = new EPiServer.Search.Queries.Lucene.GroupQuery(EPiServer.Search.Queries.Lucene.LuceneOperator.AND);
-            // The user's text is used as it stands with "*" appended, for a prefix match on the
-            // default field; "budg" becomes "budg*". Query syntax typed by the user is passed
-            // through.
-            groupQuery.QueryExpressions.Add(new EPiServer.Search.Queries.Lucene.FieldQuery(_searchQuery + "*", EPiServer.Search.Queries.Lucene.Field.Default));
+            // The user's text is escaped, so query syntax in it is searched as plain text, and "*"
+            // is appended for a prefix match on the default field; "budg" becomes "budg*".
+            groupQuery.QueryExpressions.Add(new EPiServer.Search.Queries.Lucene.FieldQuery(EPiServer.Search.Queries.Lucene.LuceneHelpers.Escape(_searchQuery) + "*", EPiServer.Search.Queries.Lucene.Field.Default));
             groupQuery.QueryExpressions.Add(BuildAccessControlListQuery(user));
             if (filter is Framework.Filtering.TypeFilter)
             {
