@@ -98,11 +98,9 @@ namespace Solrolix.RelatePlus.Intranet.Search
 
         private void VersioningFile_UnifiedFileDeleted(UnifiedFile sender, UnifiedVirtualPathEventArgs e)
         {
-            // First verify that we really have a file
-            if (!HostingEnvironment.VirtualPathProvider.FileExists(e.VirtualPath))
-                return;
-
-            VersioningFile file = HostingEnvironment.VirtualPathProvider.GetFile(e.VirtualPath) as VersioningFile;
+            // The file is gone from the provider by now, so its Guid is read from the deleted file
+            // itself.
+            VersioningFile file = sender as VersioningFile;
             if (file == null)
                 return;
 
