@@ -46,11 +46,9 @@ namespace Solrolix.RelatePlus.Intranet.Web.Services
         }
 
         /// <summary>
-        /// Each distinct q is cached as its own output for five minutes, so repeated keystrokes
-        /// that send the same prefix do not hit the index again, and newly indexed items can take
-        /// up to that long to show.
+        /// The results depend on the current user's rights, so they are not cached per query.
         /// </summary>
-        [WebMethod(CacheDuration = 5 * 60 /*5 min*/)]
+        [WebMethod]
         public SearchResult[] GetSearchResult(string q)
         {
             var filteringManager = new SearchFilteringManager(q);
