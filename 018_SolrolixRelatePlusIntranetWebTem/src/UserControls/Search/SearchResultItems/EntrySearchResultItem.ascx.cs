@@ -25,9 +25,10 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Search.SearchR
                 return;
             }
 
-            // The cast assumes every entry is written by a user author; any other author type
-            // throws an InvalidCastException here.
-            var user = ((UserAuthor)entry.Author).User;
+            // Only a user author has a profile image; an entry by any other author type gets no
+            // user, and so the default image.
+            var userAuthor = entry.Author as UserAuthor;
+            var user = userAuthor != null ? userAuthor.User : null;
             hyperLinkImageThumbnail.ImageUrl = ImageUrlUtility.GetProfileImageUrl(user, ImageSizes.PhotoThumbnail);
             hyperLinkImageThumbnail.NavigateUrl = entry.GetUrl();
             hyperLinkTitle.Text = entry.Header.ToFormatted();

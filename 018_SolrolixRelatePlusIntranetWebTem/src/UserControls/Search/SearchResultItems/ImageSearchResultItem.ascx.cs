@@ -38,9 +38,11 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Search.SearchR
         private Dictionary<string, string> GetImageAttributes(Image image)
         {
             var attributes = new Dictionary<string, string>();
-            var user = ((UserAuthor)image.Author).User;
+            var userAuthor = image.Author as UserAuthor;
+            var user = userAuthor != null ? userAuthor.User : null;
 
-            attributes.Add("User:", user.GetDisplayName(true).ToFormatted());
+            // An author who is not a user is shown by name.
+            attributes.Add("User:", (user != null ? user.GetDisplayName(true) : image.Author.Name).ToFormatted());
             
             return attributes;
         }
