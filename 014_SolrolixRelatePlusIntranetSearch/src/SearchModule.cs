@@ -98,11 +98,9 @@ namespace Solrolix.RelatePlus.Intranet.Search
 
         private void VersioningFile_UnifiedFileDeleted(UnifiedFile sender, UnifiedVirtualPathEventArgs e)
         {
-            // First verify that we really have a file
-            if (!HostingEnvironment.VirtualPathProvider.FileExists(e.VirtualPath))
-                return;
-
-            VersioningFile file = HostingEnvironment.VirtualPathProvider.GetFile(e.VirtualPath) as VersioningFile;
+            // The file is gone from the provider by now, so its Guid is read from the deleted file
+            // itself.
+            VersioningFile file = sender as VersioningFile;
             if (file == null)
                 return;
 
@@ -460,10 +458,9 @@ namespace Solrolix.RelatePlus.Intranet.Search
             // All clauses are joined with AND, so a hit must match the text, be readable by the
             // user, and match the type when a type filter is given.
             EPiServer.Search.Queries.Lucene.GroupQuery groupQuery = new EPiServer.Search.Queries.Lucene.GroupQuery(EPiServer.Search.Queries.Lucene.LuceneOperator.AND);
-            // The user's text is used as it stands with "*" appended, for a prefix match on the
-            // default field; "budg" becomes "budg*". Query syntax typed by the user is passed
-            // through.
-            groupQuery.QueryExpressions.Add(new EPiServer.Search.Queries.Lucene.FieldQuery(_searchQuery + "*", EPiServer.Search.Queries.Lucene.Field.Default));
+            // The user's text is escaped, so query syntax in it is searched as plain text, and "*"
+            // is appended for a prefix match on the default field; "budg" becomes "budg*".
+            groupQuery.QueryExpressions.Add(new EPiServer.Search.Queries.Lucene.FieldQuery(EPiServer.Search.Queries.Lucene.LuceneHelpers.Escape(_searchQuery) + "*", EPiServer.Search.Queries.Lucene.Field.Default));
             groupQuery.QueryExpressions.Add(BuildAccessControlListQuery(user));
             if (filter is Framework.Filtering.TypeFilter)
             {
@@ -481,8 +478,10 @@ namespace Solrolix.RelatePlus.Intranet.Search
         {
             EPiServer.Search.Queries.Lucene.AccessControlListQuery q = new EPiServer.Search.Queries.Lucene.AccessControlListQuery();
             // Together with the user's group names, this must match the "U:"/"G:" entries that
-            // SearchModule writes into the index.
+            // SearchModule writes into the index: community entities name a user by UniqueID,
+            // page and folder access lists by user name.
             q.Items.Add("U:" + user.UniqueID.ToString());
+            q.Items.Add("U:" + user.UserName);
 
             AddGroups(user.Groups, q);
             return q;
