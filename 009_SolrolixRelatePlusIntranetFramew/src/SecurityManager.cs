@@ -128,11 +128,9 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Security
         /// <param name="evt">The event to check remove permissions for.</param>
         public bool CanRemoveEvent(IUser user, Event evt)
         {
-            // Removing an event checks Modify, not Remove, so any user who can edit an event can
-            // also remove it.
             var accessRights = new FrameworkEntityAccessRights
             {
-                Modify = true
+                Remove = true
             };
             return EntitySecurityHandler.Instance.CheckAccess(evt, user, accessRights);
         }

@@ -76,6 +76,18 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.False(security.CanEditEvent(other, inClub));
         }
 
+        [Fact]
+        public void TheModifyRightAloneDoesNotLetAUserRemoveAnEvent()
+        {
+            var security = Framework.Security.SecurityManager.Instance;
+            var evt = AddEvent(CalendarHandler.Instance.AddCalendar(new Calendar("Editors")), "Edited", new DateTime(2031, 1, 1));
+            var editor = TestHost.AddUser("editor");
+            EPiServer.Common.Security.EntitySecurityHandler.Instance.SetAccessRights(evt, editor, new EPiServer.Common.Security.FrameworkEntityAccessRights { Read = true, Modify = true });
+
+            Assert.True(security.CanEditEvent(editor, evt));
+            Assert.False(security.CanRemoveEvent(editor, evt));
+        }
+
         private static Event AddEvent(Calendar calendar, string header, DateTime start, params EPiServer.Common.Categories.ICategory[] categories)
         {
             var evt = new Event(calendar, header, "Body", new UserAuthor(TestHost.AddUser("arranger")), start, start.AddHours(2), "Arranger", "Hall");
