@@ -32,6 +32,10 @@ namespace Solrolix.RelatePlus.Intranet.Editorial
         public System.ServiceModel.Syndication.SyndicationItem ToSyndicationItem()
         {
             var page = EditorialManager.Instance.GetPage(this);
+            if (page == null)
+            {
+                return null;
+            }
 
             var author = EditorialManager.Instance.GetCreator(page);
             var displayName = EditorialManager.Instance.GetDisplayName(page);

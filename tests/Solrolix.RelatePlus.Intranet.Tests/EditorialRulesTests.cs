@@ -46,6 +46,19 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
+        public void APagesFeedItemIsBuiltWhileThePageExistsAndLeftOutOnceItIsDeleted()
+        {
+            var page = TestHost.NewPage<StandardPageType>(PageReference.StartPage);
+            page.PageName = "Feed news";
+            var stored = DataFactory.Instance.GetPage(TestHost.Save(page));
+            var entity = EditorialManager.Instance.GetCommunityEntity(stored);
+            Assert.Equal("Feed news", entity.ToSyndicationItem().Title.Text);
+
+            DataFactory.Instance.Delete(stored.PageLink, true, AccessLevel.NoAccess);
+            Assert.Null(entity.ToSyndicationItem());
+        }
+
+        [Fact]
         public void APeriodHoldsThePagesPublishedFromItsFirstMoment()
         {
             var container = TestHost.Save(TestHost.NewPage<StandardPageType>(PageReference.StartPage));
