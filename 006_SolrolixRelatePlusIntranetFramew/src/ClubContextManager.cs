@@ -52,8 +52,8 @@ namespace Solrolix.RelatePlus.Intranet.Framework.ClubContext
         /// <returns></returns>
         public ClubContext GetClubContext(Club club)
         {
-            // Throws from GetRoot if the club has no resolvable display page, rather than
-            // returning null.
+            // Throws if the club has no resolvable display page (GetRoot then gives no root),
+            // rather than returning null.
             IClubRoot rootPage = GetRoot(club);
 
             return new ClubContext(rootPage);
@@ -104,9 +104,13 @@ namespace Solrolix.RelatePlus.Intranet.Framework.ClubContext
         /// <returns></returns>
         public IClubRoot GetRoot( Club club )
         {
-            // GetPage can return null, so a club without a display page fails here; the root is
-            // taken to be the parent of the club's page.
+            // A club without a display page has no root; otherwise the root is taken to be the
+            // parent of the club's page.
             IClubPage clubPage = GetPage(club);
+            if (clubPage == null)
+            {
+                return null;
+            }
 
             return DataFactory.Instance.GetPage( clubPage.ParentLink ) as IClubRoot;
         }

@@ -47,5 +47,13 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Null(DataFactory.Instance.GetPage(editorial.PageLink));
             Assert.Null(DataFactory.Instance.GetPage(documents.PageLink));
         }
+
+        [Fact]
+        public void AClubWithoutItsPageHasNoRoot()
+        {
+            var club = ClubHandler.Instance.AddClub(new Club("Go", "Stones", new UserAuthor(TestHost.AddUser("founder"))));
+
+            Assert.Null(ClubContextManager.Instance.GetRoot(club));
+        }
     }
 }
