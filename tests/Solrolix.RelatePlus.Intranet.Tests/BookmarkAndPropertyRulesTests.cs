@@ -1,7 +1,10 @@
 using System.Linq;
+using System.Web.UI.WebControls;
+using EPiServer.Common;
 using EPiServer.Common.Categories;
 using EPiServer.Common.Security;
 using EPiServer.Community;
+using EPiServer.Community.Club;
 using Solrolix.RelatePlus.Intranet.Links;
 using Solrolix.RelatePlus.Intranet.Members;
 using Solrolix.RelatePlus.Intranet.Utilities.CMS.CustomProperties;
@@ -49,6 +52,20 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.Equal(news.ID, single.Category.ID);
             Assert.Equal(news.ID + "," + hr.ID, several.String);
             Assert.Equal(new[] { news.ID, hr.ID }, several.Categories.Select(c => c.ID).ToArray());
+        }
+
+        [Fact]
+        public void TheClubPropertyShowsThePlaceholderUntilAPublishedClubIsStored()
+        {
+            var club = ClubHandler.Instance.AddClub(new Club("Darts", "Arrows", new UserAuthor(TestHost.AddUser("founder"))));
+            foreach (var stored in new[] { new { Value = (int?)null, Selected = "-1" }, new { Value = (int?)club.ID, Selected = club.ID.ToString() } })
+            {
+                var control = new PropertyClubAssociationControl { PropertyData = new PropertyClubAssociation { Value = stored.Value } };
+                var list = (DropDownList)control.FindControl("dropDownListClubs");
+                control.DataBind();
+
+                Assert.Equal(stored.Selected, list.SelectedValue);
+            }
         }
     }
 }

@@ -33,10 +33,10 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.CustomProperties
                 _dropDownListClubs.Items.Add(new ListItem(string.Format("{0} (ID: {1})", club.Header, club.ID), club.ID.ToString()));
             }
 
-            if (property != null)
+            // An empty number (0) or a stored club that is no longer published is not in the
+            // list, so the placeholder stays selected; setting such a value would throw.
+            if (property != null && _dropDownListClubs.Items.FindByValue(property.Number.ToString()) != null)
             {
-                // Setting a value that is not in the list throws, which happens if a stored club
-                // is no longer published.
                 _dropDownListClubs.SelectedValue = property.Number.ToString();
             }
 
