@@ -1,7 +1,11 @@
+using System.IO;
 using System.Linq;
+using System.Web;
+using EPiServer;
 using EPiServer.Common;
 using EPiServer.Common.Categories;
 using EPiServer.Community.Club;
+using EPiServer.Core;
 using Solrolix.RelatePlus.Intranet.Clubs;
 using Solrolix.RelatePlus.Intranet.Framework.Filtering;
 using Solrolix.RelatePlus.Intranet.Framework.Security;
@@ -87,6 +91,27 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             ClubHandler.Instance.RemoveMembership(membership);
 
             Assert.False(_security.CanViewClub(member, hidden));
+        }
+
+        [Fact]
+        public void AClubsSingleItemPagesFallBackToTheClubsBreadcrumbWhenNoItemIsSelected()
+        {
+            var club = AddClub("Crumbs", false);
+            var pages = new PageData[] { TestHost.NewPage<ClubSingleEventPageType>(PageReference.StartPage),
+                TestHost.NewPage<ClubSingleForumTopicPageType>(PageReference.StartPage), TestHost.NewPage<ClubSingleImagePageType>(PageReference.StartPage) };
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/?club=" + club.ID, "club=" + club.ID), new HttpResponse(TextWriter.Null));
+            try
+            {
+                foreach (var page in pages.Select(p => (ClubPageBase)DataFactory.Instance.GetPage(TestHost.Save(p))))
+                {
+                    Assert.Null(page.GetDynamicBreadcrumbName());
+                    Assert.EndsWith("club=" + club.ID, page.GetDynamicBreadcrumbUrl());
+                }
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
         }
     }
 }

@@ -9,15 +9,25 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Clubs
     public class ClubSingleEventPageType : ClubPageBase
     {
         /// <summary>
-        /// Throws if no event is selected, because the null result of SelectedEvent is not checked.
+        /// With no event selected, the club page's own breadcrumb is used.
         /// </summary>
         public override string GetDynamicBreadcrumbName()
         {
+            if (SelectedEvent == null)
+            {
+                return base.GetDynamicBreadcrumbName();
+            }
+
             return SelectedEvent.Header;
         }
 
         public override string GetDynamicBreadcrumbUrl()
         {
+            if (SelectedEvent == null)
+            {
+                return base.GetDynamicBreadcrumbUrl();
+            }
+
             return SelectedEvent.GetUrl();
         }
 

@@ -9,15 +9,25 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Clubs
     public class ClubSingleForumTopicPageType : ClubPageBase
     {
         /// <summary>
-        /// Throws if no topic is selected, because the null result of SelectedTopic is not checked.
+        /// With no topic selected, the club page's own breadcrumb is used.
         /// </summary>
         public override string GetDynamicBreadcrumbName()
         {
+            if (SelectedTopic == null)
+            {
+                return base.GetDynamicBreadcrumbName();
+            }
+
             return SelectedTopic.Header;
         }
 
         public override string GetDynamicBreadcrumbUrl()
         {
+            if (SelectedTopic == null)
+            {
+                return base.GetDynamicBreadcrumbUrl();
+            }
+
             return SelectedTopic.GetUrl();
         }
 

@@ -12,15 +12,25 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Clubs
     public class ClubSingleImagePageType : ClubPageBase
     {
         /// <summary>
-        /// Throws if no image is selected, because the null result of SelectedImage is not checked.
+        /// With no image selected, the club page's own breadcrumb is used.
         /// </summary>
         public override string GetDynamicBreadcrumbName()
         {
+            if (SelectedImage == null)
+            {
+                return base.GetDynamicBreadcrumbName();
+            }
+
             return SelectedImage.Header;
         }
 
         public override string GetDynamicBreadcrumbUrl()
         {
+            if (SelectedImage == null)
+            {
+                return base.GetDynamicBreadcrumbUrl();
+            }
+
             return SelectedImage.GetUrl();
         }
         

@@ -8,10 +8,15 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Profile
     public class ProfileBlogEntryPageType : ProfileDisplayPageBase<Entry>
     {
         /// <summary>
-        /// SelectedEntity can be null when no entry is selected, and then this line throws.
+        /// With no entry selected, the default breadcrumb name of the base is used.
         /// </summary>
         public override string GetDynamicBreadcrumbName()
         {
+            if (SelectedEntity == null)
+            {
+                return base.GetDynamicBreadcrumbName();
+            }
+
             return SelectedEntity.Header;
         }
     }
