@@ -119,6 +119,28 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
+        public void C3_AHiddenClubStaysHiddenWhenEdited()
+        {
+            const string root = "/UI/edit/EditPage.aspx?id=7";
+            var admin = _site.SignedIn("admin");
+            Assert.Equal(200, admin.PostForm(root, admin.Get(root), "ClosedClubs$text", "True", "save", "Save").Status);
+            try
+            {
+                string name = "Secret " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                string club = CreateClub(name, null, "$checkBoxHidden", "on");
+                string edit = ClubPage("ClubEdit.aspx?id=20", club);
+                var anna = _site.SignedIn("anna");
+
+                Assert.Equal(302, anna.Click(edit, anna.Get(edit), "$linkButtonSubmit", "$textBoxHeader", name + " renamed").Status);
+                Assert.DoesNotContain(name, _site.SignedIn("bob").Get(Clubs).Body);
+            }
+            finally
+            {
+                admin.PostForm(root, admin.Get(root), "ClosedClubs$text", "False", "save", "Save");
+            }
+        }
+
+        [Fact]
         public void C4_DeleteAClub()
         {
             string name = "Gone " + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -42,8 +42,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Clubs
 
 			if (!Page.IsPostBack)
 			{
-				// Edit values are filled before InitControls, so the hidden option shown for
-				// closed roots is then made visible again by InitControls.
+				// Edit values are filled before InitControls, which shows the hidden option for
+				// closed roots only when a club is created.
 				if (this.EntityToEdit != null)
 				{
 					InitControlsForEdit((Club)EntityToEdit);
@@ -59,8 +59,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Clubs
 			labelHeader.Text = Translations.NameHeading;
 			labelBody.Text = Translations.DescriptionHeading;
 
-			// The hidden option only appears when the root holds closed clubs.
-			if (ParentEntity.ClosedClubs)
+			// The hidden option only appears for a new club when the root holds closed clubs.
+			if (ParentEntity.ClosedClubs && this.EntityToEdit == null)
 			{
 				placeHolderHidden.Visible = true;
 				labelHidden.Text = String.Format(Translations.HideThisToNonMember, ClubTypeName);
@@ -100,6 +100,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Clubs
 
 			// Hide field error can't be changed
 			placeHolderHidden.Visible = false;
+			checkBoxHidden.Checked = club.IsHidden;
 
 			// The remove link stays hidden unless the current user may remove this club.
 			if (SecurityManager.Instance.CanRemoveClub(CurrentUser, club))
