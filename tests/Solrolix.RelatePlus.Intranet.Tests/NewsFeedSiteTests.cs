@@ -128,6 +128,31 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
+        public void H3_ACommentOnAnEditorialPageIsInTheRssFeed()
+        {
+            var anna = _site.SignedIn("anna");
+            const string welcome = "/Templates/Pages/Protected/Editorial/Standard.aspx?id=3";
+            string text = "Well said " + Guid.NewGuid().ToString("N");
+            Assert.Equal(200, Click(anna, welcome, "linkButtonAddComment", "$textBoxComment", text).Status);
+
+            Assert.Contains(text, new SiteClient(_site).Get(RssLink(anna)).Body);
+        }
+
+        [Fact]
+        public void MO5_AClubEventStoryNamesItsDateAndItsClub()
+        {
+            string name = "Sailors " + Guid.NewGuid().ToString("N");
+            var anna = _site.SignedIn("anna");
+            var created = Click(anna, "/Templates/Pages/Protected/Clubs/Clubs.aspx?id=7", "linkButtonSubmit", "$textBoxHeader", name, "$textBoxDescription", "Boats");
+            string events = "/Templates/Pages/Protected/Clubs/ClubEvents.aspx?id=14&club=" + Regex.Match(created.Location, "club=(\\d+)").Groups[1].Value;
+            Click(anna, events, "linkButtonJoinClub");
+            Click(anna, events, "linkButtonSave", "$textBoxTitle", "Regatta", "$textBoxPlace", "Bay", "$textBoxStartDate", "2031.05.02", "$textBoxStartTime", "09:00",
+                "$textBoxEndDate", "2031.05.02", "$textBoxEndTime", "17:00", "$editorBody", "Sails up");
+
+            Assert.Matches("“Regatta”</a> on [^<]+ was added in <a [^>]*>" + name + "</a>", anna.Get(Start).Body);
+        }
+
+        [Fact]
         public void EM1_EM2_AStoryMatchingASubscriptionIsMailedAsTheTemplatePageRendersIt()
         {
             Click(_site.SignedIn("admin"), Settings + "&group=4", "linkButtonSubmit", "$dropDownMemberCategories", "Sales__c26");

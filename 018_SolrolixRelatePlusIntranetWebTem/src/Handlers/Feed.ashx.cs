@@ -296,7 +296,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Handlers
 					&& comment.Status == EntityStatus.Active
 					&& comment.CommentedEntity != null
 					&& comment.CommentedEntity.GetEntity() != null
-					&& comment.CommentedEntity.GetEntity() is EPiServer.Common.Content.IContent;
+					&& (comment.CommentedEntity.GetEntity() is EPiServer.Common.Content.IContent || comment.CommentedEntity.GetEntity() is PageDataCommunityEntity);
 		}
 
 		#endregion

@@ -71,8 +71,8 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations.Ne
         [GlobalizationKey(Culture = "sv", DefaultValue = "Händelse {0} {1} skapades")]
         public string EventAdded { get; set; }
 
-        [GlobalizationKey(Culture = "sv", DefaultValue = "Händelse {0} {1} skapades i {1}")]
-        [GlobalizationKey(Culture = "en", DefaultValue = "Event {0} on {1} was added in {1}")]
+        [GlobalizationKey(Culture = "sv", DefaultValue = "Händelse {0} {1} skapades i {2}")]
+        [GlobalizationKey(Culture = "en", DefaultValue = "Event {0} on {1} was added in {2}")]
         public string EventAddedInClub { get; set; }
 
         [GlobalizationKey(Culture = "en", DefaultValue = "{0} uploaded the image {1}")]

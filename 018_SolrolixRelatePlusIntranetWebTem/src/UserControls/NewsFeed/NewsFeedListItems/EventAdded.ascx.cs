@@ -43,14 +43,14 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
 
             string actionText;
             // Outside a workspace the text shows the event's start date; inside one it names the
-            // workspace instead of the date.
+            // workspace after the date.
             if (Club == null)
             {
                 actionText = string.Format(this.Translations.EventAdded, eventLink, eventObject.StartDate.ToFormatted(DateFormat.WeekdayShort));
             }
             else
             {
-                actionText = string.Format(this.Translations.EventAddedInClub, eventLink, BuildLink(Club, Club.Header));
+                actionText = string.Format(this.Translations.EventAddedInClub, eventLink, eventObject.StartDate.ToFormatted(DateFormat.WeekdayShort), BuildLink(Club, Club.Header));
             }
 
             return actionText;
