@@ -181,9 +181,8 @@ namespace Solrolix.RelatePlus.Intranet.NewsFeed
         {
             int dummy;
             // Fetches every published story on the default target, with no upper limit, because
-            // category matching happens afterwards in memory. The actions argument is not passed
-            // on here.
-            return NewsFeedHandler.Instance.GetNewsFeedStoriesByTarget(NewsFeedManager.Instance.GetDefaultTarget(), EntityStatus.Published, null, sinceDate, DateTime.Now, 1, Int32.MaxValue, out dummy);
+            // category matching happens afterwards in memory.
+            return NewsFeedHandler.Instance.GetNewsFeedStoriesByTarget(NewsFeedManager.Instance.GetDefaultTarget(), EntityStatus.Published, actions, sinceDate, DateTime.Now, 1, Int32.MaxValue, out dummy);
         }
 
         /// <summary>

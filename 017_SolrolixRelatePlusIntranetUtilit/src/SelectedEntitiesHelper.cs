@@ -124,12 +124,12 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
             if (uniqueName.Contains("__"))
             {
                 string lastPart = uniqueName.Split(new string[] { "__" }, StringSplitOptions.None).Last();
-                selectedFilter = filteringManager.GetFilters(EPiServer.Community.CommunitySystem.CurrentContext.DefaultSecurity.CurrentUser).SingleOrDefault(f => f.UniqueName.EndsWith(lastPart));
+                selectedFilter = filteringManager.GetFilters(user).SingleOrDefault(f => f.UniqueName.EndsWith(lastPart));
             }
             // otherwise try the whole name
             else
             {
-                selectedFilter = filteringManager.GetFilters(EPiServer.Community.CommunitySystem.CurrentContext.DefaultSecurity.CurrentUser).SingleOrDefault(f => f.UniqueName == uniqueName);
+                selectedFilter = filteringManager.GetFilters(user).SingleOrDefault(f => f.UniqueName == uniqueName);
             }
 
             return selectedFilter;
