@@ -181,6 +181,23 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
+        public void F4_AReplyIsRefusedOnceTheRightToReplyIsGone()
+        {
+            string club = ClubWithBob("Rowers");
+            string home = "/Templates/Pages/Protected/Clubs/SingleClub.aspx?id=8&club=" + club;
+            string forum = "/Templates/Pages/Protected/Clubs/ClubForumTopics.aspx?id=16&club=" + club;
+            var anna = _site.SignedIn("anna");
+            anna.Click(home, anna.Get(home), "linkButtonJoinClub");
+            string topic = anna.Click(forum, anna.Get(forum), "linkButtonPostTopic", "$textBoxHeader", "Oars", "$editorBody", "Wood?").Location;
+            var bob = _site.SignedIn("bob");
+            var form = bob.Get(topic);
+            Assert.Equal(302, bob.Click(home, bob.Get(home), "linkButtonLeaveClub").Status);
+
+            Assert.NotEqual(302, bob.Click(topic, form, "linkButtonPostReply", "$editorBody", "Carbon").Status);
+            Assert.DoesNotContain("Carbon", anna.Get(topic).Body);
+        }
+
+        [Fact]
         public void CM3_VoteInATopicPoll()
         {
             var admin = _site.SignedIn("admin");

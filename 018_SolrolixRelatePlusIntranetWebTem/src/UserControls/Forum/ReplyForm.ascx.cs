@@ -59,8 +59,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Forum
 
         protected void linkButtonPostReply_Click(object sender, EventArgs e)
         {
-            // Check whether the validators are OK
-            if(!Page.IsValid)
+            // Check whether the validators are OK and the user may still reply
+            if(!Page.IsValid || !SecurityManager.Instance.CanReplyToTopic(this.CurrentUser, this.Topic))
             {
                 return;
             }
