@@ -159,6 +159,20 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         }
 
         [Fact]
+        public void P5_TheNewestCommentsShowPastTwentyFive()
+        {
+            var anna = _site.SignedIn("anna");
+            var entry = WriteEntry(anna, "P5 busy entry", "Talk to me");
+            for (int i = 1; i <= 26; i++)
+            {
+                Click(anna, entry, anna.Get(entry), "linkButtonAddComment", "$textBoxComment", "Remark " + i + ".");
+            }
+
+            var remarks = Regex.Matches(anna.Get(entry).Body, "Remark (\\d+)\\.").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+            Assert.Equal(Enumerable.Range(2, 25).Select(i => i.ToString()), remarks);
+        }
+
+        [Fact]
         public void P6_WriteABlogEntry()
         {
             var anna = _site.SignedIn("anna");

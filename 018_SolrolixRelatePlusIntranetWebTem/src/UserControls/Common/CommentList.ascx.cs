@@ -76,9 +76,9 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common
         private void InitCommentsList()
         {
             int totalItems;
-            // Oldest first, so with a page size of 25 only the first 25 comments ever appear and
-            // later ones are not listed.
-            CommentSortOrder commentSortOrder = new CommentSortOrder(CommentSortField.Created, EPiServer.Common.Sorting.SortingDirection.Ascending);
+            // The newest 25 comments are fetched and then listed oldest first, so a new comment
+            // always appears.
+            CommentSortOrder commentSortOrder = new CommentSortOrder(CommentSortField.Created, EPiServer.Common.Sorting.SortingDirection.Descending);
             CommentCollection comments = CommentHandler.Instance.GetComments(
                 this.EntityReference, 
                 null, 
@@ -89,6 +89,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common
                 this._pageSize, 
                 out totalItems, 
                 new CommentSortOrder[] { commentSortOrder });
+            comments.Reverse();
 
             this.listViewComments.DataSource = comments;
             this.listViewComments.DataBind();
