@@ -63,9 +63,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Blogs
         {
             EntrySortOrder entrySortOrder = new EntrySortOrder(EntrySortField.Created, EPiServer.Common.Sorting.SortingDirection.Descending);
            
-            // Newest first, including expired entries, limited to published ones, for the pager's
-            // current page.
-            EntryCollection entries = BlogHandler.Instance.GetEntries(blog, EntryPublishState.IncludeExpired, EntityStatus.Published, paging.CurrentPagingIndex, paging.PageSize, out totalItems, new EntrySortOrder[] { entrySortOrder });
+            // Newest first, published and active entries only, for the pager's current page.
+            EntryCollection entries = BlogHandler.Instance.GetEntries(blog, EntryPublishState.Published, EntityStatus.Active, paging.CurrentPagingIndex, paging.PageSize, out totalItems, new EntrySortOrder[] { entrySortOrder });
 
             return entries;
         }
