@@ -189,9 +189,9 @@ namespace Solrolix.RelatePlus.Intranet.NewsFeed
             if (club != null)
                 entities.Add(club);           
             
-            // Only commented content with an author gets its author's user as an extra target;
+            // Only commented content with a user author gets that user as an extra target;
             // other entities get only the default and club targets.
-            if (commentedEntity is IContent)
+            if (commentedEntity is IContent && ((IContent)commentedEntity).Author is UserAuthor)
             {
                 var content = (IContent)commentedEntity;
                 var user = ((UserAuthor)content.Author).User;

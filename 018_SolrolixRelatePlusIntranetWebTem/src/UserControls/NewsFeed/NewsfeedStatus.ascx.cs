@@ -28,7 +28,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed
 
         protected void linkButtonShare_Click(object sender, EventArgs e)
         {
-            if (!this.IsPostBack)
+            if (!this.IsPostBack || !this.Page.IsValid)
             {
                 return;
             }

@@ -39,7 +39,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
         {
             if (!IsValidStory<Image>()) return null;
 
-            var actionByLink = BuildLink(ActorUser, ActorUser.GetDisplayName(true));
+            var actionByLink = GetActorLink(Story.Actors.First());
             var addedImageLink = BuildLink(Image, Image.Header, true);
 
             string result;
