@@ -11,7 +11,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
     {
         /// <summary>
         /// Stories without an Entry attachment hide the item, so DataBind never fills literalAction
-        /// for them.
+        /// and literalContent for them.
         /// </summary>
         public override void DataBind()
         {
@@ -23,6 +23,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
 
             Visible = true;
             literalAction.Text = GetActionText();
+            literalContent.Text = GetContentText();
         }
 
         /// <summary>
