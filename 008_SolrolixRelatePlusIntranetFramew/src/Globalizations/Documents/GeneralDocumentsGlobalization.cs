@@ -38,6 +38,10 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations.Do
         [GlobalizationKey(Culture = "en", DefaultValue = "Choose categories")]
         public string CategorizeChooseCategoriesLabel { get; set; }
 
+        [GlobalizationKey(Culture = "en", DefaultValue = "You may not categorize some of the selected documents")]
+        [GlobalizationKey(Culture = "sv", DefaultValue = "Du får inte kategorisera några av de valda dokumenten")]
+        public string CategorizeAccessDenied { get; set; }
+
         [GlobalizationKey(Culture = "en", DefaultValue = "New name")]
         [GlobalizationKey(Culture = "sv", DefaultValue = "Nytt namn")]
         public string RenameFormNewNameLabel { get; set; }

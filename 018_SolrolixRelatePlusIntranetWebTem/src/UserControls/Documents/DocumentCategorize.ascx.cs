@@ -43,6 +43,9 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
             {
                 if (!SecurityManager.Instance.CanCategorizeDocument(CurrentUser, file))
                 {
+                    accessDenied = true;
+                    placeHolderErrorMessageCategorize.Visible = true;
+                    labelErrorMessageCategorize.Text = Translations.CategorizeAccessDenied;
                     continue;
                 }
 
