@@ -1,10 +1,10 @@
 #!/usr/bin/env bash
 # Builds and assembles the web project, then serves it with nginx and fastcgi-mono-server4 on 127.0.0.1:${SITE_PORT:-8080}.
-# Usage: ./site.sh start | stop     (run-time files go to 018_SolrolixRelatePlusIntranetWebTem/bin/run, git-ignored)
+# Usage: ./site.sh start | stop     (run-time files go to Solrolix.RelatePlus.Intranet.Web.Templates/bin/run, git-ignored)
 set -u
 cd "$(dirname "$0")"
 PORT=${SITE_PORT:-8080}
-WEB=$PWD/018_SolrolixRelatePlusIntranetWebTem
+WEB=$PWD/Solrolix.RelatePlus.Intranet.Web.Templates
 SITE=$WEB/bin/site
 RUN=$WEB/bin/run
 # A unix socket path may hold about 107 characters, so the socket lives in /tmp under a name made from the checkout.

@@ -121,7 +121,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             Assert.DoesNotContain("Robotics award", page);
 
             // The feed gone from the site: the reader shows the error text.
-            string feed = Path.Combine(_site.RootDirectory, "018_SolrolixRelatePlusIntranetWebTem/bin/site/rss.xml");
+            string feed = Path.Combine(_site.RootDirectory, "Solrolix.RelatePlus.Intranet.Web.Templates/bin/site/rss.xml");
             File.Move(feed, feed + ".away");
             try
             {

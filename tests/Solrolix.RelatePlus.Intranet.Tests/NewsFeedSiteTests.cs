@@ -160,7 +160,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             string status = "Cake in room 4 " + Guid.NewGuid().ToString("N");
             Click(anna, Start, "linkButtonShare", "$textBoxStatus", status);
 
-            string mail = Directory.GetFiles(Path.Combine(_site.RootDirectory, "018_SolrolixRelatePlusIntranetWebTem/bin/site/App_Data/Mail"), "*.eml")
+            string mail = Directory.GetFiles(Path.Combine(_site.RootDirectory, "Solrolix.RelatePlus.Intranet.Web.Templates/bin/site/App_Data/Mail"), "*.eml")
                 .Select(File.ReadAllText).Select(Body).Single(body => body.Contains(status));
             Assert.Contains("“" + status + "”", mail);
             Assert.Contains("Manage your subscriptions</a>", mail);

@@ -53,7 +53,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
         {
             // In process: the site's PageImported handler, on this process's stand-in stores.
             TestHost.InitializeSite();
-            var web = Assembly.LoadFrom(Path.Combine(_site.RootDirectory, "018_SolrolixRelatePlusIntranetWebTem/bin/site/bin/Solrolix.RelatePlus.Intranet.Web.Templates.dll"));
+            var web = Assembly.LoadFrom(Path.Combine(_site.RootDirectory, "Solrolix.RelatePlus.Intranet.Web.Templates/bin/site/bin/Solrolix.RelatePlus.Intranet.Web.Templates.dll"));
             var global = System.Activator.CreateInstance(web.GetType("Solrolix.RelatePlus.Intranet.Web.Global"));
             var method = global.GetType().GetMethod("DataImporter_PageImported", BindingFlags.Instance | BindingFlags.NonPublic);
             var handler = (PageImportedEventHandler)System.Delegate.CreateDelegate(typeof(PageImportedEventHandler), global, method);
