@@ -20,11 +20,11 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Globalization
         /// Guards the whole cache; loading also happens inside the lock, so concurrent first
         /// requests do not build duplicates.
         /// </summary>
-        private static readonly object _object;
+        private static readonly object _lock;
 
         static GlobalizationBuilderFactory()
         {
-            _object = new object();
+            _lock = new object();
             _instances = new Dictionary<System.Globalization.CultureInfo, List<IGlobalizationSection>>();
         }
 
@@ -37,7 +37,7 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Globalization
 
         public static T GetGlobalizationSectionInstance<T>(System.Globalization.CultureInfo culture) where T : class, IGlobalizationSection, new()
         {
-            lock (_object)
+            lock (_lock)
             {
                 // Creates the culture's list on first request; lists are never removed.
                 if (!_instances.ContainsKey(culture))
@@ -76,19 +76,19 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Globalization
 
             foreach (System.Reflection.PropertyInfo property in properties)
             {
-                GlobalizationKey gk = GetGlobalizationKey(property, culture);
+                GlobalizationKey globalizationKey = GetGlobalizationKey(property, culture);
 
-                if (gk != null)
+                if (globalizationKey != null)
                 {
-                    string translation = Globalization.GlobalizationProviderFactory.GetGlobalizationProvider().GetTranslation(gk.Key, culture);
+                    string translation = Globalization.GlobalizationProviderFactory.GetGlobalizationProvider().GetTranslation(globalizationKey.Key, culture);
 
                     // An empty stored value counts as missing and is overwritten with the default,
                     // so a blank translation cannot be kept.
                     if (String.IsNullOrEmpty(translation))
                     {
-                        translation = gk.DefaultValue;
+                        translation = globalizationKey.DefaultValue;
                         // Writes the default back so it appears in the store for editing later.
-                        GlobalizationProviderFactory.GetGlobalizationProvider().SetTranslation(gk.Key, culture, translation);
+                        GlobalizationProviderFactory.GetGlobalizationProvider().SetTranslation(globalizationKey.Key, culture, translation);
                     }
 
                     property.SetValue(section, translation, null);
