@@ -11,13 +11,8 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Globalization.Globalizations
         [GlobalizationKey(Culture = "en", DefaultValue = "Select categories (optional)")]
         public string LabelSelectCategories { get; set; }
 
-        /// <summary>
-        /// The two string pieces join at compile time to "sv", so this key matches Swedish like the
-        /// others.
-        /// </summary>
         [GlobalizationKey(Culture = "en", DefaultValue = "by")]
-        [GlobalizationKey(Culture = "" +
-                                    "sv", DefaultValue = "av")]
+        [GlobalizationKey(Culture = "sv", DefaultValue = "av")]
         public string By { get; set; }
 
         [GlobalizationKey(Culture = "sv", DefaultValue = "Är du säker?")]
