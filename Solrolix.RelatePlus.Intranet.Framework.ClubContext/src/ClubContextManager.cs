@@ -267,9 +267,7 @@ namespace Solrolix.RelatePlus.Intranet.Framework.ClubContext
                 return null;
             }
 
-            Club club = calendar.OwnedBy.Entity as Club;
-
-            return club;
+            return calendar.OwnedBy.Entity as Club;
         }
 
         private Club GetClubOwner(Image image)
@@ -283,9 +281,7 @@ namespace Solrolix.RelatePlus.Intranet.Framework.ClubContext
                 return null;
             }
 
-            Club club = gallery.OwnedBy.Entity as Club;
-
-            return club;
+            return gallery.OwnedBy.Entity as Club;
         }
 
         private Club GetClubOwner(Topic topic)
@@ -298,23 +294,17 @@ namespace Solrolix.RelatePlus.Intranet.Framework.ClubContext
                 return null;
             }
 
-            Club club = room.OwnedBy.Entity as Club;
-
-            return club;
+            return room.OwnedBy.Entity as Club;
         }
 
         private Club GetClubOwner(Blog blog)
         {
-            Blog _blog = blog;
-
-            if (_blog.OwnedBy == null)
+            if (blog.OwnedBy == null)
             {
                 return null;
             }
 
-            Club club = _blog.OwnedBy.Entity as Club;
-
-            return club;
+            return blog.OwnedBy.Entity as Club;
         }
 
         private Club GetClubOwner(Entry entry)
