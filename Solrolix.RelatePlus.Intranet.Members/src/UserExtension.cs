@@ -65,7 +65,7 @@ namespace Solrolix.RelatePlus.Intranet.Members
             user.SetAttributeValue("WantNotificationEmail", wantNotification);
         }
 
-        public static IEnumerable<ICategory> GetMemberGetMemberOrganizationUnits(this IUser user)
+        public static IEnumerable<ICategory> GetMemberOrganizationUnits(this IUser user)
         {
             return CategoryUtility.GetMemberOrganizationUnitCategories(user);
         }
@@ -75,7 +75,7 @@ namespace Solrolix.RelatePlus.Intranet.Members
         /// </summary>
         public static void SetMemberOrganizationUnits(this IUser user, IEnumerable<ICategory> memberOrganisationUnits)
         {
-            var currentMemberOrganizationUnits = user.GetMemberGetMemberOrganizationUnits();
+            var currentMemberOrganizationUnits = user.GetMemberOrganizationUnits();
             // The change is made on the user object only; saving the user is left to the caller.
             user.Categories.Replace(currentMemberOrganizationUnits, memberOrganisationUnits);
         }

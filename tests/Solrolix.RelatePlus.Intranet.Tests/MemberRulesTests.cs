@@ -41,7 +41,7 @@ namespace Solrolix.RelatePlus.Intranet.Tests
             var filters = filtering.GetFilters(stored).ToList();
 
             Assert.Equal(new[] { manager.ID }, stored.GetTitles().Select(c => c.ID).ToArray());
-            Assert.Equal(new[] { sales.ID }, stored.GetMemberGetMemberOrganizationUnits().Select(c => c.ID).ToArray());
+            Assert.Equal(new[] { sales.ID }, stored.GetMemberOrganizationUnits().Select(c => c.ID).ToArray());
             Assert.Contains(managers, u => u.ID == user.ID);
             Assert.DoesNotContain(engineers, u => u.ID == user.ID);
             Assert.Equal("units", filters.First().UniqueName);

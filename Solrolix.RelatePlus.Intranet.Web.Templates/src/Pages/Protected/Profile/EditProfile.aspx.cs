@@ -76,7 +76,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Profile
             checkBoxEmailNotification.Checked = CurrentUser.GetWantNotificationEmail();
 
             var unitCategories = CategoryUtility.GetMemberOrganizationUnitCategories();
-            var selectedUnitCategories = CurrentUser.GetMemberGetMemberOrganizationUnits();
+            var selectedUnitCategories = CurrentUser.GetMemberOrganizationUnits();
             categorySelectionUnit.Categories = unitCategories;
             categorySelectionUnit.SelectedCategories = selectedUnitCategories;
             categorySelectionUnit.DataBind();

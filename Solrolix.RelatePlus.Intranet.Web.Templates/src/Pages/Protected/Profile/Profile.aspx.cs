@@ -97,7 +97,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Profile
 
             profileAttributes.Add(Translations.LabelIM, user.GetInstantMessagingIdentifier().ToFormatted());
             profileAttributes.Add(Translations.LabelTitle, this.ToCSV(user.GetTitles()));
-            profileAttributes.Add(Translations.LabelUnits, this.ToCSV(user.GetMemberGetMemberOrganizationUnits()));
+            profileAttributes.Add(Translations.LabelUnits, this.ToCSV(user.GetMemberOrganizationUnits()));
             profileAttributes.Add(Translations.LabelCompetence, this.ToCSV(user.EntityTags));
 
             return profileAttributes;
