@@ -232,12 +232,11 @@ namespace Solrolix.RelatePlus.Intranet.NewsFeed
         private IEnumerable<NewsFeedStory> GetStoriesByActorCategory(DateTime sinceDate, params ActorCategoryFilter[] filters)
         {
             // Default feed has other composition than a club feed
-            DateTime dateTime = sinceDate;
             NewsFeedActionCollection actions = new NewsFeedActionCollection();
             actions.Add(NewsFeedActions.BlogEntryAdded);
             actions.Add(NewsFeedActions.StatusUpdated);
             
-            IEnumerable<NewsFeedStory> newsFeedStories = GetDefaultTargetNewsFeedStories(dateTime, actions);
+            IEnumerable<NewsFeedStory> newsFeedStories = GetDefaultTargetNewsFeedStories(sinceDate, actions);
 
             return ApplyFilters(newsFeedStories, filters);
         }
