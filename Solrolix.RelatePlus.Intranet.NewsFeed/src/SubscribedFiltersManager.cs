@@ -66,7 +66,7 @@ namespace Solrolix.RelatePlus.Intranet.NewsFeed
 			filterAttributeValues = filterAttributeValues.Distinct();
 			// The user is updated through a clone, so the instance passed in keeps its old
 			// attribute values.
-			user = (IUser)((ICloneable)user).Clone();
+			user = (IUser)user.Clone();
 			user.SetAttributeValue<string>(SubcribedFiltersAttributeName, filterAttributeValues.ToList());
 			CommunitySystem.CurrentContext.DefaultSecurity.UpdateUser(user);
 		}
@@ -164,7 +164,7 @@ namespace Solrolix.RelatePlus.Intranet.NewsFeed
 		private void StoreMandatoryFeedFilters(IGroup group, IEnumerable<string> filterAttributeValues)
 		{
 			filterAttributeValues = filterAttributeValues.Distinct();
-			group = ((ICloneable)group).Clone() as IGroup;
+			group = group.Clone() as IGroup;
 			group.SetAttributeValue<string>(MandatoryFiltersAttributeName, filterAttributeValues.ToList());
 
 			CommunitySystem.CurrentContext.DefaultSecurity.UpdateGroup(group);
