@@ -41,8 +41,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
             }
             else
             {
-                var actorLink = BuildLink(Club, Club.Header, false);
-                text = string.Format(Translations.DocumentUploadedInClub, fileLink, actorLink);
+                var clubLink = BuildLink(Club, Club.Header, false);
+                text = string.Format(Translations.DocumentUploadedInClub, fileLink, clubLink);
             }
 
             return text;

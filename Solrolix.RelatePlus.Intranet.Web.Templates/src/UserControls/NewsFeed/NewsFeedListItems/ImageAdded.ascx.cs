@@ -39,17 +39,17 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
         {
             if (!IsValidStory<Image>()) return null;
 
-            var actionByLink = GetActorLink(Story.Actors.First());
+            var actorLink = GetActorLink(Story.Actors.First());
             var addedImageLink = BuildLink(Image, Image.Header, true);
 
             string result;
             if (Club == null)
             {
-                result = string.Format(Translations.ImageAdded, actionByLink, addedImageLink);
+                result = string.Format(Translations.ImageAdded, actorLink, addedImageLink);
             }
             else
             {
-                result = string.Format(Translations.ImageAddedInClub, actionByLink, addedImageLink, BuildLink(Club, Club.Header));
+                result = string.Format(Translations.ImageAddedInClub, actorLink, addedImageLink, BuildLink(Club, Club.Header));
             }
             return result;
         }

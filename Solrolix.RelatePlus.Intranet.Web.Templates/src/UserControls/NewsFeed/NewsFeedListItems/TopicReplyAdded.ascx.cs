@@ -32,18 +32,18 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
             // Actor part
             string actor = this.BuildLink(this.ActorUser, this.ActorUser.GetDisplayName(true), false);
 
-            // Topic body part
-            string topicBody = this.BuildLink(this.Reply.Topic, this.Reply.Topic.Header.ToFormatted(false), true);
+            // Topic link part
+            string topicLink = this.BuildLink(this.Reply.Topic, this.Reply.Topic.Header.ToFormatted(false), true);
 
             // Combine
             string actionText;
 
             if (Club == null)
-                actionText = string.Format(Translations.ReplyAdded, actor, topicBody);
+                actionText = string.Format(Translations.ReplyAdded, actor, topicLink);
             else
             {
-                string clubBody = this.BuildLink(Club, Club.Header.ToFormatted(false).GetPossessiveCase(), false);
-                actionText = string.Format(Translations.ReplyAddedInClub, actor, topicBody, clubBody);
+                string clubLink = this.BuildLink(Club, Club.Header.ToFormatted(false).GetPossessiveCase(), false);
+                actionText = string.Format(Translations.ReplyAddedInClub, actor, topicLink, clubLink);
             }
 
             return actionText;
@@ -51,8 +51,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
 
         public string GetContentText()
         {
-            bool applyAntiWords = true;
-            return this.Reply.Body.ToFormattedHtml(applyAntiWords);
+            bool openLinksInNewWindow = true;
+            return this.Reply.Body.ToFormattedHtml(openLinksInNewWindow);
         }
 
         private Reply Reply

@@ -17,12 +17,12 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Search.SearchR
         /// <param name="e">Event arguments.</param>
         protected override void OnLoad(System.EventArgs e)
         {
-            var pageComEnt = Item as PageDataCommunityEntity;
-            if(pageComEnt == null)
+            var pageEntity = Item as PageDataCommunityEntity;
+            if(pageEntity == null)
             {
                 return;
             }
-            var page = EditorialManager.Instance.GetPage(pageComEnt);
+            var page = EditorialManager.Instance.GetPage(pageEntity);
             if(page == null)
             {
                 return;
