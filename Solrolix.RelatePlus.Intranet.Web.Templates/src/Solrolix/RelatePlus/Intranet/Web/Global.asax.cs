@@ -23,15 +23,15 @@ namespace Solrolix.RelatePlus.Intranet.Web
 		protected void Application_Start(object sender, EventArgs e)
 		{
 			// ReSharper disable once CoVariantArrayConversion
-			var arrayList = UrlRewriteProvider.ExcludedPaths.ToList();
+			var excludedPaths = UrlRewriteProvider.ExcludedPaths.ToList();
 			UrlRewriteProvider.ClearExcludedPaths();
 
-			foreach(var m in arrayList)
+			foreach(var path in excludedPaths)
 			{
 				// Exclude all paths that are not "/App_Themes/". Required so that css in themes does not get referenced wrong.
-				if(m.ToLower() != "/app_themes/")
+				if(path.ToLower() != "/app_themes/")
 				{
-					UrlRewriteProvider.AddExcludedPath(m);
+					UrlRewriteProvider.AddExcludedPath(path);
 				}
 			}
 
@@ -43,10 +43,10 @@ namespace Solrolix.RelatePlus.Intranet.Web
 			DataImporter.PageImported += DataImporter_PageImported;
 		}
 
-		private void DataImporter_PageImported(DataImporter dataImported, PageImportedEventArgs e)
+		private void DataImporter_PageImported(DataImporter dataImporter, PageImportedEventArgs e)
 		{
 			// Should we just abort a test run?
-			if(dataImported.IsTest) return;
+			if(dataImporter.IsTest) return;
 
 			// Do we have page data?
 			PageData pageData = null;

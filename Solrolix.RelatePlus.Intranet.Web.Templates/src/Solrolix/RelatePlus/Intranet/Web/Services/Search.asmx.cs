@@ -66,17 +66,17 @@ namespace Solrolix.RelatePlus.Intranet.Web.Services
             return searchRes.ToArray();
         }
 
-        private SearchResult BuildSearchResult(IndexResponseItem i)
+        private SearchResult BuildSearchResult(IndexResponseItem item)
         {
             Guid guid;
             // Ids that are not GUIDs cannot be resolved to a file or entity, so such hits are
             // skipped instead of failing the whole request.
-            if (!Guid.TryParse(i.Id, out guid))
+            if (!Guid.TryParse(item.Id, out guid))
                 return null;
 
             // Files are recognised by the item type name the entity provider registers for
             // VersioningFile; everything else goes through the community entity lookup.
-            if (i.ItemType == GetSearchFieldItemType(typeof(VersioningFile)))
+            if (item.ItemType == GetSearchFieldItemType(typeof(VersioningFile)))
             {
                 var file = DocumentManager.Instance.GetFile(guid);
                 return BuildSearchResult(file);

@@ -69,28 +69,28 @@ namespace Solrolix.RelatePlus.Intranet.Web.TestClients
                 return;
 
             // Set access rights to the creator of the club, to be made editor by default
-            FrameworkEntityAccessRights newRights = new FrameworkEntityAccessRights 
+            FrameworkEntityAccessRights editorRights = new FrameworkEntityAccessRights 
             { 
                 Read = true, Categorize = true, Modify = true, Remove = true, Comment = true 
             };
 
-            EntitySecurityHandler.Instance .SetAccessRights(club, creator, newRights);           
-            EntitySecurityHandler.Instance .SetAccessRights(club, SecurityManager.Instance.GetCommunityAdminGroup(), newRights);
+            EntitySecurityHandler.Instance .SetAccessRights(club, creator, editorRights);           
+            EntitySecurityHandler.Instance .SetAccessRights(club, SecurityManager.Instance.GetCommunityAdminGroup(), editorRights);
 
             // Set access rights to the club, depending on whether it is public or hidden
             IGroup readingGroup = club.IsHidden ?
                 clubMembersGroup:
                 SecurityManager.Instance.GetCommunityMemberGroup();
 
-            FrameworkEntityAccessRights newRights2 = new FrameworkEntityAccessRights { Read = true };
-            EntitySecurityHandler.Instance.SetAccessRights(club, readingGroup, newRights2);
+            FrameworkEntityAccessRights readRights = new FrameworkEntityAccessRights { Read = true };
+            EntitySecurityHandler.Instance.SetAccessRights(club, readingGroup, readRights);
 
             // Set access rights to related club entities, depending on whether it is public or hidden
-            FrameworkEntityAccessRights newRights3 = new FrameworkEntityAccessRights { Read = true };
-            EntitySecurityHandler.Instance.SetAccessRights(club.ImageGallery, readingGroup, newRights3);
-            EntitySecurityHandler.Instance.SetAccessRights(club.Calendar, readingGroup, newRights3);
-            EntitySecurityHandler.Instance.SetAccessRights(club.ForumRoom, readingGroup, newRights3);
-            EntitySecurityHandler.Instance.SetAccessRights(club.NewsBlog, readingGroup, newRights3);
+            FrameworkEntityAccessRights relatedReadRights = new FrameworkEntityAccessRights { Read = true };
+            EntitySecurityHandler.Instance.SetAccessRights(club.ImageGallery, readingGroup, relatedReadRights);
+            EntitySecurityHandler.Instance.SetAccessRights(club.Calendar, readingGroup, relatedReadRights);
+            EntitySecurityHandler.Instance.SetAccessRights(club.ForumRoom, readingGroup, relatedReadRights);
+            EntitySecurityHandler.Instance.SetAccessRights(club.NewsBlog, readingGroup, relatedReadRights);
 
             // Set access rights to all club members
             ImageGalleryAccessRights rightsgallery = new ImageGalleryAccessRights { Read = true, Upload = true };
@@ -108,7 +108,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.TestClients
 
             CommunitySystem.CurrentContext.DefaultSecurity.GetUserByUserName("first.last@company.example");
 
-            var isAccess = EntitySecurityHandler.Instance.CheckAccess(club.NewsBlog, clubMembersGroup, rightsblog);
+            var hasAccess = EntitySecurityHandler.Instance.CheckAccess(club.NewsBlog, clubMembersGroup, rightsblog);
 
         }
     }
