@@ -84,8 +84,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Handlers
                 return null;
             }
 
-            Thumbnail thumbnail = ImageGalleryHandler.Instance.GetThumbnail(image, width, height, thumbnailFormat);
-            return thumbnail;
+            return ImageGalleryHandler.Instance.GetThumbnail(image, width, height, thumbnailFormat);
         }
 
         private bool Validate(HttpContext context)

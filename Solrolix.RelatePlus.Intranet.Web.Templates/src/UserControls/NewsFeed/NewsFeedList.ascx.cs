@@ -75,8 +75,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed
             var articleFeedItem = (HtmlControl)e.Item.FindControl("articleFeedItem");
             if (SubscribedFiltersManager.Instance.IsSticky(story, CurrentUser))
             {
-                var attributes = articleFeedItem.Attributes;
-                attributes["class"] += " sticky";
+                articleFeedItem.Attributes["class"] += " sticky";
             }
         }
     }

@@ -125,8 +125,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Search
                 {
                     return null;    
                 }
-                var entity = provider.GetEntityInstance(reference.Type, reference.ID);
-                return entity;
+                return provider.GetEntityInstance(reference.Type, reference.ID);
             }
             return null;
         }

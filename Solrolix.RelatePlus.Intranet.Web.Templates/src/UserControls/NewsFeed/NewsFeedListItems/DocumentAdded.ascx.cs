@@ -53,8 +53,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
             get
             {
                 var fileEntity = NewsFeedManager.Instance.GetAttachmentOfType<VersioningFileCommunityEntity>(Story).FirstOrDefault();
-                var file = DocumentManager.Instance.GetFile(fileEntity);
-                return file;
+                return DocumentManager.Instance.GetFile(fileEntity);
             }
         }
 

@@ -94,8 +94,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
                 // FirstOrDefault yields null when the story has no page attachment. GetPage then
                 // receives null.
                 PageDataCommunityEntity attachment = NewsFeedManager.Instance.GetAttachmentOfType<PageDataCommunityEntity>(Story).FirstOrDefault();
-                PageData editorialPage = EditorialManager.Instance.GetPage(attachment);
-                return editorialPage;
+                return EditorialManager.Instance.GetPage(attachment);
             }
         }
     }

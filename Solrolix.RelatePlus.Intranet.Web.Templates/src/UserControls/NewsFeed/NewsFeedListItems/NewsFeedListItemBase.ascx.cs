@@ -75,9 +75,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
 		{
 			if (addQuotes) linkText = "“" + linkText + "”";
 
-			string link = string.Format( "<a href=\"{0}\">{1}</a>", HttpUtility.HtmlAttributeEncode(url), HttpUtility.HtmlEncode(linkText) );
-
-			return link;
+			return string.Format( "<a href=\"{0}\">{1}</a>", HttpUtility.HtmlAttributeEncode(url), HttpUtility.HtmlEncode(linkText) );
 		}
 
 		/// <summary>

@@ -37,8 +37,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
                 .GetAttachmentOfType<EPiServer.Community.Blog.Entry>(Story)
                 .FirstOrDefault();
             
-            var actionText = string.Format(Translations.StatusUpdated, blogEntry.Body.ToFormatted(false));
-            return actionText;
+            return string.Format(Translations.StatusUpdated, blogEntry.Body.ToFormatted(false));
         }
     }
 }

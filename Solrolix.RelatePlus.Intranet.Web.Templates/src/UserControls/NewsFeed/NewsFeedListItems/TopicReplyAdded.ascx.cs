@@ -59,8 +59,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
         {
             get
             {
-                var replies = NewsFeedManager.Instance.GetAttachmentOfType<Reply>(Story);
-                return replies.FirstOrDefault();
+                return NewsFeedManager.Instance.GetAttachmentOfType<Reply>(Story).FirstOrDefault();
             }
         }
     }

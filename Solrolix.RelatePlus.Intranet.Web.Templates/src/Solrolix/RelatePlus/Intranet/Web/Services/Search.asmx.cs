@@ -133,8 +133,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Services
             // "file-type-pdf"; with no extension the class ends in a bare "file-type-".
             if (!String.IsNullOrEmpty(file.Extension))
             {
-                var extension = file.Extension.Replace(".", String.Empty).ToLower();
-                return extension;
+                return file.Extension.Replace(".", String.Empty).ToLower();
             }
             return String.Empty;
         }

@@ -61,8 +61,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.TestClients
             if (club == null)
                 return;
 
-            SecurityManager sm = SecurityManager.Instance;
-            var clubMembersGroup = sm.GetClubMembersGroup(club, true);
+            var clubMembersGroup = SecurityManager.Instance.GetClubMembersGroup(club, true);
 
             var creator = ((UserAuthor)club.Author).User;
             if (creator == null)

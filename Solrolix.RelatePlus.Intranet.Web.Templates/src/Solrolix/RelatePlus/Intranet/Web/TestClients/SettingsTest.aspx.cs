@@ -16,8 +16,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.TestClients
       var settings = SettingsProviderFactory.GetSettingsProvider().GetSettings(false);
       Response.Write("Getting Hello World: " + settings.HelloWorld);
 
-      var t = NewsFeedModule.Instance.AggregationInterval;
-      Response.Write("milliseconds:" + t.TotalMilliseconds);
+      Response.Write("milliseconds:" + NewsFeedModule.Instance.AggregationInterval.TotalMilliseconds);
     }
   }
 }
