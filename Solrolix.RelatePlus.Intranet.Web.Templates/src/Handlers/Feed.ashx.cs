@@ -216,7 +216,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Handlers
 
 					if (attachment != null && attachment.Status == EntityStatus.Active)
 					{
-						syndicationItem = ((Message)attachment).ToSyndicationItem();
+						syndicationItem = attachment.ToSyndicationItem();
 
 						// Edit titles to "Topic created: {topic.Header}"
 						syndicationItem.Title = Prefix(syndicationItem.Title, "Topic created: ");
@@ -230,10 +230,10 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Handlers
 
 					if (attachment != null && attachment.Status == EntityStatus.Active && attachment.Topic != null && attachment.Topic.Status == EntityStatus.Active)
 					{
-						syndicationItem = ((Message)attachment).ToSyndicationItem();
+						syndicationItem = attachment.ToSyndicationItem();
 
 						// Edit titles to "Reply added in “{replyTopic.Header}”"
-						syndicationItem.Title = new TextSyndicationContent(String.Format("Reply added in “{0}”", ((Message)attachment.Topic).Header));
+						syndicationItem.Title = new TextSyndicationContent(String.Format("Reply added in “{0}”", attachment.Topic.Header));
 
 						club = ClubContextManager.Instance.GetClubOwner(attachment.Topic);
 					}
@@ -357,7 +357,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Handlers
 			}
 			finally 
 			{ 
-				if (writer != null) ((IDisposable)writer).Dispose();
+				if (writer != null) writer.Dispose();
 			}
 
 			contentString = sb.ToString();

@@ -221,7 +221,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Services
             return new SearchResult()
             {
                 ID = topic.ID.ToString(),
-                Name = ((Message)topic).Header.ToFormatted(),
+                Name = topic.Header.ToFormatted(),
                 Attribute1 = GetAuthorDisplayName(((Message)topic).Author),
                 Attribute2 = String.Format(Translations.NumReplies, topic.NumReplies),
                 Url = topic.GetUrl(),
