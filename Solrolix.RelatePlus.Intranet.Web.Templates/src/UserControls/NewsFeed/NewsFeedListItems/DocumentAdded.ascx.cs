@@ -41,8 +41,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
             }
             else
             {
-                var actorLink = BuildLink(Club, Club.Header, false);
-                text = string.Format(Translations.DocumentUploadedInClub, fileLink, actorLink);
+                var clubLink = BuildLink(Club, Club.Header, false);
+                text = string.Format(Translations.DocumentUploadedInClub, fileLink, clubLink);
             }
 
             return text;
@@ -53,8 +53,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.NewsFeed.NewsF
             get
             {
                 var fileEntity = NewsFeedManager.Instance.GetAttachmentOfType<VersioningFileCommunityEntity>(Story).FirstOrDefault();
-                var file = DocumentManager.Instance.GetFile(fileEntity);
-                return file;
+                return DocumentManager.Instance.GetFile(fileEntity);
             }
         }
 

@@ -66,17 +66,17 @@ namespace Solrolix.RelatePlus.Intranet.Web.Services
             return searchRes.ToArray();
         }
 
-        private SearchResult BuildSearchResult(IndexResponseItem i)
+        private SearchResult BuildSearchResult(IndexResponseItem item)
         {
             Guid guid;
             // Ids that are not GUIDs cannot be resolved to a file or entity, so such hits are
             // skipped instead of failing the whole request.
-            if (!Guid.TryParse(i.Id, out guid))
+            if (!Guid.TryParse(item.Id, out guid))
                 return null;
 
             // Files are recognised by the item type name the entity provider registers for
             // VersioningFile; everything else goes through the community entity lookup.
-            if (i.ItemType == GetSearchFieldItemType(typeof(VersioningFile)))
+            if (item.ItemType == GetSearchFieldItemType(typeof(VersioningFile)))
             {
                 var file = DocumentManager.Instance.GetFile(guid);
                 return BuildSearchResult(file);
@@ -133,8 +133,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Services
             // "file-type-pdf"; with no extension the class ends in a bare "file-type-".
             if (!String.IsNullOrEmpty(file.Extension))
             {
-                var extension = file.Extension.Replace(".", String.Empty).ToLower();
-                return extension;
+                return file.Extension.Replace(".", String.Empty).ToLower();
             }
             return String.Empty;
         }
@@ -222,7 +221,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Services
             return new SearchResult()
             {
                 ID = topic.ID.ToString(),
-                Name = ((Message)topic).Header.ToFormatted(),
+                Name = topic.Header.ToFormatted(),
                 Attribute1 = GetAuthorDisplayName(((Message)topic).Author),
                 Attribute2 = String.Format(Translations.NumReplies, topic.NumReplies),
                 Url = topic.GetUrl(),
