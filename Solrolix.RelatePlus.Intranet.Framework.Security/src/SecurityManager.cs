@@ -297,14 +297,14 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Security
                 var pageDataEntity = refEntity as PageDataCommunityEntity;
                 // A page entity only counts as commentable when its page implements
                 // ICommunityCommentablePage. Any other page type gives false.
-                var cp = EditorialManager.Instance.GetPage(pageDataEntity) as ICommunityCommentablePage;
-                if (cp == null) return false;
+                var commentablePage = EditorialManager.Instance.GetPage(pageDataEntity) as ICommunityCommentablePage;
+                if (commentablePage == null) return false;
                 
                 // For pages, the community access rights in accessRights are not checked. The
                 // result depends only on the page's AllowComments flag and Read access.
                 // QueryDistinctAccess without a principal checks the current request's user, not
                 // the user argument.
-                return cp.AllowComments && ((PageData)cp).QueryDistinctAccess(AccessLevel.Read);
+                return commentablePage.AllowComments && ((PageData)commentablePage).QueryDistinctAccess(AccessLevel.Read);
             }
             // Normal and default handling
             else if (refEntity is ISecurableEntity)

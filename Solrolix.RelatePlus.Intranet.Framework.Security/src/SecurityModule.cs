@@ -114,11 +114,11 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Security
 
             // Admins and moderators get ReplyToTopic merged in the same way, on top of the full
             // author rights set above.
-            IAccessRights ar = EntitySecurityHandler.Instance.GetAccessRights(topic, SecurityManager.Instance.GetCommunityAdminGroup());
-            EntitySecurityHandler.Instance.SetAccessRights(topic, SecurityManager.Instance.GetCommunityAdminGroup(), ar.Merge(rights));
+            IAccessRights adminRights = EntitySecurityHandler.Instance.GetAccessRights(topic, SecurityManager.Instance.GetCommunityAdminGroup());
+            EntitySecurityHandler.Instance.SetAccessRights(topic, SecurityManager.Instance.GetCommunityAdminGroup(), adminRights.Merge(rights));
             //Moderator
-            IAccessRights m = EntitySecurityHandler.Instance.GetAccessRights(topic, SecurityManager.Instance.GetCommunityModeratorsGroup());
-            EntitySecurityHandler.Instance.SetAccessRights(topic, SecurityManager.Instance.GetCommunityModeratorsGroup(), m.Merge(rights));
+            IAccessRights moderatorRights = EntitySecurityHandler.Instance.GetAccessRights(topic, SecurityManager.Instance.GetCommunityModeratorsGroup());
+            EntitySecurityHandler.Instance.SetAccessRights(topic, SecurityManager.Instance.GetCommunityModeratorsGroup(), moderatorRights.Merge(rights));
         }
 
         /// <summary>
@@ -270,9 +270,9 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Security
 
             // Changes are made on a clone of the club members group. They only take effect through
             // UpdateGroup below.
-            IGroup g = (IGroup)SecurityManager.Instance.GetClubMembersGroup(membership.Club, true).Clone();
-            g.Users.Add(membership.User);
-            EPiServer.Community.CommunitySystem.CurrentContext.DefaultSecurity.UpdateGroup(g);
+            IGroup membersGroup = (IGroup)SecurityManager.Instance.GetClubMembersGroup(membership.Club, true).Clone();
+            membersGroup.Users.Add(membership.User);
+            EPiServer.Community.CommunitySystem.CurrentContext.DefaultSecurity.UpdateGroup(membersGroup);
         }
 
         /// <summary>
@@ -288,15 +288,15 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Security
                 return;
             }
 
-            IGroup g = (IGroup)SecurityManager.Instance.GetClubMembersGroup(membership.Club, true).Clone();
+            IGroup membersGroup = (IGroup)SecurityManager.Instance.GetClubMembersGroup(membership.Club, true).Clone();
             // Membership is tested with EntityEqualityComparer, which compares by entity rather
             // than by reference. The user is removed only when found, and the group is saved
             // either way.
-            if (g.Users.Contains(membership.User, new EntityEqualityComparer()))
+            if (membersGroup.Users.Contains(membership.User, new EntityEqualityComparer()))
             {
-                g.Users.RemoveEntity(membership.User);
+                membersGroup.Users.RemoveEntity(membership.User);
             }
-            EPiServer.Community.CommunitySystem.CurrentContext.DefaultSecurity.UpdateGroup(g);
+            EPiServer.Community.CommunitySystem.CurrentContext.DefaultSecurity.UpdateGroup(membersGroup);
         }
 
         /// <summary>
@@ -321,11 +321,11 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Security
             // Create a direct file structure
             vDir = CreatePageDirectory(e.Page);
 
-            IGroup groupEventEditor = SecurityManager.Instance.GetClubMembersGroup(club, true);
+            IGroup membersGroup = SecurityManager.Instance.GetClubMembersGroup(club, true);
             // The directory ACL is edited on a writable clone and persisted by Save. The club
             // members role gets FullAccess on the page folder.
             EPiServer.Security.AccessControlList acl = vDir.ACL.CreateWritableClone();
-            acl.Add(new EPiServer.Security.AccessControlEntry(groupEventEditor.Name, EPiServer.Security.AccessLevel.FullAccess, EPiServer.Security.SecurityEntityType.Role));
+            acl.Add(new EPiServer.Security.AccessControlEntry(membersGroup.Name, EPiServer.Security.AccessLevel.FullAccess, EPiServer.Security.SecurityEntityType.Role));
             acl.Save();
         }
 
@@ -384,21 +384,21 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Security
 
 
             //Should be able to read entity if club is hidden or public
-            IGroup g;
+            IGroup group;
             // Content in a hidden club is readable only by club members. Content in a public club,
             // or in no club, is readable by all community members.
             if (club != null && club.IsHidden)
             {
                 //Only members of the club group should be able to read and comment.
-                g = membersGroup;
+                group = membersGroup;
             }
             else
             {
                 //If club is not hidden all users that are logged in should be able to read and comment.
-                g = SecurityManager.Instance.GetCommunityMemberGroup();
+                group = SecurityManager.Instance.GetCommunityMemberGroup();
             }
             FrameworkEntityAccessRights accessRights = new FrameworkEntityAccessRights() { Read = true, Comment = true };
-            EntitySecurityHandler.Instance.SetAccessRights(entity, g, accessRights);
+            EntitySecurityHandler.Instance.SetAccessRights(entity, group, accessRights);
         }
 
         private static IUser GetAuthorUser(IContent entity)
