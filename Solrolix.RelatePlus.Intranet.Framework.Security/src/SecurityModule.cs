@@ -48,7 +48,7 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Security
             ClubHandler.Instance.MembershipAdded += Instance_MembershipAdded;
             ClubHandler.Instance.MembershipRemoved += Instance_MembershipRemoved;
             BlogHandler.Instance.BlogAdded += Instance_BlogAdded;
-            ((PageStoreBase)DataFactory.Instance).CreatedPage += Instance_CreatedPage;
+            DataFactory.Instance.CreatedPage += Instance_CreatedPage;
             
         }
 
@@ -338,7 +338,7 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Security
             directoryToCreate.BypassAccessCheck = true;
             // The subdirectory is named after the page's PageFolderID property, under the page
             // directory root.
-            return (VersioningDirectory)directoryToCreate.CreateSubdirectory((page.Property["PageFolderID"]).ToString());
+            return directoryToCreate.CreateSubdirectory((page.Property["PageFolderID"]).ToString());
         }
 
         #region Utilites
