@@ -316,7 +316,6 @@ namespace Solrolix.RelatePlus.Intranet.Framework.Security
             // 1. Create the directory
             Club club = ((IClubTreeEditorialRootPage)(e.Page)).AssociatedClub;
 
-            string folderID = VirtualPathHandler.PageDirectoryRootVirtualPath;
             VersioningDirectory vDir;
             // Create a direct file structure
             vDir = CreatePageDirectory(e.Page);
