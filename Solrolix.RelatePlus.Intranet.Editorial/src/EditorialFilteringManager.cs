@@ -77,19 +77,19 @@ namespace Solrolix.RelatePlus.Intranet.Editorial
         protected IEnumerable<IFilter> GetPeriodFilters()
         {
             var pagesUnderRoot = GetPagesFromNode(RootPage);
-            var pages = new List<PeriodFilter>();
+            var filters = new List<PeriodFilter>();
 
             // Earlier years get one filter per whole year; the current year is split into months
             // below.
             var years = pagesUnderRoot.Select(p => FirstDayInYear(p.StartPublish)).Where(date => date.Year < DateTime.Now.Year).Distinct();
-            pages.AddRange(years.Select(date => new PeriodFilter(date, date.AddYears(1))));
+            filters.AddRange(years.Select(date => new PeriodFilter(date, date.AddYears(1))));
 
             var months = pagesUnderRoot.Select(p => FirstDayInMonth(p.StartPublish)).Where(date => date.Year == DateTime.Now.Year).Distinct();
-            pages.AddRange(months.Select(date => new PeriodFilter(date, date.AddMonths(1))));
+            filters.AddRange(months.Select(date => new PeriodFilter(date, date.AddMonths(1))));
 
             // Newest first, so this year's months come before the past years.
-            pages = pages.OrderByDescending(filter => filter.PeriodFromDate).ToList();
-            return pages;
+            filters = filters.OrderByDescending(filter => filter.PeriodFromDate).ToList();
+            return filters;
         }
 
         private DateTime FirstDayInMonth(DateTime dateTime)
