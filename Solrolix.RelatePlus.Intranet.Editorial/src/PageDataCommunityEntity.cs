@@ -71,7 +71,7 @@ namespace Solrolix.RelatePlus.Intranet.Editorial
                 content = string.Format("New page published by {0}", author.Name);
             }
             
-            var item = new System.ServiceModel.Syndication.SyndicationItem(
+            return new System.ServiceModel.Syndication.SyndicationItem(
                 displayName,
                 new System.ServiceModel.Syndication.TextSyndicationContent(content, System.ServiceModel.Syndication.TextSyndicationContentKind.XHtml),
                 new Uri(page.LinkURL, UriKind.Relative),
@@ -80,8 +80,6 @@ namespace Solrolix.RelatePlus.Intranet.Editorial
             {
                 Authors = { author.ToSyndicationPerson() }
             };
-            
-            return item;
         }
     }
 }
