@@ -333,10 +333,10 @@ namespace Solrolix.RelatePlus.Intranet.Documents
 
             if (!String.IsNullOrEmpty(uploadedBy))
             {
-                IUser substitutingUser = CommunitySystem.CurrentContext.DefaultSecurity.GetUserByUserName(uploadedBy);
-                if (substitutingUser != null)
+                IUser user = CommunitySystem.CurrentContext.DefaultSecurity.GetUserByUserName(uploadedBy);
+                if (user != null)
                 {
-                    return new UserAuthor(substitutingUser);
+                    return new UserAuthor(user);
                 }
             }
 
