@@ -27,11 +27,11 @@ namespace Solrolix.RelatePlus.Intranet.Forum
 
         public override IEnumerable<IFilter> GetFilters(IUser user)
         {
-            List<IFilter> list = new List<IFilter>();
+            List<IFilter> filters = new List<IFilter>();
             IEnumerable<ICategory> categories = CategoryUtility.GetSelectableForumCategories();
-            list.AddRange(GetCategoryFilters(categories));
-            list.AddRange(GetClubFilters(user, ClubCapability.Forum));
-            return list;
+            filters.AddRange(GetCategoryFilters(categories));
+            filters.AddRange(GetClubFilters(user, ClubCapability.Forum));
+            return filters;
         }
 
         public override ICollection GetFilteredItems(IFilter filter, IUser user, int page, int pageSize,
