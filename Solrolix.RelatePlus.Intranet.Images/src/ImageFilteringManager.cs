@@ -108,8 +108,7 @@ namespace Solrolix.RelatePlus.Intranet.Images
             {
                 // Settings are read from the provider on every access and are not held by this
                 // class.
-                var settingsProvider = SettingsProviderFactory.GetSettingsProvider();
-                return settingsProvider.GetSettings(false);
+                return SettingsProviderFactory.GetSettingsProvider().GetSettings(false);
             }
         }
     }
