@@ -49,10 +49,8 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.CustomProperties
             var clubSortOrders = new ClubSortOrder(ClubSortField.Name, EPiServer.Common.Sorting.SortingDirection.Ascending);
             // Fetches page 1 with int.MaxValue as page size, so every matching club comes back in
             // one call, sorted by name.
-            var clubs = ClubHandler.Instance.GetClubs(EPiServer.Common.EntityStatus.Published, 
+            return ClubHandler.Instance.GetClubs(EPiServer.Common.EntityStatus.Published, 
                     ClubHideStatus.Hide | ClubHideStatus.List | ClubHideStatus.View, null, 1, int.MaxValue, out totalRecordsCount, new ClubSortOrder[] { clubSortOrders });
-
-            return clubs;
         }
 
         public override void ApplyEditChanges()

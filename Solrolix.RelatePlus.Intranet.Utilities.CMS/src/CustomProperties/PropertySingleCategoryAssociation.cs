@@ -52,8 +52,7 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.CustomProperties
                     return;
                 }
 
-                ICategory cat = value;
-                String = BuildPath(cat);
+                String = BuildPath(value);
             }
         }
 

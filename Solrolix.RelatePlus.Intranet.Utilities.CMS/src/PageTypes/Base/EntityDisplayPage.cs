@@ -15,8 +15,7 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.CMS.PageTypes.Base
         public T SelectedEntity { 
             get
             {
-                var helper = new SelectedEntitiesHelper();
-                return helper.GetSelectedEntity<T>();
+                return new SelectedEntitiesHelper().GetSelectedEntity<T>();
             } 
         }
 
