@@ -54,9 +54,7 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Email
             url = new SelectedEntitiesHelper().AddEntityToUrl(story, url);
             string body = EmailUtility.GetEmailTemplateContentHtml(url, null);
             
-            EmailTemplate emailTemplate = new EmailTemplate {Subject = subject, Body = body};
-
-            return emailTemplate;
+            return new EmailTemplate {Subject = subject, Body = body};
         }
 
         /// <summary>
