@@ -54,20 +54,16 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
         {
               // The default file is named by size; 48x48 gives "/images/default/user_w48h48.png".
               // A file must exist for each size requested.
-              var defaultProjectImageUrl = String.Format("/images/default/user_w{0}h{1}.png",
+              return String.Format("/images/default/user_w{0}h{1}.png",
                   size.Width.ToString(),
                   size.Height.ToString());
-
-              return defaultProjectImageUrl;
         }
 
         private static string GetDefaultClubImageUrl(System.Drawing.Size size)
         {
-            var defaultClubImageUrl = String.Format("/images/default/club_w{0}h{1}.png",
+            return String.Format("/images/default/club_w{0}h{1}.png",
                 size.Width.ToString(),
                 size.Height.ToString());
-
-            return defaultClubImageUrl;
         }
 
         public static string GetThumbnailUrl(Thumbnail thumbnail)

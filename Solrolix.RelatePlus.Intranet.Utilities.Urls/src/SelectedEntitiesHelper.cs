@@ -193,15 +193,11 @@ namespace Solrolix.RelatePlus.Intranet.Utilities.Urls
         {
             if (_url == null)
             {
-                var emptyQueryString = new NameValueCollection();
-
-                return emptyQueryString;
+                return new NameValueCollection();
             }
             else
             {
-                var query = HttpUtility.ParseQueryString(_url.Query);
-
-                return query;
+                return HttpUtility.ParseQueryString(_url.Query);
             }
         }
         #endregion
