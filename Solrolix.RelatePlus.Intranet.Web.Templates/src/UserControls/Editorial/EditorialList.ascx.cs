@@ -37,8 +37,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Editorial
 
         protected void listViewEditorialPages_ItemDataBound(object sender, ListViewItemEventArgs e)
         {
-            ListViewDataItem i = (ListViewDataItem)e.Item;
-            PageData pageData = i.DataItem as PageData;
+            ListViewDataItem dataItem = (ListViewDataItem)e.Item;
+            PageData pageData = dataItem.DataItem as PageData;
 
             // Items that are not PageData are hidden rather than rendered with empty fields.
             if (pageData == null)
