@@ -23,8 +23,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Images
         {
             if (e.Item.ItemType == ListViewItemType.EmptyItem)
             {
-                Literal lb = (Literal)e.Item.FindControl("literalBlankState");
-                lb.Text = Translations.ImageListNoImages;
+                Literal literalBlankState = (Literal)e.Item.FindControl("literalBlankState");
+                literalBlankState.Text = Translations.ImageListNoImages;
             }
         }
 
