@@ -44,8 +44,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Images
 
             var imageGalleries = new ImageGalleryCollection { ImageGalleryToEdit };
             var imageSortOrder = new ImageSortOrder(ImageSortField.Added, SortingDirection.Ascending);
-            var images = ImageGalleryHandler.Instance.GetImages(imageGalleries, 1, int.MaxValue, EPiServer.Common.EntityStatus.Normal, imageSortOrder);
-            return images;
+            return ImageGalleryHandler.Instance.GetImages(imageGalleries, 1, int.MaxValue, EPiServer.Common.EntityStatus.Normal, imageSortOrder);
         }
 
         protected void listViewEditImages_ItemDataBound(object sender, ListViewItemEventArgs e)
