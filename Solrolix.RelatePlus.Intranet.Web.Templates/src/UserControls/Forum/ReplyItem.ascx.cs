@@ -40,9 +40,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Forum
                 return;
             }
 
-            var reply = Reply;
-
-            InitControls(reply);
+            InitControls(Reply);
         }
 
         private void InitControls(Reply reply)

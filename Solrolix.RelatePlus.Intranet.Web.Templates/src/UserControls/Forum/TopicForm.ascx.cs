@@ -61,8 +61,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Forum
                 placeHolderCategory.Visible = true;
                 labelCategorySelection.Text = Translations.LabelSelectCategories;
 
-                var categories = CategoryUtility.GetSelectableForumCategories();
-                categorySelection.Categories = categories;
+                categorySelection.Categories = CategoryUtility.GetSelectableForumCategories();
 
                 if (SelectedCategory != null)
                     categorySelection.SelectedCategories = new List<ICategory>(){SelectedCategory};

@@ -27,9 +27,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Forum
 			// A control with no topic stays unbound and shows nothing.
 			if (Topic == null) { return; }
 
-			Topic topic = Topic;
-
-			InitControls(topic);
+			InitControls(Topic);
 		}
 
 		#endregion
