@@ -19,8 +19,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Documents
             var url = new UrlBuilder(this.Request.RawUrl);
             url.QueryCollection.Remove("tab");
             url.QueryCollection.Remove(this.SelectedEntities.GetQueryStringParam(typeof(VersioningFile)));
-            var newLocation = url.ToString();
-            this.Response.Redirect(newLocation);
+            this.Response.Redirect(url.ToString());
         }
 
         /// <summary>
