@@ -149,7 +149,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Clubs
 			string body = textBoxDescription.Text;
 
 			bool ishidden = checkBoxHidden.Checked;
-			bool izClosedClub = ParentEntity.ClosedClubs;
+			bool isClosedClub = ParentEntity.ClosedClubs;
 			IEnumerable<ICategory> selectedClubCategories = categorySelection.SelectedCategories;
 
 			Club club = SelectedEntities.GetSelectedClub();
@@ -163,7 +163,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Clubs
 				club.Owner = CurrentUser; //author and owner are two different things
 
 				club.IsHidden = ishidden;
-				club.SecurityStatus = (izClosedClub) ? SecurityStatus.Closed : SecurityStatus.Public;
+				club.SecurityStatus = (isClosedClub) ? SecurityStatus.Closed : SecurityStatus.Public;
 
 				// Assign root category
 				club.Categories.Add(ParentEntity.RootCategory);
@@ -211,7 +211,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Clubs
 				club.Header = header;
 				club.Body = body;
 				club.IsHidden = ishidden;
-				club.SecurityStatus = (izClosedClub) ? SecurityStatus.Closed : SecurityStatus.Public;
+				club.SecurityStatus = (isClosedClub) ? SecurityStatus.Closed : SecurityStatus.Public;
 				
 				if (this.fileUploadClubPhoto.HasFile)
 				{

@@ -97,8 +97,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common
 
         protected void listViewComments_ItemDataBound(object sender, ListViewItemEventArgs e)
         {
-            ListViewDataItem i = (ListViewDataItem)e.Item;
-            IComment comment = i.DataItem as IComment;
+            ListViewDataItem dataItem = (ListViewDataItem)e.Item;
+            IComment comment = dataItem.DataItem as IComment;
 
             // A non-comment item hides the whole control, not just the item.
             if (comment == null)

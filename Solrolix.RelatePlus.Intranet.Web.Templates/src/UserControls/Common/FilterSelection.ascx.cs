@@ -122,9 +122,9 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common
                 return;
             }
 
-            var literalLink = (HyperLink)e.Item.FindControl("hyperLinkFilter");
-            literalLink.Text = filter.DisplayName;
-            literalLink.NavigateUrl = this.GetFilterUrl(filter);
+            var hyperLinkFilter = (HyperLink)e.Item.FindControl("hyperLinkFilter");
+            hyperLinkFilter.Text = filter.DisplayName;
+            hyperLinkFilter.NavigateUrl = this.GetFilterUrl(filter);
 
             var liFilter = (HtmlGenericControl)e.Item.FindControl("liFilter");
             // Filters are matched by UniqueName, not by reference, since the selected filter and
