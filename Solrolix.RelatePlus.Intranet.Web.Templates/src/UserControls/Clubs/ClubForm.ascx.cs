@@ -46,7 +46,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Clubs
 				// closed roots only when a club is created.
 				if (this.EntityToEdit != null)
 				{
-					InitControlsForEdit((Club)EntityToEdit);
+					InitControlsForEdit(EntityToEdit);
 				}
 
 				InitControls();

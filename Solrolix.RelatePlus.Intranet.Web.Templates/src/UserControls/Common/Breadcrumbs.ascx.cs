@@ -119,7 +119,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common
 		{
 			PageData parent = GetParentPage(page);
 
-			if (parent != null && !((PageReference)parent.PageLink).Equals(rootPage))
+			if (parent != null && !parent.PageLink.Equals(rootPage))
 			{
 				yield return parent;
 

@@ -92,7 +92,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common
                 container = LinkManager.Instance.AddLinkContainer(container);
 
                 // clone the group so we won't get Cached exceptions
-                group = (IGroup)((ICloneable)group).Clone();
+                group = (IGroup)group.Clone();
                 group.SetAttributeValue("LinkContainerGuid", container.UniqueID.ToString());
                 CommunitySystem.CurrentContext.DefaultSecurity.UpdateGroup(group);
             }
