@@ -21,8 +21,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Base
                 return;
             }
 
-            var classAttribute = htmlControl.Attributes;
-            classAttribute["class"] += " invalid";
+            htmlControl.Attributes["class"] += " invalid";
         }
     }
 }

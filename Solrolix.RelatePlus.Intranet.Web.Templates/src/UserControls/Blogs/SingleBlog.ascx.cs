@@ -59,8 +59,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Blogs
             {
                 this.hyperLinkWriteBlogEntry.Visible = true;
                 this.hyperLinkWriteBlogEntry.Text = this.Translations.WriteEntryHeading;
-                string writeBlogEntryUrl = this.GetWriteBlogEntryPageUrl(blog);
-                this.hyperLinkWriteBlogEntry.NavigateUrl = writeBlogEntryUrl;
+                this.hyperLinkWriteBlogEntry.NavigateUrl = this.GetWriteBlogEntryPageUrl(blog);
             }
         }
 

@@ -66,8 +66,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.UserControls.Common
 
         protected string GetFileExtensionText()
         {
-            const string ImagesText = "Images";
-            return ImagesText;
+            return "Images";
         }
 
         protected string GetSizeLimit()
