@@ -53,7 +53,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Forum
             // Filter links point to the topic list page, not this page, so choosing a filter
             // leaves the single topic.
             this.filterSelection.BaseUrl = this.Settings.ForumListTopics.GetUrl(false, false);
-            this.filterSelection.Heading = ((GeneralForumGlobalization)Translations).FilterTopicsHeading;
+            this.filterSelection.Heading = Translations.FilterTopicsHeading;
             this.filterSelection.DataBind();
 
             this.singleTopic.Topic = topic;

@@ -57,7 +57,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Images
                 InitAddImages(gallery);
             }
 
-            filterSelection.Heading = ((GeneralImageGlobalization)Translations).FilterImageHeader;
+            filterSelection.Heading = Translations.FilterImageHeader;
 
             literalHeading.Text = GetFilterContextHeading(Translations.ImagesHeading, Translations.ImagesInHeading);
 

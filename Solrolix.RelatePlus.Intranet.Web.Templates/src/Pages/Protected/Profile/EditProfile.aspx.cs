@@ -71,7 +71,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Profile
             textBoxIM.Text = CurrentUser.GetInstantMessagingIdentifier();
             // Tags are shown as one comma-separated string, and GetSelectedTags splits it on
             // commas again when saving.
-            textBoxCompetenceTag.Text = GetTagString(((ITaggableEntity)CurrentUser).EntityTags);
+            textBoxCompetenceTag.Text = GetTagString(CurrentUser.EntityTags);
             imageProfilePhoto.ImageUrl = CurrentUser.GetProfileImageUrl(ImageSizes.PhotoThumbnail);
             checkBoxEmailNotification.Checked = CurrentUser.GetWantNotificationEmail();
 
@@ -163,13 +163,13 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Profile
 
         private void SetTags(IUser userToUpdate, IEnumerable<EntityTag> tags)
         {
-            ((ITaggableEntity)userToUpdate).EntityTags.Clear();
+            userToUpdate.EntityTags.Clear();
             // The update is run on the cleared collection first, which removes the old tags before
             // the new ones are added.
             CommunitySystem.CurrentContext.DefaultSecurity.UpdateUser(userToUpdate);
             foreach (var entityTag in tags)
             {
-                ((ITaggableEntity)userToUpdate).EntityTags.Add(entityTag);
+                userToUpdate.EntityTags.Add(entityTag);
             }
         }
 
