@@ -75,8 +75,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Images
             {
                 if (Request.QueryString["expand"] == "1")
                 {
-                    AttributeCollection attributes = liUploadImage.Attributes;
-                    attributes["class"] += " active";
+                    liUploadImage.Attributes["class"] += " active";
                 }
                 hyperLinkAddImage.Attributes["href"] = "#";
                

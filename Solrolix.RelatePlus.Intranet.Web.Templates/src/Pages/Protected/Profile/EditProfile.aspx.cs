@@ -215,9 +215,8 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Profile
             var selectedListItems = from ListItem i in listBox.Items
                                     where i.Selected
                                     select i;
-            IEnumerable<ICategory> list = from ListItem i in selectedListItems
-                                          select CategoryHandler.Instance.GetCategory(int.Parse(i.Value));
-            return list;
+            return from ListItem i in selectedListItems
+                   select CategoryHandler.Instance.GetCategory(int.Parse(i.Value));
         }
 
         private ListItem[] GetSelectedListItems(IEnumerable<ICategory> categoryCollection, IEnumerable<ICategory> selected)
