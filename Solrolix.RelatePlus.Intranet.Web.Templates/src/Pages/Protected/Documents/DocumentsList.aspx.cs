@@ -53,7 +53,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Documents
             if (this.SelectedFilter is ClubFilter)
             {
                 Club club = ((ClubFilter)this.SelectedFilter).Club;
-                this.documentsList.UploadRedirectUrl = this.GetClubUploadImageUrl(club);
+                this.documentsList.UploadRedirectUrl = this.GetClubUploadDocumentsUrl(club);
             }
             else
             {
@@ -63,7 +63,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Documents
             base.OnLoad(e);
         }
 
-        private string GetClubUploadImageUrl(Club club)
+        private string GetClubUploadDocumentsUrl(Club club)
         {
             string clubUploadDocumentsPageUrl = ClubUrlUtility.GetClubDocumentsUrl(club);
 

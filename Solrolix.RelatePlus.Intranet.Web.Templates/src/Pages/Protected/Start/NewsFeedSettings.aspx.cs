@@ -94,7 +94,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Start
             dropDown.DataTextField = "DisplayName";
             dropDown.DataBind();
 
-            var fcbkContactJSON = new Dictionary<string, object>
+            var autocompleteProperties = new Dictionary<string, object>
                 {
                     {"cache", false},
                     {"filter_case", false},
@@ -107,7 +107,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Start
                 };
 
             var serializer = new JavaScriptSerializer();
-            string fcbkJSON = serializer.Serialize(fcbkContactJSON);
+            string fcbkJSON = serializer.Serialize(autocompleteProperties);
 
             // The startup script key includes the control ID, so each list box registers its own
             // script; with a shared key only the first would be emitted.
@@ -124,7 +124,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Start
             // users from all clubs will be shown
             string json_url = "/Services/UsersAutoCompletion.asmx/GetUsers?excludeClubID=-1";
 
-            var fcbkJSONContact = new Dictionary<string, object>
+            var autocompleteProperties = new Dictionary<string, object>
                      {
                          { "json_url", json_url },
                          { "cache", false }, 
@@ -137,7 +137,7 @@ namespace Solrolix.RelatePlus.Intranet.Web.Templates.Pages.Protected.Start
                      };
 
             var serializer = new JavaScriptSerializer();
-            string fcbkJSON = serializer.Serialize(fcbkJSONContact);
+            string fcbkJSON = serializer.Serialize(autocompleteProperties);
 
             string script = "$(document).ready(function() { $('#selectBlogs').fcbkcomplete(" + fcbkJSON + "); });";
             Page.ClientScript.RegisterStartupScript(this.GetType(), "AddBlogFilters", script, true);
